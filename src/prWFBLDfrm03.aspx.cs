@@ -1,0 +1,294 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using Global;
+using DataAccess.DB;
+
+namespace Web2004
+{
+    /// <summary>
+    /// Read-only variant of the note page. It has three status lists, no approve or withdraw
+    /// actions, and the same report printing.
+    /// </summary>
+    public class prWFBLDfrm03 : PageBase
+    {
+        protected System.Web.UI.WebControls.DataGrid dgd;
+        protected System.Web.UI.WebControls.Label lblCaption;
+        protected System.Web.UI.WebControls.CheckBox ckb1;
+        protected System.Web.UI.WebControls.TextBox txt1;
+        protected System.Web.UI.WebControls.CheckBox ckb2;
+        protected System.Web.UI.WebControls.TextBox TextBox1;
+        protected System.Web.UI.WebControls.CheckBox ckb3;
+        protected System.Web.UI.WebControls.TextBox TextBox2;
+        protected System.Web.UI.WebControls.TextBox TextBox3;
+        protected System.Web.UI.WebControls.Button btnSearch;
+        protected System.Web.UI.WebControls.Button Button1;
+        protected System.Web.UI.WebControls.TextBox txtMasterCode;
+        protected System.Web.UI.WebControls.DataGrid dgdDetail;
+        protected System.Web.UI.WebControls.TextBox txt2;
+        protected System.Web.UI.WebControls.TextBox txt3;
+        protected System.Web.UI.WebControls.Button btnPrintTLD;
+        protected System.Web.UI.WebControls.TextBox txtLines;
+        protected System.Web.UI.WebControls.Label Label1;
+        protected System.Web.UI.WebControls.TextBox txtPageNo;
+        protected System.Web.UI.WebControls.Label Label22;
+        protected System.Web.UI.WebControls.RadioButtonList rblStatus;
+        protected System.Web.UI.WebControls.Label lblDetailCaption;
+
+        #region Web 窗体设计器生成的代码
+        override protected void OnInit(EventArgs e)
+        {
+            //
+            // CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+            //
+            InitializeComponent();
+            // The base setup runs before CALDETEC_PageInit, so that call sees a page whose controls
+            // are already wired.
+            base.OnInit(e);
+            CALDETEC_PageInit(this);
+        }
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要使用代码编辑器修改
+        /// 此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.dgd.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
+            this.dgd.SelectedIndexChanged += new System.EventHandler(this.dgd_SelectedIndexChanged);
+            this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
+            this.rblStatus.SelectedIndexChanged += new System.EventHandler(this.rblStatus_SelectedIndexChanged);
+            this.btnPrintTLD.Click += new System.EventHandler(this.btnPrintTLD_Click);
+            this.dgdDetail.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgdDetail_PageIndexChanged);
+            this.Load += new System.EventHandler(this.Page_Load);
+
+        }
+        #endregion
+        private void Page_Load(object sender, System.EventArgs e)
+        {
+            // 在此处放置用户代码以初始化页面
+            if (!Page.IsPostBack)
+            {
+                new LanguageChange().WriteControlText(this);
+                new LanguageChange().ReadControlText(this);
+
+                // The first view filters on today's date, formatted in the server's short date
+                // pattern, which is compared with dtBLRQ as text.
+                ckb2.Checked = true;
+                txt2.Text = System.DateTime.Today.ToString("d");
+                myDataGridBind(0, 0);
+            }
+        }
+
+        // <summary>
+        // 数据绑定
+        // </summary>
+        private void myDataGridBind(int nPageIndex, int nRowIndex)
+        {
+            string sTable = "v_prWFBLD";
+            // Index 0 reads v_prWFBLD, 1 reads v_prWFBLD01 and 2 reads v_prWFBLD02. With no
+            // selection (-1), v_prWFBLD is kept. This mapping must match myDataGridBindDetail.
+            switch (rblStatus.SelectedIndex)
+            {
+                case 0:
+                    sTable = "v_prWFBLD";
+                    break;
+                case 1:
+                    sTable = "v_prWFBLD01";
+                    break;
+                case 2:
+                    sTable = "v_prWFBLD02";
+                    break;
+            }
+
+            // The view holds one row per material line, so distinct gives one row per note in the
+            // master grid.
+            string cmdText = " SELECT distinct sWFBLDBH,  dtBLRQ, sBLRY, sWFGZDBH FROM  " + sTable + "  where 1=1 ";
+
+            // Number and order filters match by prefix. Quotes are doubled so the text stays
+            // inside the SQL literal.
+            if (ckb1.Checked)
+                cmdText = cmdText + " and sWFBLDBH like '" + txt1.Text.Replace("'", "''") + "%' ";
+            if (ckb2.Checked)
+                cmdText = cmdText + " and dtBLRQ = '" + txt2.Text.Replace("'", "''") + "' ";
+            if (ckb3.Checked)
+                cmdText = cmdText + " and sWFGZDBH  like  '" + txt3.Text.Replace("'", "''") + "%' ";
+
+            cmdText = cmdText + "  order by sWFBLDBH ";
+
+            DataTable dt = new PublicAccess().PublicSearchDataTable(cmdText);
+
+            dgd.DataSource = dt;
+            // The requested page falls back to 0 when the new result has fewer pages.
+            if (dgd.PageCount > nPageIndex)
+                dgd.CurrentPageIndex = nPageIndex;
+            else
+                dgd.CurrentPageIndex = 0;
+            try
+            {
+                dgd.DataBind();
+            }
+            catch
+            {
+                // If binding still throws, it is retried on the first page.
+                dgd.CurrentPageIndex = 0;
+                dgd.DataBind();
+            }
+
+            if (dgd.Items.Count > nRowIndex)
+                dgd.SelectedIndex = nRowIndex;
+            else
+                if (dgd.Items.Count > 0)
+                dgd.SelectedIndex = 0;
+
+            // "无" stands for no selected note and is what the detail query then searches for.
+            txtMasterCode.Text = "无";
+            if (dgd.Items.Count > 0)
+                if (dgd.SelectedItem == null)
+                    txtMasterCode.Text = "无";
+                else
+                    txtMasterCode.Text = dgd.SelectedItem.Cells[0].Text;
+
+            myDataGridBindDetail(0, 0);
+        }
+
+        // <summary>
+        // 从表 数据绑定
+        // </summary>
+        private void myDataGridBindDetail(int nPageIndex, int nRowIndex)
+        {
+            string sBLDBH = txtMasterCode.Text;
+
+            string sTable = "v_prWFBLD";
+            switch (rblStatus.SelectedIndex)
+            {
+                case 0:
+                    sTable = "v_prWFBLD";
+                    break;
+                case 1:
+                    sTable = "v_prWFBLD01";
+                    break;
+                case 2:
+                    sTable = "v_prWFBLD02";
+                    break;
+            }
+
+
+            // Detail lines for the selected note, ordered by material number, from the same view
+            // as the master list.
+            string cmdText = " SELECT nWFBLDID, sWFBLDBH,  dtBLRQ, sBLRY, sBLBZ, sYLBH, dlBLSL, " +
+                " dlYLSL,  sYHID, dtXTSJ, nWFBLDZT, sWFGZDBH,sKCDW, " +
+                "       sYLJC, ZWSM" +
+                " FROM  " + sTable + "  where sWFBLDBH='" + sBLDBH.Replace("'", "''") + "' " + " order by sYLBH ";
+
+            DataTable dt = new PublicAccess().PublicSearchDataTable(cmdText);
+
+            dgdDetail.DataSource = dt;
+            if (dgdDetail.PageCount > nPageIndex)
+                dgdDetail.CurrentPageIndex = nPageIndex;
+            else
+                dgdDetail.CurrentPageIndex = 0;
+
+            try
+            {
+                dgdDetail.DataBind();
+            }
+            catch
+            {
+                dgdDetail.CurrentPageIndex = 0;
+                dgdDetail.DataBind();
+            }
+
+            if (dgdDetail.Items.Count > nRowIndex)
+                dgdDetail.SelectedIndex = nRowIndex;
+            else
+                if (dgdDetail.Items.Count > 0)
+                dgdDetail.SelectedIndex = 0;
+
+            // The report can only be opened from the second status list, not from the first or
+            // third.
+            btnPrintTLD.Enabled = (rblStatus.SelectedIndex == 1);
+        }
+
+        private void dgd_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            // A new master row resets the detail grid to page 0.
+            txtMasterCode.Text = dgd.SelectedItem.Cells[0].Text;
+            myDataGridBindDetail(0, 0);
+        }
+
+        private void dgd_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
+        {
+            myDataGridBind(e.NewPageIndex, 0);
+        }
+
+        private void btnSearch_Click(object sender, System.EventArgs e)
+        {
+            myDataGridBind(0, 0);
+        }
+
+        private void rblStatus_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            myDataGridBind(0, 0);
+        }
+
+        private void btnPrintTLD_Click(object sender, System.EventArgs e)
+        {
+            if (txtMasterCode.Text.Trim().Length == 0)
+            { return; }
+
+            // Only integer parsing is checked. The original text, not the parsed number, is
+            // written into the URL.
+            try { int.Parse(txtPageNo.Text); }
+            catch
+            {
+                string showInfo = "<script language= javascript>alert('" +
+                    "Invalid PageNO：" + ScriptStringEncode(txtPageNo.Text) + "');</script>";
+                Response.Write(showInfo);
+                return;
+            }
+
+            try { int.Parse(txtLines.Text); }
+            catch
+            {
+                string showInfo = "<script language= javascript>alert('" +
+                    "Invalid Lines：" + ScriptStringEncode(txtLines.Text) + "');</script>";
+
+                Response.Write(showInfo);
+                return;
+            }
+
+            // The report opens in a window named "report", so repeated prints reuse that window.
+            string sValue = "<script language='JavaScript'>";
+
+            sValue = sValue + "\t" +
+                            "window.open ('IssueNoteReport.aspx?sBLDBH=" + ScriptStringEncode(txtMasterCode.Text) + "&nPageNo=" + ScriptStringEncode(txtPageNo.Text)
+                + "&nLineNumber=" + ScriptStringEncode(txtLines.Text) + "', 'report','') </script>";
+
+            Response.Write(sValue);
+        }
+
+        private static string ScriptStringEncode(string s)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (char c in s)
+            {
+                if (c < 128 && char.IsLetterOrDigit(c))
+                    sb.Append(c);
+                else
+                    sb.Append("\\u" + ((int)c).ToString("x4"));
+            }
+            return sb.ToString();
+        }
+
+        private void dgdDetail_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
+        {
+            // Paging the detail grid keeps the current note and the current status list.
+            myDataGridBindDetail(e.NewPageIndex, 0);
+        }
+
+
+    }
+}

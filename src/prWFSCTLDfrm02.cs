@@ -1,0 +1,274 @@
+using System;
+using System.Web;
+using System.Data;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using DataAccess.DB;
+
+namespace Web2004 {
+	/// <summary>
+	/// 领料单审核确认
+	/// </summary>
+	public class prWFSCTLDfrm02 : PageBase {
+		protected System.Web.UI.WebControls.DataGrid dgd;
+		protected System.Web.UI.WebControls.Label lblCaption;
+		protected System.Web.UI.WebControls.CheckBox ckb1;
+		protected System.Web.UI.WebControls.TextBox txt1;
+		protected System.Web.UI.WebControls.CheckBox ckb2;
+		protected System.Web.UI.WebControls.TextBox TextBox1;
+		protected System.Web.UI.WebControls.CheckBox ckb3;
+		protected System.Web.UI.WebControls.TextBox TextBox2;
+		protected System.Web.UI.WebControls.TextBox TextBox3;
+		protected System.Web.UI.WebControls.RadioButtonList rblStatus;
+		protected System.Web.UI.WebControls.Button btnSearch;
+		protected System.Web.UI.WebControls.Button btnCancel;
+		protected System.Web.UI.WebControls.Button btnCheck;
+		protected System.Web.UI.WebControls.Button Button1;
+		protected System.Web.UI.WebControls.TextBox txtMasterCode;
+		protected System.Web.UI.WebControls.DataGrid dgdDetail;
+		protected System.Web.UI.WebControls.TextBox txt2;
+		protected System.Web.UI.WebControls.TextBox txt3;
+		protected System.Web.UI.WebControls.Button btnPrintTLD;
+		protected System.Web.UI.WebControls.TextBox txtLines;
+		protected System.Web.UI.WebControls.Label Label1;
+		protected System.Web.UI.WebControls.TextBox txtPageNo;
+		protected System.Web.UI.WebControls.Label Label22;
+		protected System.Web.UI.WebControls.Label lblDetailCaption;
+
+		private void Page_Load(object sender, System.EventArgs e) {
+			// 在此处放置用户代码以初始化页面
+			if (!this.Page.IsPostBack) {
+                if (int.Parse(System.Configuration.ConfigurationSettings.AppSettings["LangaueVer"].ToString()) == 2)
+                {
+                    btnCheck.Attributes["OnClick"] = "javascript:return confirm('Are you sure ？');";
+                    btnCancel.Attributes["OnClick"] = "javascript:return confirm('Are you sure ？');";	
+                }
+                else
+                {
+                    btnCheck.Attributes["OnClick"] = "javascript:return confirm('确认核准？');";
+                    btnCancel.Attributes["OnClick"] = "javascript:return confirm('确认取消核准？');";	
+                }
+               
+				LanguageChange myLanguageChg = new LanguageChange();
+				myLanguageChg.WriteControlText(this);
+				myLanguageChg.ReadControlText(this);
+
+				ckb2.Checked = true;
+				txt2.Text = System.DateTime.Today.ToString("d");
+				myDataGridBind(0, 0);
+			}
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e) {
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+			CALDETEC_PageInit(this);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent() {    
+			this.dgd.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
+			this.dgd.SelectedIndexChanged += new System.EventHandler(this.dgd_SelectedIndexChanged);
+			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
+			this.rblStatus.SelectedIndexChanged += new System.EventHandler(this.rblStatus_SelectedIndexChanged);
+			this.btnCheck.Click += new System.EventHandler(this.btnCheck_Click);
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+			this.btnPrintTLD.Click += new System.EventHandler(this.btnPrintTLD_Click);
+			this.dgdDetail.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgdDetail_PageIndexChanged);
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+
+		private void myDataGridBind(int nPageIndex, int nRowIndex) {
+
+			string sViewName="v_prWFSCTLD";
+			if (rblStatus.SelectedIndex==0)
+				sViewName="v_prWFSCTLD";
+			else
+				sViewName="v_prWFSCTLD01";
+			string SQLStr = " SELECT distinct sWFSCTLDBH,  dtTLRQ, sTLRY, sWFGZDBH " +
+				" FROM  "+sViewName+"  where 1=1 ";
+                
+			if (ckb1.Checked  ) 
+				SQLStr+=" and sWFSCTLDBH like '"+txt1.Text.Replace("'","''")+"%' ";
+         
+			if (ckb2.Checked  ) 
+				SQLStr+=" and dtTLRQ = '"+txt2.Text.Replace("'","''")+"' ";
+			
+			if (ckb3.Checked  )
+				SQLStr+= " and sWFGZDBH  like  '" + txt3.Text.Replace("'","''") + "%' ";
+				
+			SQLStr+=" order by sWFSCTLDBH ";
+
+			PublicAccess myPubAccess = new PublicAccess();
+			DataTable myDataTable = myPubAccess.PublicSearchDataTable(SQLStr);
+
+			dgd.DataSource =myDataTable;  
+
+			if ( dgd.PageCount>nPageIndex)
+				dgd.CurrentPageIndex =nPageIndex;
+			else
+				dgd.CurrentPageIndex =0;
+
+			try {
+				dgd.DataBind();
+			} catch {
+				dgd.CurrentPageIndex =0;
+				dgd.DataBind();
+			}
+            
+			if (dgd.Items.Count>nRowIndex)
+				dgd.SelectedIndex =nRowIndex;
+			else if (dgd.Items.Count>0)
+				dgd.SelectedIndex =0;
+			
+			txtMasterCode.Text="无";
+			if (dgd.Items.Count>0)
+				if (dgd.SelectedItem==null)
+					txtMasterCode.Text="无";
+				else
+					txtMasterCode.Text=dgd.SelectedItem.Cells[0].Text;
+			myDataGridBindDetail(0, 0);
+			btnCheck.Enabled=(rblStatus.SelectedIndex==0);
+			btnCancel.Enabled=(rblStatus.SelectedIndex==1);                                             
+		}
+        
+		private void myDataGridBindDetail(int nPageIndex, int nRowIndex) {
+			string sMasterCode=txtMasterCode.Text;
+			string sViewName="v_prWFSCTLD";
+			if (rblStatus.SelectedIndex==0)
+				sViewName="v_prWFSCTLD";
+			else
+				sViewName="v_prWFSCTLD01";
+			string SQLStr = " SELECT nWFSCTLDID, sWFSCTLDBH, dtTLRQ, sTLRY, sTLBZ, sYLBH, dlTLSL, dlYTSL, " +
+				" sYHID, dtXTSJ, nWFSCTLDZT, sWFGZDBH, sYLJC, sYLMC, sYLGG, sYLLB, sZZCS, " +
+				" sWLY, sKCDW, ZWSM FROM  "+sViewName+"  where sWFSCTLDBH='" + sMasterCode.Replace("'","''")+"' "+
+				" order by sYLBH ";
+
+			PublicAccess myPubAccess = new PublicAccess();
+			DataTable myDataTable = myPubAccess.PublicSearchDataTable(SQLStr);
+
+			dgdDetail.DataSource =myDataTable;  
+
+			if ( dgdDetail.PageCount>nPageIndex)
+				dgdDetail.CurrentPageIndex =nPageIndex;
+			else
+				dgdDetail.CurrentPageIndex =0;
+
+			try {
+				dgdDetail.DataBind();
+			} catch {
+				dgdDetail.CurrentPageIndex =0;
+				dgdDetail.DataBind();
+			}
+            
+			if (dgdDetail.Items.Count>nRowIndex)
+				dgdDetail.SelectedIndex =nRowIndex;
+			else if (dgdDetail.Items.Count>0)
+				dgdDetail.SelectedIndex =0;
+			btnPrintTLD.Enabled=(rblStatus.SelectedIndex==1); 
+		}
+		
+		private void dgd_SelectedIndexChanged(object sender, System.EventArgs e) {
+			txtMasterCode.Text=dgd.SelectedItem.Cells[0].Text;
+			myDataGridBindDetail(0, 0);
+		}
+
+		private void dgd_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e) {
+			myDataGridBind(e.NewPageIndex, 0); 
+		}
+		private void prWFSCTLDAudit(int nBLDZT){
+			string SQLStr="";
+			if (nBLDZT==0)
+				SQLStr=" exec sp_prWFSCTLD_UnAudit '"+txtMasterCode.Text.Replace("'","''")+"' ";
+			if (nBLDZT==1)
+				SQLStr=" exec sp_prWFSCTLD_Audit '"+txtMasterCode.Text.Replace("'","''")+"' ";
+
+			PublicAccess myPubAccess = new PublicAccess();
+			myPubAccess.SQLExecute (SQLStr);
+
+			rblStatus.SelectedIndex=nBLDZT;
+			ckb1.Checked=true;
+			txt1.Text=txtMasterCode.Text;
+			myDataGridBind(dgd.CurrentPageIndex, 0);
+		}
+
+		private void btnCheck_Click(object sender, System.EventArgs e) {
+			prWFSCTLDAudit(1);
+		}
+		
+		private void btnCancel_Click(object sender, System.EventArgs e) {
+			prWFSCTLDAudit(0);
+		}
+
+		//查询
+		private void btnSearch_Click(object sender, System.EventArgs e) {
+			myDataGridBind(0, 0);
+		}
+
+		private void rblStatus_SelectedIndexChanged(object sender, System.EventArgs e) {
+			myDataGridBind(0, 0);
+		}
+
+		/// <summary>
+		/// 报表打印
+		/// </summary>
+		private void btnPrintTLD_Click(object sender, System.EventArgs e) {
+			if (txtMasterCode.Text.Trim().Length==0) return;
+			try {
+				int intLines = int.Parse(txtPageNo.Text);
+			} catch {
+				string str1;
+				str1 = "<script language= javascript>alert('Invalid PageNO："+ScriptText(txtPageNo.Text)+"');</script>";
+				Response.Write(str1);
+				return;
+			}         
+            
+			try {
+				int intLines = int.Parse(txtLines.Text);
+			} catch {
+				string str2;
+				str2 = "<script language= javascript>alert('Invalid Lines："+ScriptText(txtLines.Text)+"');</script>";
+				Response.Write(str2);
+				return;
+			}         
+            
+            
+            
+			string str;
+			str = "<script language='JavaScript'>";
+			str +="\twindow.open ('rptBLD.aspx?sBLDBH="+ ScriptText(HttpUtility.UrlEncode(txtMasterCode.Text)) + 
+				"&nPageNo="+ ScriptText(txtPageNo.Text)+ 
+				"&nLineNumber="+ ScriptText(txtLines.Text) + "', 'report','') </script>";
+                
+            
+			Response.Write(str);
+		
+              
+		}
+
+		private static string ScriptText(string s) {
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach (char c in s) {
+				if (char.IsLetterOrDigit(c) || c == ' ' || c == '.' || c == '-' || c == '_')
+					sb.Append(c);
+				else
+					sb.Append("\\u").Append(((int)c).ToString("x4"));
+			}
+			return sb.ToString();
+		}
+
+		private void dgdDetail_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e) {
+			myDataGridBindDetail(e.NewPageIndex, 0);         
+		}
+	}
+}

@@ -1,0 +1,220 @@
+namespace Web2004
+{
+    using DataAccess.Stru;
+    using DataAccess.DB;
+    using System;
+    using System.Data;
+    using System.Web;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+
+    public class teGXZLBfrm01 : PageBase
+    {
+        public UCButtonList myUCButtonList;
+        protected System.Web.UI.WebControls.DataGrid dgd;
+        protected System.Web.UI.WebControls.Table tbDetail;
+        protected System.Web.UI.WebControls.Label lblDetailCaption;
+        protected System.Web.UI.WebControls.TextBox txtTableName;
+        protected System.Web.UI.WebControls.Table tbInVisable;
+        protected System.Web.UI.WebControls.TextBox txtPageIndex;
+        protected System.Web.UI.WebControls.TextBox txtItemIndex;
+        protected System.Web.UI.WebControls.Label lblDetail;
+        protected System.Web.UI.WebControls.Button btnSearch;
+        protected System.Web.UI.WebControls.Table tbSearch;
+        protected System.Web.UI.WebControls.Label lblCaption;
+        protected System.Web.UI.WebControls.Label txtStatus;
+
+        private void Page_Load(object sender, EventArgs e)
+        {
+            string objName = this.txtTableName.Text;
+
+            DataDictionaryDB ddb = new DataDictionaryDB();
+            DataDictionaryDetail dataStructInfo = ddb.GetTableInfo(objName);
+            if (dataStructInfo==null) return;
+
+            this.lblCaption.Text = dataStructInfo.sObjectCaptionCn+"--列表" ;
+            this.lblDetailCaption.Text = dataStructInfo.sObjectCaptionCn+"--明细" ;
+
+            WebTools webtools11 = new WebTools(this.txtTableName.Text, this);
+            webtools11.InitDataGrid(this.dgd);
+            webtools11.InitPanel(this.tbDetail);
+            webtools11.InitSearchTable(this.tbSearch);
+            if (!this.Page.IsPostBack)
+            {
+                LanguageChange change = new LanguageChange();
+                change.WriteControlText(this);
+                change.ReadControlText(this);
+                this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
+                this.SetEnabled(false);
+            }
+        }
+
+        protected override void OnInit(EventArgs e)
+        {
+            this.InitializeComponent();
+            base.OnInit(e);
+            base.CALDETEC_PageInit(this);
+            this.myUCButtonList.ibtInsert.Click += new System.EventHandler(this.ibtInsert_Click);
+            this.myUCButtonList.ibtSave.Click += new System.EventHandler(this.ibtSave_Click);
+            this.myUCButtonList.ibtDelete.Click += new System.EventHandler(this.ibtDelete_Click);
+            this.myUCButtonList.ibtCancel.Click += new System.EventHandler(this.ibtCancel_Click);
+
+            this.myUCButtonList.ibtUpdate.Click += new System.EventHandler(this.ibtUpdate_Click);
+        }
+        private void InitializeComponent()
+        {
+            this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
+            this.dgd.PageIndexChanged += new DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
+            this.dgd.SelectedIndexChanged += new System.EventHandler(this.dgd_SelectedIndexChanged);
+            this.Load += new System.EventHandler(this.Page_Load);
+
+        }
+        public void myDataGridBind(int nPageIndex, int nRowIndex)
+        {
+            this.txtPageIndex.Text=nPageIndex.ToString();
+            this.txtItemIndex.Text=nRowIndex.ToString();
+            WebTools webtools1 = new WebTools(this.txtTableName.Text, this);
+            string sSearchString = webtools1.sGetSearchSQL(this.tbSearch);
+            sSearchString = sSearchString + " order by sGXBH ";
+            string str2 = new DataDictionaryDB().GetSelectSQL(this.txtTableName.Text, sSearchString);
+            DataTable table1 = new PublicAccess().PublicSearchDataTable(str2);
+            this.dgd.DataSource = table1;
+            if (dgd.PageCount > nPageIndex)
+            {
+                this.dgd.CurrentPageIndex = nPageIndex;
+            }
+            else
+            {
+                this.dgd.CurrentPageIndex = 0;
+            }
+            try
+            {
+                this.dgd.DataBind();
+            }
+            catch
+            {
+                this.dgd.CurrentPageIndex = 0;
+                this.dgd.DataBind();
+            }
+            int nID = 0;
+            if (this.dgd.Items.Count > nRowIndex)
+            {
+                this.dgd.SelectedIndex = nRowIndex;
+                nID = int.Parse(((TableRow)this.dgd.SelectedItem).Cells[0].Text);
+            }
+            this.rGetDetail(nID);
+            this.SetEnabled(false);
+        }
+        private void SetEnabled(bool b)
+        {
+            new WebTools(this.txtTableName.Text, this).SetPanelStatus(b);
+        }
+        private void rGetDetail(int nID)
+        {
+            WebTools webtools1 = new WebTools(this.txtTableName.Text, this);
+            webtools1.InvokeDBGetDetail(nID);
+        }
+
+        
+
+        private void ibtInsert_Click(object sender, EventArgs e)
+        {
+            this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
+            this.SetEnabled(true);
+            this.txtStatus.Text = "Insert";
+            this.rGetDetail(0);
+        }
+        private void ibtDelete_Click(object sender, EventArgs e)
+        {
+            if (this.dgd.Items.Count == 0)
+            {
+                return;
+            }
+            int nID = int.Parse(((TableRow)this.dgd.SelectedItem).Cells[0].Text);
+            DataDictionaryDB ddb = new DataDictionaryDB();
+            ddb.WriteLog(Session["nUserID"].ToString(), this.txtTableName.Text, nID.ToString(), "删除前的值");
+
+            WebTools webtools11 = new WebTools(this.txtTableName.Text, this);
+            webtools11.InvokeDBDelete(nID);
+            this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
+           
+        }
+        private void ibtUpdate_Click(object sender, EventArgs e)
+        {
+            this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
+            this.SetEnabled(true);
+            this.txtStatus.Text = "Update";
+        }
+        private void ibtSave_Click(object sender, EventArgs e)
+        {
+            int num1 = 0;
+            if (num1 == -1)
+            {
+                this.myUCButtonList.ibtListSaveAndCancel();
+            }
+
+            if (this.txtStatus.Text != "Insert")
+            {
+                WebTools webtools11 = new WebTools(this.txtTableName.Text, this);
+                num1 = webtools11.InvokeDBMethod("UpdateRecord");
+                if (num1 == -1)
+                {
+                    this.myUCButtonList.ibtListSaveAndCancel();
+                }
+            }
+            else
+            {
+                Control cControl = base.MyFindControl(this, "sYHID");
+                if (cControl != null)
+                {
+                    if (cControl.GetType().ToString() == "System.Web.UI.WebControls.TextBox")
+                    {
+                        try
+                        {
+                            ((TextBox)cControl).Text = base.Session["nUserID"].ToString();
+                        }
+                        catch
+                        {
+                        }
+                    }
+                }
+               
+                WebTools webtools2 = new WebTools(this.txtTableName.Text, this);
+                num1 = webtools2.InvokeDBMethod("InsertRecord");
+                if (num1 == -1)
+                {
+                    this.myUCButtonList.ibtListSaveAndCancel();
+                }
+            }
+            this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
+        }
+        private void ibtCancel_Click(object sender, EventArgs e)
+        {
+            SetEnabled(false);
+            this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
+
+        }
+        private void dgd_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            int nID = int.Parse(((TableRow)this.dgd.SelectedItem).Cells[0].Text);
+            this.rGetDetail(nID);
+            this.SetEnabled(false);
+            this.txtPageIndex.Text = this.dgd.CurrentPageIndex.ToString();
+            this.txtItemIndex.Text = this.dgd.SelectedIndex.ToString();
+            this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
+        }
+        private void dgd_PageIndexChanged(object source, DataGridPageChangedEventArgs e)
+        {
+            this.myDataGridBind(e.NewPageIndex, 0);	// 页数
+            this.txtPageIndex.Text = this.dgd.CurrentPageIndex.ToString();
+            this.txtItemIndex.Text = this.dgd.SelectedIndex.ToString();
+        }
+        private void btnSearch_Click(object sender, EventArgs e)
+        {
+            this.txtPageIndex.Text = "0";
+            this.txtItemIndex.Text = "0";
+            this.myDataGridBind(int.Parse(this.txtPageIndex.Text),int.Parse(this.txtItemIndex.Text));
+        }
+    }
+}

@@ -1,0 +1,103 @@
+namespace Web2004
+{
+	using System;
+	using System.Data;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using System.Data.SqlClient;
+	using DataAccess.DB;
+
+	/// <summary>
+	///		wFmGZDData 的摘要说明。
+	/// </summary>
+	public class wFmGZDData : DataAccess.DB.PageBase
+	{
+		protected System.Web.UI.WebControls.Label lblDetailCaption;
+		protected System.Web.UI.WebControls.DataGrid dgd;
+		protected System.Web.UI.WebControls.TextBox txtnID;
+
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+			if(Request.Params["nID"]!=null)
+				txtnID.Text=Request.Params["nID"].ToString();
+			else
+				return;
+			lblDetailCaption.Text="工作单资料";
+			if(!this.Page.IsPostBack)
+			{
+				LanguageChange.LanguageChange LC=new LanguageChange.LanguageChange();
+				LC.WriteControlText(this);
+				LC.ReadControlText(this);
+
+				myDataGridBind(0,0);
+			}
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+			this.CALDETEC_PageInit(this);
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+		public void myDataGridBind(int nPageIndex,int nRowIndex)
+		{
+			string sql;
+			DataTable dt;
+			int nDDID=0;
+			try{ nDDID=Int32.Parse(txtnID.Text); }
+			catch{ nDDID=0; }
+			string z_where=" where ( nSYDW ="+Session["nLeaderID"].ToString()+" or "+Session["nLeaderID"].ToString()+" = 0 ) ";
+			 sql="SELECT  nGZDID, sGZDBH, nMPSID, nDDID, nDDLB, sDDBH, sKHDH, sCPBH, nSCSL, "+
+" sDW, dtSCRQ, sKHJC, nWCSL, sZDRY, dtZDRQ, nGZDZT, nBOMZDID, sYHID, "+
+" dtXTSJ, nSYDW, ZWSM, sCPJC, sCPDW, sSCDWMC FROM v_prGZD01  "+z_where+" and nDDID="+nDDID.ToString() ;
+			dt=(new DataAccess.DB.PublicAccess()).PublicSearchDataTable(sql);
+			if(dt.Rows.Count==0)
+			{
+				sql="SELECT  nGZDID, sGZDBH, nMPSID, nDDID, nDDLB, sDDBH, sKHDH, sCPBH, nSCSL, "+
+					" sDW, dtSCRQ, sKHJC, nWCSL, sZDRY, dtZDRQ, nGZDZT, nBOMZDID, sYHID, "+
+					" dtXTSJ, nSYDW, ZWSM, sCPJC, sCPDW, sSCDWMC FROM v_prGZD02  "+z_where+" and nDDID="+nDDID.ToString() ;
+				dt=(new DataAccess.DB.PublicAccess()).PublicSearchDataTable(sql);
+			}
+			dgd.DataSource=dt;
+			if(dgd.PageCount>nPageIndex)
+				dgd.CurrentPageIndex = nPageIndex;
+			else
+				dgd.CurrentPageIndex =0;
+			try
+			{
+				dgd.DataBind();
+			}
+			catch
+			{
+				dgd.CurrentPageIndex =0;
+				dgd.DataBind();
+			}
+			if(dgd.Items.Count>nRowIndex)
+			{
+				dgd.SelectedIndex=nRowIndex;
+			}
+			else if(dgd.Items.Count>0)
+			{
+				dgd.SelectedIndex=0;
+			}
+		}
+	}
+}
