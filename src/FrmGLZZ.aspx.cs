@@ -8,7 +8,6 @@ using DataAccess;
 using DataAccess.DB;
 using DataAccess.Stru;
 using Microsoft.Web.UI.WebControls;
-using Web2004.BasePage;
 
 namespace Web2004 {
 	public class DebitVoucherPage : PageBase {

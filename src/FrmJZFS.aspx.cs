@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using DataAccess;
 using DataAccess.DB;
 using DataAccess.Stru;
-using Web2004.BasePage;
 
 namespace Web2004 {
 	public class PaymentMethodPage : PageBase {

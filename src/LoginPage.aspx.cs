@@ -8,7 +8,6 @@ namespace Web2004
 	using System.Web.UI.HtmlControls;
 	using DataAccess.DB;
 	using DataAccess.Stru;
-	using LangChange;
 
 
 	public class LoginPage : System.Web.UI.Page

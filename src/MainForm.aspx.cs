@@ -12,7 +12,6 @@ namespace Web2004
 	using DataAccess.Stru;
 	using DataAccess.DB;
 	using Microsoft.Web.UI.WebControls;
-	using LangChange;
 	public class MainForm : System.Web.UI.Page
 	{
 		protected System.Web.UI.WebControls.ImageButton ibtLogin;

@@ -8,10 +8,8 @@ using System.Web.UI.HtmlControls;
 using DataAccess;
 using DataAccess.DB;
 using DataAccess.Stru;		// 结构
-using Web2004.SysCode;
 
 using System.Drawing.Drawing2D;
-using licence;
 using Microsoft.Web.UI.WebControls;
 using Web2004;
 namespace Web2004

@@ -3,7 +3,6 @@ using System.Data;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Global;
 using DataAccess.DB;
 
 namespace Web2004

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DataAccess.DB;                //Database Access
-using Licence;                      //Code Access Security
 
 
 namespace Web2004

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DataAccess.DB;
 using DataAccess.Stru;
-using Licence;
 using System.Data.SqlClient;
 
 namespace Web2004

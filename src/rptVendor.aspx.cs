@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DataAccess.DB;                //Database Access
-using Licence;                      //Code Access Security
 
 namespace Web2004
 {

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 
 using DataAccess.Stru;
 using DataAccess.DB;
-using DataAccess.CALDETECAccess;
 
 namespace Web2004
 {

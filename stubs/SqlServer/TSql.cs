@@ -1,0 +1,52 @@
+// Stand-in for SQL Server: SQL Server cannot be had here, so PostgreSQL takes its place.
+// The program's T-SQL text goes in and PostgreSQL text comes out, by the rewrites below only;
+// the functions and operators T-SQL has and PostgreSQL lacks are in compat.sql beside this file.
+using System.Collections.Generic;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace SqlServerStandIn
+{
+	public static class TSql
+	{
+		const RegexOptions I = RegexOptions.IgnoreCase;
+
+		/// <summary>T-SQL in, PostgreSQL out.</summary>
+		public static string ToPostgres(string sql)
+		{
+			List<string> literals = new List<string>();
+			// String literals are set aside first, so that no rewrite reaches into them.
+			string s = Regex.Replace(sql, @"N?'(?:[^']|'')*'", m =>
+			{
+				literals.Add(m.Value.StartsWith("N") ? m.Value.Substring(1) : m.Value);
+				return "\u0001" + (literals.Count - 1) + "\u0002";
+			});
+			s = Regex.Replace(s, @"\[([^\]\u0001]+)\]", m => Regex.IsMatch(m.Groups[1].Value, @"^\w+$") ? m.Groups[1].Value : "\"" + m.Groups[1].Value.ToLower() + "\"");
+			s = Regex.Replace(s, @"^\s*exec(?:ute)?\s+([\w.]+)\s*(.*?)\s*;?\s*$", "select * from $1($2)", I | RegexOptions.Singleline);
+			s = Regex.Replace(s, @"\bdelete\s+(?!from\b)([\w.]+)", "delete from $1", I);
+			s = Regex.Replace(s, @"\binsert\s+(?!into\b)([\w.]+)", "insert into $1", I);
+			s = Regex.Replace(s, @"@@identity\b", "lastval()", I);
+			s = Regex.Replace(s, @"\b(datepart|dateadd|datediff)\s*\(\s*([a-z]+)\s*,", "$1('$2',", I);
+			s = Top(s);
+			return Regex.Replace(s, "\u0001(\\d+)\u0002", m => literals[int.Parse(m.Groups[1].Value)]);
+		}
+
+		// "select top n ..." becomes "select ... limit n", the limit closing the query that holds it.
+		static string Top(string s)
+		{
+			Match m;
+			while ((m = Regex.Match(s, @"\btop\s+(\d+)\s", I)).Success)
+			{
+				int depth = 0, end = s.Length;
+				for (int i = m.Index + m.Length; i < s.Length && end == s.Length; i++)
+				{
+					if (s[i] == '(') depth++;
+					else if (s[i] == ')' && depth-- == 0) end = i;
+				}
+				string tail = s.Substring(m.Index + m.Length, end - m.Index - m.Length).TrimEnd().TrimEnd(';');
+				s = s.Substring(0, m.Index) + tail + " limit " + m.Groups[1].Value + s.Substring(end);
+			}
+			return s;
+		}
+	}
+}

@@ -1,0 +1,83 @@
+// Stand-in for the IE WebControls TreeView (Microsoft.Web.UI.WebControls), which cannot be had: the tree
+// is drawn as nested lists of links, and its nodes are kept in the view state across postbacks.
+using System.Collections;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace Microsoft.Web.UI.WebControls
+{
+	public class TreeNode
+	{
+		public string Text = "", ImageUrl = "", NavigateUrl = "", NodeData = "", Target = "";
+		public TreeNodeCollection Nodes = new TreeNodeCollection();
+
+		internal ArrayList Save()
+		{
+			ArrayList a = new ArrayList(new string[] { Text, ImageUrl, NavigateUrl, NodeData, Target });
+			foreach (TreeNode n in Nodes) a.Add(n.Save());
+			return a;
+		}
+
+		internal static TreeNode Load(ArrayList a)
+		{
+			TreeNode n = new TreeNode();
+			n.Text = (string)a[0]; n.ImageUrl = (string)a[1]; n.NavigateUrl = (string)a[2]; n.NodeData = (string)a[3]; n.Target = (string)a[4];
+			for (int i = 5; i < a.Count; i++) n.Nodes.Add(Load((ArrayList)a[i]));
+			return n;
+		}
+
+		internal void Render(HtmlTextWriter w)
+		{
+			w.Write("<li>");
+			if (ImageUrl != "") w.Write("<img src=\"" + HttpUtility.HtmlAttributeEncode(ImageUrl) + "\" alt=\"\"> ");
+			if (NavigateUrl != "")
+				w.Write("<a href=\"" + HttpUtility.HtmlAttributeEncode(NavigateUrl) + "\" target=\"" + HttpUtility.HtmlAttributeEncode(Target) + "\">"
+					+ HttpUtility.HtmlEncode(Text) + "</a>");
+			else
+				w.Write(HttpUtility.HtmlEncode(Text));
+			Nodes.Render(w);
+			w.Write("</li>");
+		}
+	}
+
+	public class TreeNodeCollection : CollectionBase
+	{
+		public void Add(TreeNode node)
+		{
+			List.Add(node);
+		}
+
+		internal void Render(HtmlTextWriter w)
+		{
+			if (Count == 0) return;
+			w.Write("<ul>");
+			foreach (TreeNode n in this) n.Render(w);
+			w.Write("</ul>");
+		}
+	}
+
+	public class TreeView : WebControl
+	{
+		public TreeNodeCollection Nodes = new TreeNodeCollection();
+
+		protected override object SaveViewState()
+		{
+			ArrayList a = new ArrayList();
+			foreach (TreeNode n in Nodes) a.Add(n.Save());
+			return new Pair(base.SaveViewState(), a);
+		}
+
+		protected override void LoadViewState(object state)
+		{
+			Pair p = (Pair)state;
+			base.LoadViewState(p.First);
+			foreach (ArrayList a in (ArrayList)p.Second) Nodes.Add(TreeNode.Load(a));
+		}
+
+		protected override void RenderContents(HtmlTextWriter w)
+		{
+			Nodes.Render(w);
+		}
+	}
+}
