@@ -61,6 +61,11 @@ namespace Microsoft.Web.UI.WebControls
 	{
 		public TreeNodeCollection Nodes = new TreeNodeCollection();
 
+		protected override HtmlTextWriterTag TagKey
+		{
+			get { return HtmlTextWriterTag.Div; }
+		}
+
 		protected override object SaveViewState()
 		{
 			ArrayList a = new ArrayList();

@@ -2,7 +2,6 @@
 // The program's T-SQL text goes in and PostgreSQL text comes out, by the rewrites below only;
 // the functions and operators T-SQL has and PostgreSQL lacks are in compat.sql beside this file.
 using System.Collections.Generic;
-using System.Text;
 using System.Text.RegularExpressions;
 
 namespace SqlServerStandIn
@@ -28,7 +27,28 @@ namespace SqlServerStandIn
 			s = Regex.Replace(s, @"@@identity\b", "lastval()", I);
 			s = Regex.Replace(s, @"\b(datepart|dateadd|datediff)\s*\(\s*([a-z]+)\s*,", "$1('$2',", I);
 			s = Top(s);
+			s = Convert(s);
 			return Regex.Replace(s, "\u0001(\\d+)\u0002", m => literals[int.Parse(m.Groups[1].Value)]);
+		}
+
+		// convert(type, x) becomes cast(x as type).
+		static string Convert(string s)
+		{
+			Match m;
+			while ((m = Regex.Match(s, @"\bconvert\s*\(", I)).Success)
+			{
+				int depth = 0, comma = -1, end = s.Length;
+				for (int i = m.Index + m.Length; i < s.Length && end == s.Length; i++)
+				{
+					if (s[i] == '(') depth++;
+					else if (s[i] == ',' && depth == 0 && comma < 0) comma = i;
+					else if (s[i] == ')' && depth-- == 0) end = i;
+				}
+				int start = m.Index + m.Length;
+				s = s.Substring(0, m.Index) + "cast(" + s.Substring(comma + 1, end - comma - 1).Trim() + " as "
+					+ s.Substring(start, comma - start).Trim() + s.Substring(end);
+			}
+			return s;
 		}
 
 		// "select top n ..." becomes "select ... limit n", the limit closing the query that holds it.

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Web2004.Global" %>

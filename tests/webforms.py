@@ -1,0 +1,38 @@
+"""Reaches the started site (./start.sh; WEB2004_URL, else http://127.0.0.1:8080) as a browser does."""
+import html
+import os
+import re
+
+import requests
+
+BASE = os.environ.get("WEB2004_URL", "http://127.0.0.1:8080").rstrip("/")
+
+
+def session():
+    """A browser's session; the pages are UTF-8 (their meta tag says so)."""
+    s = requests.Session()
+    s.hooks["response"].append(lambda r, *args, **kwargs: setattr(r, "encoding", "utf-8"))
+    return s
+
+
+def sign_on(user):
+    """The login page's integrated sign-on: the host hands the Authorization header to it as AUTH_PASSWORD."""
+    s = session()
+    r = s.get(BASE + "/LoginPage.aspx", allow_redirects=False,
+              headers={"Authorization": 'Digest username="DOMAIN\\%s", realm="web2004"' % user})
+    return s, r
+
+
+def postback(s, page, target="", referer=None, **values):
+    """Posts a page's form back: its hidden fields, the given values and __EVENTTARGET."""
+    data = {m.group(1): html.unescape(m.group(2)) for m in
+            re.finditer(r'<input type="hidden" name="([^"]+)" id="[^"]*" value="([^"]*)"', page.text)}
+    data.update(values)
+    data["__EVENTTARGET"] = target
+    headers = {"Referer": referer} if referer else {}
+    return s.post(page.url, data=data, allow_redirects=False, headers=headers)
+
+
+def targets(page):
+    """The __doPostBack targets of a page's links, in order."""
+    return re.findall(r"__doPostBack\(&#39;([^&]+)&#39;", page.text)
