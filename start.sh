@@ -8,6 +8,9 @@ ROOT="$(cd "$(dirname "$0")" && pwd)"
 RUN="$ROOT/run"
 PORT="${WEB2004_PORT:-8080}"
 mkdir -p "$RUN/tmp"
+for p in mono nginx; do
+  [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true
+done
 
 # PostgreSQL: Debian's cluster, listening on localhost only.
 VER=$(ls /usr/lib/postgresql | sort -n | tail -1)
@@ -15,7 +18,7 @@ pg_lsclusters -h | grep -q "^$VER main" || pg_createcluster "$VER" main >/dev/nu
 pg_lsclusters -h | grep -q "^$VER main .* online" || pg_ctlcluster "$VER" main start
 for i in $(seq 30); do runuser -u postgres -- pg_isready -q && break; sleep 1; done
 sql() { runuser -u postgres -- psql -qtAc "$1"; }
-[ "$1" = fresh ] && sql "drop database if exists web2004"
+[ "$1" = fresh ] && sql "drop database if exists web2004 with (force)"
 if [ -z "$(sql "select 1 from pg_database where datname='web2004'")" ]; then
   [ -n "$(sql "select 1 from pg_roles where rolname='web2004'")" ] || sql "create role web2004 login password 'web2004'"
   sql "create database web2004 owner web2004"
@@ -25,11 +28,7 @@ fi
 
 [ -f "$ROOT/src/bin/Web2004.dll" ] || dotnet build "$ROOT/src/Web2004.csproj" -nologo -v q
 
-# fastcgi-mono-server4 on a socket of run/, nginx in front of it; old ones are stopped first.
-for p in mono nginx; do
-  [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true
-done
-sleep 1
+# fastcgi-mono-server4 on a socket of run/, nginx in front of it.
 rm -f "$RUN/mono.sock"
 cd "$ROOT/src"
 MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=unix:"$RUN/mono.sock" \

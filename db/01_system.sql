@@ -167,7 +167,12 @@ insert into A_Modules (ModuleID, ModuleName) values (1, '系统管理');
 insert into A_SystemOperate (SystemOperateID, SystemOperateCode, SystemOperateName, OperatePageCode) values
   (1, 'webform_homepage', '我的工作主页', 'webform_homepage'),
   (2, 'webform_changerole', '切换角色', 'webform_changerole'),
-  (3, 'webform_changepassword', '修改密码', 'webform_changepassword');
+  (3, 'webform_changepassword', '修改密码', 'webform_changepassword'),
+  (4, 'loginpage', '登录', 'loginpage'),
+  (5, 'default', '主框架', 'default'),
+  (6, 'mainform', '主框架（工作主页）', 'mainform'),
+  (7, 'operatormain', '操作框架', 'operatormain'),
+  (8, 'include_waitandredirect', '页面跳转', 'include_waitandredirect');
 
 insert into A_MenuDictionary (MenuID, ModuleID, ParentMenuID, MenuOrder, SystemOperateID, MenuName, OperatePage) values
   (1, 1, 0, 1, 1, '我的工作主页', '/WebForm/Homepage.aspx'),

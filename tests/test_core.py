@@ -63,3 +63,11 @@ def test_changing_the_password_stores_it():
     assert "更改密码操作失败" in change("wrong", "a1", "a1")
     assert "你已经成功更改你的密码" in change("admin", "a1", "a1")
     assert "你已经成功更改你的密码" in change("a1", "admin", "admin")
+
+
+def test_hiding_and_showing_the_menu_tree():
+    s, _ = sign_on("admin")
+    hidden = postback(s, s.get(BASE + "/"), "UCFoot1$lbtnVisible")
+    assert 'id="pnlLeft"' not in hidden.text and "显示菜单树" in hidden.text
+    shown = postback(s, hidden, "UCFoot1$lbtnVisible")
+    assert '<a href="/WebForm/ChangeRole.aspx" target="MainFrame">切换角色</a>' in shown.text

@@ -15,8 +15,7 @@ create or replace function tsql_unit(text) returns text language sql immutable a
     when 'hh' then 'hour' when 'mi' then 'minute' when 'n' then 'minute' when 'ss' then 'second' when 's' then 'second'
     else lower($1) end $$;
 create or replace function datepart(text, timestamp) returns integer language sql immutable as $$
-  select case when tsql_unit($1) = 'dow' then extract(dow from $2)::int + 1 else extract(field from $2)::int end
-  from (select tsql_unit($1) as field) u $$;
+  select case when tsql_unit($1) = 'dow' then date_part('dow', $2)::int + 1 else date_part(tsql_unit($1), $2)::int end $$;
 create or replace function dateadd(text, integer, timestamp) returns timestamp language sql immutable as $$
   select $3 + ($2 * case tsql_unit($1) when 'quarter' then 3 else 1 end || ' ' ||
     case tsql_unit($1) when 'quarter' then 'month' when 'doy' then 'day' when 'dow' then 'day' else tsql_unit($1) end)::interval $$;
