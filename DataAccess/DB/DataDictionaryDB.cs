@@ -18,13 +18,6 @@ namespace DataAccess.DB
 			return Get<DataDictionaryDetail>("DataDictionary", "nDictID", nDictID);
 		}
 
-		/// <summary>The entry of one field of a table, or a new one when there is none.</summary>
-		public DataDictionaryDetail GetDataDictionaryInfo(string sTableName, string sFieldName)
-		{
-			DataDictionaryDetail[] r = Rows<DataDictionaryDetail>(RunSql("select * from DataDictionary where ObjectType='field' and ParentName=@p0 and ObjectName=@p1", sTableName, sFieldName));
-			return r == null ? new DataDictionaryDetail() : r[0];
-		}
-
 		/// <summary>The entry of a table; null when the table is not in the dictionary.</summary>
 		public DataDictionaryDetail GetTableInfo(string sTableName)
 		{
@@ -56,7 +49,8 @@ namespace DataAccess.DB
 		public int nInsertDataDictionary(DataDictionaryDetail rDetail)
 		{
 			rDetail.dtSystemdate = DateTime.Now;
-			return InsertRow("DataDictionary", "nDictID", rDetail);
+			InsertRow("DataDictionary", "nDictID", rDetail);
+			return 0;
 		}
 
 		public int nUpdateDataDictionary(DataDictionaryDetail rDetail)
