@@ -71,3 +71,9 @@ def test_hiding_and_showing_the_menu_tree():
     assert 'id="pnlLeft"' not in hidden.text and "显示菜单树" in hidden.text
     shown = postback(s, hidden, "UCFoot1$lbtnVisible")
     assert '<a href="/WebForm/ChangeRole.aspx" target="MainFrame">切换角色</a>' in shown.text
+
+
+def test_a_page_without_a_session_sends_to_the_login_page():
+    r = session().get(BASE + "/WebForm/Homepage.aspx", allow_redirects=False)
+    assert r.headers["Location"] == "/Include/WaitAndRedirect.aspx?ReturnUrl=/LoginPage.aspx"
+    assert "win.location='/LoginPage.aspx'" in session().get(BASE + r.headers["Location"]).text
