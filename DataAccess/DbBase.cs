@@ -49,6 +49,12 @@ namespace DataAccess.DB
 				return Command(cn, sql, values).ExecuteNonQuery();
 		}
 
+		/// <summary>A field's name without its lower-case type prefix: nUserID, UserID.</summary>
+		static string Bare(string name)
+		{
+			return name.TrimStart("abcdefghijklmnopqrstuvwxyz".ToCharArray());
+		}
+
 		/// <summary>The column of a table that a Stru field or a caller's column name stands for.</summary>
 		protected string Column(string table, string name)
 		{
@@ -63,8 +69,7 @@ namespace DataAccess.DB
 				columns[key] = names;
 			}
 			if (name == "*" || names.Contains(name.ToLower())) return name;
-			string bare = name.TrimStart("abcdefghijklmnopqrstuvwxyz".ToCharArray());
-			return names.Contains(bare.ToLower()) ? bare : name;
+			return names.Contains(Bare(name).ToLower()) ? Bare(name) : name;
 		}
 
 		/// <summary>
@@ -151,7 +156,7 @@ namespace DataAccess.DB
 			{
 				string name = f.Name;
 				if (!row.Table.Columns.Contains(name))
-					name = name.TrimStart("abcdefghijklmnopqrstuvwxyz".ToCharArray());
+					name = Bare(name);
 				if (row.Table.Columns.Contains(name) && row[name] != DBNull.Value)
 					f.SetValue(detail, f.FieldType == typeof(string) ? row[name].ToString() : Convert.ChangeType(row[name], f.FieldType));
 			}

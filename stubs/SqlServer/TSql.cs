@@ -37,14 +37,7 @@ namespace SqlServerStandIn
 			Match m;
 			while ((m = Regex.Match(s, @"\bconvert\s*\(", I)).Success)
 			{
-				int depth = 0, comma = -1, end = s.Length;
-				for (int i = m.Index + m.Length; i < s.Length && end == s.Length; i++)
-				{
-					if (s[i] == '(') depth++;
-					else if (s[i] == ',' && depth == 0 && comma < 0) comma = i;
-					else if (s[i] == ')' && depth-- == 0) end = i;
-				}
-				int start = m.Index + m.Length;
+				int start = m.Index + m.Length, comma, end = Close(s, start, out comma);
 				s = s.Substring(0, m.Index) + "cast(" + s.Substring(comma + 1, end - comma - 1).Trim() + " as "
 					+ s.Substring(start, comma - start).Trim() + s.Substring(end);
 			}
@@ -57,16 +50,25 @@ namespace SqlServerStandIn
 			Match m;
 			while ((m = Regex.Match(s, @"\btop\s+(\d+)\s", I)).Success)
 			{
-				int depth = 0, end = s.Length;
-				for (int i = m.Index + m.Length; i < s.Length && end == s.Length; i++)
-				{
-					if (s[i] == '(') depth++;
-					else if (s[i] == ')' && depth-- == 0) end = i;
-				}
+				int comma, end = Close(s, m.Index + m.Length, out comma);
 				string tail = s.Substring(m.Index + m.Length, end - m.Index - m.Length).TrimEnd().TrimEnd(';');
 				s = s.Substring(0, m.Index) + tail + " limit " + m.Groups[1].Value + s.Substring(end);
 			}
 			return s;
+		}
+
+		// Where the parenthesis open before "from" closes (the end when none does), and its first comma.
+		static int Close(string s, int from, out int comma)
+		{
+			int depth = 0;
+			comma = -1;
+			for (int i = from; i < s.Length; i++)
+			{
+				if (s[i] == '(') depth++;
+				else if (s[i] == ',' && depth == 0 && comma < 0) comma = i;
+				else if (s[i] == ')' && depth-- == 0) return i;
+			}
+			return s.Length;
 		}
 	}
 }
