@@ -96,8 +96,39 @@ namespace DataAccess.DB
 		/// <summary>The row whose key is the given value, or a new Detail when there is none.</summary>
 		protected T Get<T>(string table, string keyField, int key) where T : new()
 		{
-			T[] rows = Rows<T>(RunSql("select * from " + table + " where " + Column(table, keyField) + "=@p0", key));
+			return Find<T>(table, keyField, key);
+		}
+
+		/// <summary>The first row whose column holds the given value (a document or archive number), or a new Detail.</summary>
+		protected internal T Find<T>(string table, string column, object value) where T : new()
+		{
+			T[] rows = Rows<T>(RunSql("select * from " + table + " where " + Column(table, column) + "=@p0", value));
 			return rows == null ? new T() : rows[0];
+		}
+
+		/// <summary>InsertRecord of the per-table classes: the new key, or -10005 when the row is refused.</summary>
+		protected int Insert(string table, string keyField, object detail)
+		{
+			try
+			{
+				return InsertRow(table, keyField, detail);
+			}
+			catch (PostgresException)
+			{
+				return -10005;
+			}
+		}
+
+		/// <summary>UpdateRecord of the per-table classes: 0, or -10004 when no row has the Detail's key.</summary>
+		protected int Update(string table, string keyField, object detail)
+		{
+			return UpdateRow(table, keyField, detail) == 1 ? 0 : -10004;
+		}
+
+		/// <summary>DeleteRecord of the per-table classes: 0, or -10003 when no row has the key.</summary>
+		protected int Delete(string table, string keyField, int key)
+		{
+			return ExecSql("delete from " + table + " where " + Column(table, keyField) + "=@p0", key) == 1 ? 0 : -10003;
 		}
 
 		/// <summary>Inserts a Detail's fields but the key; returns the new key.</summary>

@@ -6,7 +6,6 @@ namespace Web2004
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using System.Configuration;
-	using DemoDB.uchcsj;
 	using DataAccess.DB;
 	using Licence;
 
@@ -16,7 +15,7 @@ namespace Web2004
 		#region 界面控件声明
 		public UCButtonList myUCButtonList;
 		public BomItemControl UCteBOMLJDY1;
-		public UCteCPDA UCteCPDA1;
+		public ProductSearchControl UCteCPDA1;
 		protected System.Web.UI.WebControls.DataGrid dgd;
 		protected System.Web.UI.WebControls.Table tbInVisable;
 		protected System.Web.UI.WebControls.Label lblCaption;

@@ -29,7 +29,7 @@ namespace Web2004
 		protected System.Web.UI.WebControls.Button ProcessCostButton;
 		protected System.Web.UI.WebControls.TextBox SearchTextBox;
 		protected System.Web.UI.WebControls.Button btnUpdate;
-		public MaterialPickerControl MaterialPicker;
+		public BomMaterialDialog MaterialPicker;
 
 		/// <summary>
 		/// Doubles single quotes so a value can sit inside a quoted SQL literal; null becomes an

@@ -9,7 +9,6 @@ namespace Web2004
 
 	using DataAccess.Stru;
 	using DataAccess.DB;
-	using Licence.COMMLicence ;
 
 	/// <summary>
 	///		BomMaterialDialog 的摘要说明。

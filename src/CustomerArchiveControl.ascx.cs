@@ -109,9 +109,9 @@ namespace Web2004
 			// other number just closes the panel.
 			switch(int.Parse(this.txtResult.Text))
 			{
-				case 1:(( SalesOrderForm)this.Page ).setsKHBH(strid);
+				case 1:((smXSDDfrm01)this.Page ).setsKHBH(strid);
 					break;
-				case 2:(( ReceivingForm)this.Page ).setsKHBH(strid);
+				case 2:(( smSHDfrm01)this.Page ).setsKHBH(strid);
 					break;
 				case 3:(( SalesInvoiceEditPage)this.Page ).setsKHBH(strid);
 					break;
@@ -123,7 +123,7 @@ namespace Web2004
 					break;
 				case 7:(( CustomerBomPage)this.Page ).setsKHBH(strid);
 					break;				
-				case 8:(( DebitCreditVoucherForm)this.Page ).setsKHBH(strid);
+				case 8:(( acDCPZfrm01)this.Page ).setsKHBH(strid);
 					break;				
 
 			}		

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DataAccess;
 using DataAccess.DB;
-using Web2004.BasePage;
 
 namespace Web2004
 {

@@ -3,18 +3,14 @@ using System.Data;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Base.Page;
-using Base.Biz;
 using DataAccess;
-using Excel;
-using Base.Xml;
 
 namespace Web2004
 {
     /// <summary>
     /// InvoiceListPage 的摘要说明。
     /// </summary>
-    public class InvoiceListPage : Base.Page.PageBase
+    public class InvoiceListPage : PageBase
     {
    protected System.Web.UI.WebControls.DataGrid MasterGrid;
    protected System.Web.UI.WebControls.Label lblCaption; 

@@ -58,7 +58,7 @@ namespace Web2004
 		protected System.Web.UI.WebControls.TextBox sGZDBZ;
 		protected System.Web.UI.WebControls.Label txtStatus;
 		protected System.Web.UI.WebControls.LinkButton lbtnCPBH;
-		public UCteCPDA ProductLookupControl;
+		public ProductSearchControl ProductLookupControl;
 
   
 

@@ -323,5 +323,11 @@ namespace Web2004
         {
 
         }
+
+        /// <summary>Puts the cursor in a control of the page once it has loaded: the next box of the quick entry.</summary>
+        public static void SetTableIndex(Page page, string sControlID)
+        {
+            page.RegisterStartupScript("SetTableIndex", "<script>document.getElementById('" + sControlID + "').focus();</script>");
+        }
     }
 }

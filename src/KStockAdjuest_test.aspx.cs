@@ -11,6 +11,7 @@ using DataAccess.DB;
 using System.Data.SqlClient;
 using System.Globalization;
 using Licence;
+using static Web2004.KStockAdjuest;
 using Microsoft.Web.UI.WebControls;
 
 namespace Web2004

@@ -4,8 +4,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DataAccess.DB;
-using DataAccess.BLL;
-using DataAccess.Web;
 using DataAccess.Stru;
 
 namespace Web2004

@@ -13,7 +13,7 @@ using Microsoft.VisualBasic;
 
 namespace Web2004
 {
-	public class MaterialDocumentPage : WebClass.PageBase
+	public class MaterialDocumentPage : PageBase
 	{
 		protected System.Web.UI.WebControls.TextBox TextBox1;
 		protected System.Web.UI.WebControls.TextBox TextBox2;

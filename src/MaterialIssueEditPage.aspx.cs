@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DataAccess.DB;
-using DataAccess.OP;
 using DataAccess.Stru;
 
 using Licence;

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DataAccess.DB;
-using DataAccess.OP;
 using DataAccess.Stru;
 using Licence;
 
@@ -401,7 +400,7 @@ namespace Web2004
 			strSql=strSql +" order by sCCPH, sYCLBH,dtJHRQ,sWLYBH    ";
 			DataTable dtDataSource = new PublicAccess().PublicSearchDataTable(strSql); 
 			if (dtDataSource.Rows.Count>0)
-				DataAccess.OP.ExportExcel.exportToExcel(Response,Server,dtDataSource,"YL"+System.DateTime.Today .Year .ToString ()+System.DateTime.Today .Month .ToString ()+System.DateTime.Today .Day .ToString ());
+				ExportExcel.exportToExcel(Response,Server,dtDataSource,"YL"+System.DateTime.Today .Year .ToString ()+System.DateTime.Today .Month .ToString ()+System.DateTime.Today .Day .ToString ());
 		}
 
 		/// <summary>

@@ -22,6 +22,12 @@ namespace Web2004
 		protected System.Web.UI.WebControls.Button btnOK;
 		protected System.Web.UI.WebControls.TextBox txtResult;
 
+		/// <summary>The caller modes of myDataGridBind that callers name: 9 lists every material for MaterialRecordPage.</summary>
+		public enum QueryAction
+		{
+			QureryAll = 9
+		}
+
 
 	
 		private void Page_Load(object sender, System.EventArgs e)
@@ -147,7 +153,7 @@ namespace Web2004
 					break;
 
 				case 2:
-					((MaterialPriceForm)this.Page).setsYCLBH(sYLBH);
+					((puYLBJfrm01)this.Page).setsYCLBH(sYLBH);
 					break;
 				case 3:
 					((ItemStockPage)this.Page).setsYCLBH(sYLBH);
@@ -159,7 +165,7 @@ namespace Web2004
 					((WorkOrderListPage)this.Page).nUpdateTLD(sYLBH);
 					break;
 				case 6:
-					((InventoryCheckForm)this.Page).setsYCLBH(sYLBH);
+					((stWLPDfrm01)this.Page).setsYCLBH(sYLBH);
 					break;
 				case 7:
 					((KStockAdjuest)this.Page).setsYCLBH(sYLBH);
@@ -174,7 +180,7 @@ namespace Web2004
 					((ProductionReturnPage)this.Page).setsYLBH(sYLBH);
 					break;
 				case 11:
-					((ProcessBomForm)this.Page).setsYLBH(sYLBH);
+					((prWFBLDfrm01)this.Page).setsYLBH(sYLBH);
 					break;
 			}
 		}
@@ -198,7 +204,7 @@ namespace Web2004
 					break;
 
 				case 2:
-					((MaterialPriceForm)this.Page).setsYCLBH(sYLBH);
+					((puYLBJfrm01)this.Page).setsYCLBH(sYLBH);
 					break;
 				case 3:
 					((ItemStockPage)this.Page).setsYCLBH(sYLBH);
@@ -210,7 +216,7 @@ namespace Web2004
 					((WorkOrderListPage)this.Page).nUpdateTLD(sYLBH);
 					break;
 				case 6:
-					((InventoryCheckForm)this.Page).setsYCLBH(sYLBH);
+					((stWLPDfrm01)this.Page).setsYCLBH(sYLBH);
 					break;
 				case 7:
 					((KStockAdjuest)this.Page).setsYCLBH(sYLBH);
@@ -225,7 +231,7 @@ namespace Web2004
 					((ProductionReturnPage)this.Page).setsYLBH(sYLBH);
 					break;
 				case 11:
-					((ProcessBomForm)this.Page).setsYLBH(sYLBH);
+					((prWFBLDfrm01)this.Page).setsYLBH(sYLBH);
 					break;
 			}
 		}

@@ -121,7 +121,7 @@ namespace Web2004
 			switch  (int.Parse(txtResult.Text))  
 			{
 				case 1:
-					((SalesOrderForm)this.Page).setDGDJ(sCPBJID);
+					((smXSDDfrm01)this.Page).setDGDJ(sCPBJID);
 					break;
 				case 2:
 					break;

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DataAccess.DB;
-using Web;
 
 namespace Web2004
 {
@@ -18,8 +17,8 @@ namespace Web2004
 
 		#region "窗体组件定义"
 		public UCButtonList myUCButtonList;
-		public UCteCPDA ProductSelector;
-		public CustomerPicker CustomerSelector;
+		public ProductSearchControl ProductSelector;
+		public CustomerArchiveControl CustomerSelector;
 		public UCteCPCB BomSelector;
 		protected System.Web.UI.WebControls.DataGrid ResultGrid;
 		protected System.Web.UI.WebControls.Label lblDetailCaption;

@@ -48,7 +48,7 @@ namespace Web2004
 		protected System.Web.UI.WebControls.TextBox sTLBZ;
 		protected System.Web.UI.WebControls.TextBox dlTLSL;
 		protected System.Web.UI.WebControls.TextBox sWFGZDBH;
-		public UCprWFGZD WorkOrderPicker;
+		public WorkOrderPicker WorkOrderPicker;
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{

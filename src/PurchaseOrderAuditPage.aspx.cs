@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient ;
-using DataAccess.Tools ;
 using DataAccess.DB;
 using DataAccess.Stru;
 namespace Web2004

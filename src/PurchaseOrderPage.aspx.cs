@@ -11,7 +11,6 @@ using System.Web.UI.WebControls;
 using System.Data.SqlClient ;
 using DataAccess.DB ;
 
-using DataAccess.Tools ;
 using DataAccess.Stru;
 namespace Web2004
 {
@@ -25,7 +24,7 @@ namespace Web2004
 		public UCButtonList myUCButtonList ;
 		public MaterialPickerControl MaterialPicker ;
 		public SupplierArchiveControl SupplierPicker ;
-		public UCpuYLBJ PriceQuotePicker ;
+		public MaterialPurchasePicker PriceQuotePicker ;
 		protected System.Web.UI.WebControls.DataGrid dgd;
 		protected System.Web.UI.WebControls.Label lblCaption;
 		protected System.Web.UI.WebControls.TextBox txtTableName;

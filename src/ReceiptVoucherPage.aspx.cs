@@ -2,7 +2,6 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using System.Web.DataAccess;
 using System.Data.SqlClient;
 using System.Data;
 
@@ -58,7 +57,7 @@ namespace Web2004
     protected System.Web.UI.WebControls.TextBox txtTableName;
     protected System.Web.UI.WebControls.TextBox txtPageIndex;
     protected System.Web.UI.WebControls.TextBox txtItemIndex;
-    public CustomerPicker CustomerSelector;
+    public CustomerArchiveControl CustomerSelector;
     public UCacYSZK ReceivableControl;
 
     private void Page_Load(object sender, System.EventArgs e)
@@ -90,8 +89,8 @@ namespace Web2004
           }
 
         }
-        new DataAccess.WebTools.LanguageChange().WriteControlText(this);
-        new DataAccess.WebTools.LanguageChange().ReadControlText(this);
+        new LanguageChange().WriteControlText(this);
+        new LanguageChange().ReadControlText(this);
         myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
         SetEnabled(false);
       }

@@ -15,7 +15,7 @@ namespace Web2004
 	{
 		#region UserControl
 		public UCButtonList myUCButtonList;
-		public CustomerPicker CustomerPickerControl;
+		public CustomerArchiveControl CustomerPickerControl;
 		#endregion
 		#region WebControl 
 

@@ -51,7 +51,7 @@ namespace Web2004
         protected System.Web.UI.WebControls.TextBox ReturnQtyBox;
         protected System.Web.UI.WebControls.Label LBLYWY;
         protected System.Web.UI.WebControls.TextBox WorkOrderNoBox;
-        public UCprWFGZD WorkOrderPicker;
+        public WorkOrderPicker WorkOrderPicker;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{

@@ -237,5 +237,21 @@ namespace Web2004
 			RoleBind();
 		}
 
+
+		/// <summary>Lists the roles in dgdRole, the role's ID in the first column.</summary>
+		private void RoleBind()
+		{
+			RolesDetail[] myRolesDetail = new RolesDB().GetRolesInfo("*", "", "");
+			dgdRole.DataSource = ArraryToDataTable.rConvertArraryToDataTable(myRolesDetail, typeof(RolesDetail));
+			try
+			{
+				dgdRole.DataBind();
+			}
+			catch
+			{
+				dgdRole.CurrentPageIndex = 0;
+				dgdRole.DataBind();
+			}
+		}
 	}
 }

@@ -200,5 +200,52 @@ namespace Web2004
 			lstAllUser.ClearSelection() ;
 		}
 		#endregion
+
+		#region 角色绑定
+		/// <summary>Lists the roles in dgdRole (ID in the first column); the selected role drives the two list boxes.</summary>
+		private void RoleBind()
+		{
+			RolesDetail[] myRolesDetail = new RolesDB().GetRolesInfo("*", "", "");
+			dgdRole.DataSource = ArraryToDataTable.rConvertArraryToDataTable(myRolesDetail, typeof(RolesDetail));
+			try
+			{
+				dgdRole.DataBind();
+			}
+			catch
+			{
+				dgdRole.CurrentPageIndex = 0;
+				dgdRole.DataBind();
+			}
+			if (dgdRole.SelectedIndex == -1 || dgdRole.SelectedIndex >= dgdRole.Items.Count)
+				dgdRole.SelectedIndex = 0;
+			Role2UserBind();
+			UserBind();
+			SetR2UStatus(false);
+		}
+
+		/// <summary>The users of the selected role in lstRole2User (value: the user's ID).</summary>
+		private void Role2UserBind()
+		{
+			BindUsers(lstRole2User, "in");
+		}
+
+		/// <summary>The users outside the selected role in lstAllUser.</summary>
+		private void UserBind()
+		{
+			BindUsers(lstAllUser, "not in");
+		}
+
+		private void BindUsers(ListBox list, string sIn)
+		{
+			int nRoleID = 0;
+			if (dgdRole.SelectedItem != null)
+				nRoleID = int.Parse(dgdRole.SelectedItem.Cells[0].Text);
+			list.DataSource = new PublicAccess().PublicSearchDataTable("select UserID, Name from A_Users where UserID " + sIn
+				+ " (select UserID from A_Role2User where RoleID=" + nRoleID + ") order by UserCode");
+			list.DataTextField = "Name";
+			list.DataValueField = "UserID";
+			list.DataBind();
+		}
+		#endregion
 	}
 }

@@ -8,7 +8,7 @@ namespace Web2004
 	public class SalesInvoiceEditPage : PageBase
 	{
 		public UCsmSHDforprFP UCsmSHDforprFP1;
-		public CustomerPicker CustomerSearchControl;
+		public CustomerArchiveControl CustomerSearchControl;
 		protected System.Web.UI.WebControls.DataGrid ItemsGrid;
 		protected System.Web.UI.WebControls.Label lblCaption;
 		protected System.Web.UI.WebControls.TextBox txtTableName;

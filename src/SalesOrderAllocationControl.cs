@@ -314,7 +314,7 @@ namespace Web2004
 			switch (int.Parse(this.txtResult.Text))
 			{
 				case 0:
-				((SalesOrderListPage2)this.Page).myDataGridBind(-1,-1);
+				((smXSDDfrm08)this.Page).myDataGridBind(-1,-1);
 					break;
 				case 1:
 				((SalesOrderAuditPage)this.Page).myDataGridBind(-1,-1);

@@ -4,17 +4,14 @@ using System.Data;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Base.Page;
-using Base.Biz;
 using DataAccess;
-using Excel;
 
 namespace Web2004
 {
 	/// <summary>
 	/// SalesOrderWriteOffPage 的摘要说明。
 	/// </summary>
-	public class SalesOrderWriteOffPage : Base.Page.PageBase
+	public class SalesOrderWriteOffPage : PageBase
 	{
   protected System.Web.UI.WebControls.CheckBox ckbOrderNoFilter;
   protected System.Web.UI.WebControls.TextBox txtOrderNoFilter;

@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using System.Web.DataAccess;
 using System.Data.SqlClient;
 using System.Data;
 
@@ -37,8 +36,8 @@ namespace Web2004
       myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
       if (!Page.IsPostBack)
       {
-        new DataAccess.WebTools.LanguageChange().WriteControlText(this);
-        new DataAccess.WebTools.LanguageChange().ReadControlText(this);
+        new LanguageChange().WriteControlText(this);
+        new LanguageChange().ReadControlText(this);
         SetEnabled(false);
       }
 

@@ -102,7 +102,7 @@ namespace Web2004
                     ((PurchaseOrderPage)(this.Page)).setsGYSBH(sGYSBH); 
                     break;
                 case 2:
-                    ((MaterialPriceForm)(this.Page)).setsGYSBH(sGYSBH);
+                    ((puYLBJfrm01)(this.Page)).setsGYSBH(sGYSBH);
                     break;
                 case 3:
                     ((PayableDetailPage)(this.Page)).setsGYSBH(sGYSBH);
@@ -114,7 +114,7 @@ namespace Web2004
                     ((PurchaseOrderFromDemandPage)(this.Page)).setsGYSBH(sGYSBH);
                     break;
                 case 6:
-                    ((DebitCreditVoucherForm)(this.Page)).setsGYSBH(sGYSBH);
+                    ((acDCPZfrm01)(this.Page)).setsGYSBH(sGYSBH);
                     break;
 
             }

@@ -3,8 +3,6 @@ using System.Data;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Base.Page;
-using Base.Xml;
 using DataAccess.DB;
 using DataAccess.Stru;
 
@@ -13,9 +11,9 @@ namespace Web2004
     /// <summary>
     /// TableMaintenancePage 的摘要说明。
     /// </summary>
-    public class TableMaintenancePage : Base.Page.PageBase
+    public class TableMaintenancePage : PageBase
     {
-  public Base.Page.UCButtonList myUCButtonList;
+  public UCButtonList myUCButtonList;
   protected System.Web.UI.WebControls.DataGrid MasterGrid;
   protected System.Web.UI.WebControls.Label lblCaption;
   protected System.Web.UI.WebControls.Table tbDetail;

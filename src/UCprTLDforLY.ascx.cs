@@ -52,7 +52,7 @@ namespace Web2004
 		protected System.Web.UI.WebControls.Label Label9;
 		protected System.Web.UI.WebControls.DropDownList ProcessDropDown;
         protected DropDownList IssueDeptDropDown;
-        public SubItemsEditor BomDetailControl;
+        public BomProcessGridControl BomDetailControl;
         protected System.Web.UI.WebControls.Label Label10;
 	
         public void setDataInit(string sCCRQ,string sCCPH,string sLYRY,string sGZDH,string sLLDBH)

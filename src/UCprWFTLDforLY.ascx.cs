@@ -40,7 +40,7 @@ namespace Web2004 {
         protected TextBox WorkOrderIdBox;
         protected TextBox WorkOrderNoTextBox;
         protected TextBox txtSCBM;
-        public SubItemsEditor SubItemsControl;
+        public BomProcessGridControl SubItemsControl;
 
         private static string SqlText(string sValue) {
             return sValue == null ? "" : sValue.Replace("'", "''");

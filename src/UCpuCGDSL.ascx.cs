@@ -196,7 +196,7 @@ public abstract class UCpuCGDSL : System.Web.UI.UserControl {
 
   private void btnClose_Click(object sender, System.EventArgs e) {
     this.Visible=false;
-    ((stCGDSLfrm01)this.Page).myDataGridBind(0, 0);
+    ((PurchaseReceiptPage)this.Page).myDataGridBind(0, 0);
   }
 
   private void btnSearch_Click(object sender, System.EventArgs e) {

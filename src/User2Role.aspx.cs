@@ -240,5 +240,29 @@ namespace Web2004
 			// Keeps the current page index; RoleBind falls back to page 0 if it is out of range.
 			RoleBind();
 		}
+
+		/// <summary>The roles of the selected user in lstRole2User (value: the role's ID).</summary>
+		private void Role2UserBind()
+		{
+			BindRoles(lstRole2User, "in");
+		}
+
+		/// <summary>The roles the selected user does not hold in lstAllUser.</summary>
+		private void UserBind()
+		{
+			BindRoles(lstAllUser, "not in");
+		}
+
+		private void BindRoles(ListBox list, string sIn)
+		{
+			int nUserID = 0;
+			if (dgdRole.SelectedItem != null)
+				nUserID = int.Parse(dgdRole.SelectedItem.Cells[0].Text);
+			list.DataSource = new PublicAccess().PublicSearchDataTable("select RoleID, RoleName from A_Roles where RoleID " + sIn
+				+ " (select RoleID from A_Role2User where UserID=" + nUserID + ") order by RoleID");
+			list.DataTextField = "RoleName";
+			list.DataValueField = "RoleID";
+			list.DataBind();
+		}
 	}
 }

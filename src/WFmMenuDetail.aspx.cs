@@ -56,13 +56,13 @@ namespace Web2004
 				return;
 			lblCaption.Text=ddetail.sObjectCaptionCn+"--列表";
 			lblDetailCaption.Text=ddetail.sObjectCaptionCn+"--明细";
-			WebTools.WebTools tool=new WebTools.WebTools(txtTableName.Text,this);
+			WebTools tool=new WebTools(txtTableName.Text,this);
 			tool.InitDataGrid(dgd);
 			tool.InitPanel(tbDetail);
 			myDataGridBind(Int32.Parse(txtPageIndex.Text),Int32.Parse(txtItemIndex.Text));//显示数据
 			if(!this.Page.IsPostBack)
 			{
-				LanguageChange.LanguageChange LC=new LanguageChange.LanguageChange();
+				LanguageChange LC=new LanguageChange();
 				LC.WriteControlText(this);
 				LC.ReadControlText(this);
 				SetEnabled(false);
@@ -131,12 +131,12 @@ namespace Web2004
 		//--------------------------------------------
 		private void SetEnabled(bool b)
 		{
-			WebTools.WebTools tool=new WebTools.WebTools(txtTableName.Text,this);
+			WebTools tool=new WebTools(txtTableName.Text,this);
 			tool.SetPanelStatus(b);
 		}
 		private void rGetDetail(int nID)
 		{
-			WebTools.WebTools tool=new  WebTools.WebTools(txtTableName.Text,this);
+			WebTools tool=new  WebTools(txtTableName.Text,this);
 			tool.InvokeDBGetDetail(nID);
 		}
 		//------------------------------
@@ -157,7 +157,7 @@ namespace Web2004
 			if(dgd.Items.Count==0)	return;
 			int nID=System.Int32.Parse(dgd.SelectedItem.Cells[0].Text);
 
-			WebTools.WebTools tool=new  WebTools.WebTools(txtTableName.Text,this);
+			WebTools tool=new  WebTools(txtTableName.Text,this);
 			tool.InvokeDBDelete(nID);
 
 			myDataGridBind(Int32.Parse(txtPageIndex.Text),Int32.Parse(txtItemIndex.Text));
@@ -179,12 +179,12 @@ namespace Web2004
 			int k;
 			if(txtStatus.Text!="Insert")
 			{
-				WebTools.WebTools tool=new  WebTools.WebTools(txtTableName.Text,this);
+				WebTools tool=new  WebTools(txtTableName.Text,this);
 				k=tool.InvokeDBMethod("UpdateRecord");
 			}
 			else
 			{
-				WebTools.WebTools tool=new  WebTools.WebTools(txtTableName.Text,this);
+				WebTools tool=new  WebTools(txtTableName.Text,this);
 				k=tool.InvokeDBMethod("InsertRecord");
 			}
 			if(k==-1)

@@ -1,7 +1,6 @@
 namespace Web2004
 {
 	using System;
-	using SOLDETRA;
 
 	/// <summary>
 	///		BomProcessGridControl 的摘要说明。

@@ -1,7 +1,6 @@
 namespace Web2004
 {
 	using System;
-	using SOLDETRA;
 
 	/// <summary>
 	///		ProductSearchControl 的摘要说明。
@@ -106,7 +105,7 @@ namespace Web2004
 			switch(int.Parse(txtResult.Text))
 			{
 				case 1:
-					((SalesOrderForm)this.Page).setsCPBH(Str_value);
+					((smXSDDfrm01)this.Page).setsCPBH(Str_value);
 					break;
 				case 2: 
 					((BomFormTwo)this.Page).setsCPBH(Str_value);

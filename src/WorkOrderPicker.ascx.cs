@@ -124,7 +124,7 @@ namespace Web2004
 			switch (int.Parse(txtResult.Text))
 			{
 				case 1:
-					ReceiptForm P01 = (ReceiptForm)this.Page;
+					prWFSHDfrm01 P01 = (prWFSHDfrm01)this.Page;
 					P01.setsGZDBH(sGZDBH);
 					break;
 				case 2:
@@ -136,7 +136,7 @@ namespace Web2004
 					P03.SetWorkOrderNo(sGZDBH);
 					break;
 				case 4:
-					ProcessBomForm P04 = (ProcessBomForm)this.Page;
+					prWFBLDfrm01 P04 = (prWFBLDfrm01)this.Page;
 					P04.setsGZDBH(sGZDBH);
 					break;
 			}

@@ -38,7 +38,7 @@ namespace Web2004
         protected System.Web.UI.WebControls.Label txtStatus;
         protected System.Web.UI.WebControls.Label Label14;
         protected System.Web.UI.WebControls.TextBox sJSR;
-        public CustomerPicker UCacKHDA1;
+        public CustomerArchiveControl UCacKHDA1;
         public SupplierArchiveControl UCacGYSDA1;
         protected System.Web.UI.WebControls.TextBox sDCPZH;
         protected System.Web.UI.WebControls.TextBox dtDCRQ;

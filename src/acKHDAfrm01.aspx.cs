@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using System.Web.DataAccess;
 using System.Data.SqlClient;
 using System.Data;
 
@@ -41,8 +40,8 @@ namespace Web2004
       tools.InitSearchTable(tbSearch);
       if (!Page.IsPostBack)
       {
-        new DataAccess.WebTools.LanguageChange().WriteControlText(this);
-        new DataAccess.WebTools.LanguageChange().ReadControlText(this);
+        new LanguageChange().WriteControlText(this);
+        new LanguageChange().ReadControlText(this);
         myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
         SetEnabled(false);
       }
@@ -267,7 +266,7 @@ namespace Web2004
      
       System.Data.DataTable dt = new DataAccess.DB.PublicAccess().PublicSearchDataTable(sSQL);
       if (dt.Rows.Count > 0)
-        DataAccess.ExportExcel.exportToExcel(Response, Server, dt, "KH" + DateTime.Today.Year.ToString() + DateTime.Today.Month.ToString() + DateTime.Today.Day.ToString());
+        ExportExcel.exportToExcel(Response, Server, dt, "KH" + DateTime.Today.Year.ToString() + DateTime.Today.Month.ToString() + DateTime.Today.Day.ToString());
     
       myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
     }

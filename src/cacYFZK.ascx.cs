@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using DataAccess.DB;
 using DataAccess.Stru;
 using System.Configuration;
-using Licence.LicenceFactory;
 
 namespace Web2004
 {

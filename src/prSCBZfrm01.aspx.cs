@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DataAccess.DB;
 using DataAccess.Stru;
-using BraviRo.Busyness.SEventSearchApp;
 namespace Web2004
 {
 	/// <summary>
@@ -263,8 +262,8 @@ namespace Web2004
 		{
 			if(this.Page.IsPostBack==false)
 			{	
-				new BraviRo.Busyness.SEventSearchApp.LanguageChange().WriteControlText(this );
-				new BraviRo.Busyness.SEventSearchApp.LanguageChange().ReadControlText(this );
+				new LanguageChange().WriteControlText(this );
+				new LanguageChange().ReadControlText(this );
 				PKG_DATE.Text = DateTime.Today.ToString("d");
 				txtDate.Text = DateTime.Today.ToString("d");
 				PageRefresh();

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DataAccess.DB;
-using BraviRo.Busyness.SEventSearchApp;
 namespace Web2004
 {
 	/// <summary>
@@ -55,8 +54,8 @@ namespace Web2004
 		{
 			if(this.Page.IsPostBack==false)
 			{	
-				new BraviRo.Busyness.SEventSearchApp.LanguageChange().WriteControlText(this );
-				new BraviRo.Busyness.SEventSearchApp.LanguageChange().ReadControlText(this );
+				new LanguageChange().WriteControlText(this );
+				new LanguageChange().ReadControlText(this );
 				txtDate.Text= DateTime.Today.ToString("d");
 				myDataGridBind(0,0);
 

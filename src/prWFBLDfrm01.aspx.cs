@@ -281,7 +281,7 @@ namespace Web2004
         protected System.Web.UI.WebControls.TextBox sWFBLDBH;
         protected System.Web.UI.WebControls.TextBox sWFGZDBH;
 
-        public UCprWFGZD UCprWFGZD1;
+        public WorkOrderPicker UCprWFGZD1;
 
         private void lbtnGZDH_Click(object sender, System.EventArgs e)
         {

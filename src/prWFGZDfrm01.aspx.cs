@@ -9,13 +9,7 @@ using System.Web.UI.HtmlControls;
 
 using DataAccess;
 using DataAccess.DB;
-using DataAccess.BLL;
-using DataAccess.DAL;
 using DataAccess.Stru;
-using DataAccess.Basis;
-using CommonRule;
-using DataDictionary;
-using DsOffice;
 using Licence;
 
 namespace Web2004

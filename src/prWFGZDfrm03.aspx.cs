@@ -10,13 +10,7 @@ using System.Configuration;
 
 using DataAccess;
 using DataAccess.DB;
-using DataAccess.BLL;
-using DataAccess.DAL;
 using DataAccess.Stru;
-using DataAccess.Basis;
-using CommonRule;
-using DataDictionary;
-using DsOffice;
 using Licence;
 
 namespace Web2004

@@ -49,7 +49,7 @@ namespace Web2004 {
 		protected System.Web.UI.WebControls.TextBox sSHBZ;
 		protected System.Web.UI.WebControls.Label LBLYWY;
 		protected System.Web.UI.WebControls.TextBox sWFGZDBH;
-		public UCprWFGZD UCprWFGZD1;
+		public WorkOrderPicker UCprWFGZD1;
     
 		private void Page_Load(object sender, System.EventArgs e) {
 			// 在此处放置用户代码以初始化页面

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using DataAccess.DB ;
 using DataAccess.Stru;
 using DataAccess;
-using Web2004.Class;
 
 
     //订单查询功能 

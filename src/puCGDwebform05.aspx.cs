@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DataAccess.Stru;
 using DataAccess.DB ;
-using Web2004.Class ;
 
 namespace Web2004
 {
@@ -22,7 +21,7 @@ namespace Web2004
 		//自定义的用户控件
 		public MaterialPickerControl ucMaterialSelector;
 		public SupplierArchiveControl ucSupplierSelector;
-		public UCpuYLBJ ucMaterialPriceSelector;
+		public MaterialPurchasePicker ucMaterialPriceSelector;
 		protected System.Web.UI.WebControls.TextBox txtTableName;
 		protected System.Web.UI.WebControls.Table tbInVisable;
 		protected System.Web.UI.WebControls.TextBox txtPageIndex;

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 
 using System.Data.SqlClient;
 using DataAccess;
-using DataAccess.DBClass1;
 using DataAccess.DB;
 
 namespace Web2004

@@ -67,7 +67,7 @@ namespace Web2004
 		protected System.Web.UI.WebControls.TextBox nSFYKFP;
 		protected System.Web.UI.WebControls.Label Label11;
 		protected System.Web.UI.WebControls.DropDownList sYSFS;
-		public CustomerPicker UCacKHDA1;
+		public CustomerArchiveControl UCacKHDA1;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{

@@ -8,8 +8,8 @@ namespace Web2004
 	public class smXSDDfrm01 :Web2004.PageBase
 	{
 		public UCButtonList myUCButtonList;
-		public UCteCPDA UCteCPDA1;
-		public CustomerPicker UCacKHDA1;
+		public ProductSearchControl UCteCPDA1;
+		public CustomerArchiveControl UCacKHDA1;
 		public PartPickerControl UCsmCPBJ1;
 		protected System.Web.UI.WebControls.DataGrid dgd;
 		protected System.Web.UI.WebControls.Label lblCaption;

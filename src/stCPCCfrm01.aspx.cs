@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Configuration;
 using DataAccess.DB;
-using DataAccess.Inf;
 
 namespace Web2004
 {

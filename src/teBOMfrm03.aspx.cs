@@ -6,7 +6,6 @@ namespace Web2004
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using System.Configuration;
-	using DemoDB.uchcsj;
 	using DataAccess.DB;
 	using Licence;
 

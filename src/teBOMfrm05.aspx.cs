@@ -278,7 +278,7 @@ namespace Web2004
 		private void btnJGCB_Click(object sender, System.EventArgs e)
 		{
 			if (int.Parse(txtMasterCode.Text)==0) return;
-			teBOMZBInfo teBOMZBInfo=new BomHeaderDatabase().GetteBOMZBInfo( int.Parse(txtMasterCode.Text));
+			DataAccess.Stru.teBOMZBDetail teBOMZBInfo=new BomHeaderDatabase().GetteBOMZBInfo( int.Parse(txtMasterCode.Text));
 			this.UCteCPCB1.Visible=true;
 			UCteCPCB1.myDataGridBindBOMZD(0,0,teBOMZBInfo.sCPBH,2,0);
 

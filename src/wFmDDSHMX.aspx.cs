@@ -67,7 +67,7 @@ namespace Web2004
 			string sql = "";
             SalesOrderDataAccess xs = new SalesOrderDataAccess();
             int nID = int.Parse(txtnID.Text);
-            smXSDDInfo cx = xs.GetsmXSDDInfo(nID);
+            smXSDDDetail cx = xs.GetsmXSDDInfo(nID);
             System.Data.DataTable dt= new System.Data.DataTable();
 
             string sDDLB = cx.sDDLB;

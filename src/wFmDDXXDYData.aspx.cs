@@ -67,7 +67,7 @@ namespace Web2004
 		{        	
             SalesOrderDataAccess xs = new SalesOrderDataAccess();
             int nID = int.Parse(txtnID.Text);
-            smXSDDInfo cx = xs.GetsmXSDDInfo(nID);
+            smXSDDDetail cx = xs.GetsmXSDDInfo(nID);
 
             string sDDLB = cx.sDDLB;
 

@@ -39,13 +39,13 @@ namespace Web2004
 				return;
 			lblCaption.Text=ddetail.sObjectCaptionCn+"--列表";
 			lblDetailCaption.Text=ddetail.sObjectCaptionCn+"--明细";
-			WebTools.WebTools tool=new WebTools.WebTools(txtTableName.Text,this);
+			WebTools tool=new WebTools(txtTableName.Text,this);
 			tool.InitDataGrid(dgd);
 			tool.InitPanel(tbDetail);
 			myDataGridBind(Int32.Parse(txtPageIndex.Text),Int32.Parse(txtItemIndex.Text));
 			if(!this.Page.IsPostBack)
 			{
-				LanguageChange.LanguageChange LC=new LanguageChange.LanguageChange();
+				LanguageChange LC=new LanguageChange();
 				LC.WriteControlText(this);
 				LC.ReadControlText(this);
 				SetEnabled(false);
@@ -115,12 +115,12 @@ namespace Web2004
 		//--------------------------------------------
 		private void SetEnabled(bool b)
 		{
-			WebTools.WebTools tool=new  WebTools.WebTools(txtTableName.Text,this);
+			WebTools tool=new  WebTools(txtTableName.Text,this);
 			tool.SetPanelStatus(b);
 		}
 		private void rGetDetail(int nID)
 		{
-			WebTools.WebTools tool=new  WebTools.WebTools(txtTableName.Text,this);
+			WebTools tool=new  WebTools(txtTableName.Text,this);
 			tool.InvokeDBGetDetail(nID);
 		}
 		//------------------------------
@@ -143,7 +143,7 @@ namespace Web2004
 			int nID=System.Int32.Parse(dgd.SelectedItem.Cells[0].Text);
 			(new DataAccess.DB.DataDictionaryDB()).WriteLog(Session["nUserID"].ToString(),txtTableName.Text,nID.ToString(),"删除前的值");
 
-			WebTools.WebTools tool=new  WebTools.WebTools(txtTableName.Text,this);
+			WebTools tool=new  WebTools(txtTableName.Text,this);
 			tool.InvokeDBDelete(nID);
 
 			myDataGridBind(Int32.Parse(txtPageIndex.Text),Int32.Parse(txtItemIndex.Text));
@@ -165,14 +165,14 @@ namespace Web2004
 			int k=0;
 			if(txtStatus.Text!="Insert")
 			{
-				WebTools.WebTools tool=new  WebTools.WebTools(txtTableName.Text,this);
+				WebTools tool=new  WebTools(txtTableName.Text,this);
 				k=tool.InvokeDBMethod("UpdateRecord");
 				if(k==-1)
 					myUCButtonList.ibtListSaveAndCancel();
 			}
 			else
 			{
-				WebTools.WebTools tool=new  WebTools.WebTools(txtTableName.Text,this);
+				WebTools tool=new  WebTools(txtTableName.Text,this);
 				k=tool.InvokeDBMethod("InsertRecord");
 				if(k==-1)
 					myUCButtonList.ibtListSaveAndCancel();

@@ -11,7 +11,7 @@ namespace Web2004
 	/// <summary>
 	///		wFmGZDData 的摘要说明。
 	/// </summary>
-	public class wFmGZDData : DataAccess.DB.PageBase
+	public class wFmGZDData : PageBase
 	{
 		protected System.Web.UI.WebControls.Label lblDetailCaption;
 		protected System.Web.UI.WebControls.DataGrid dgd;
@@ -28,7 +28,7 @@ namespace Web2004
 			lblDetailCaption.Text="工作单资料";
 			if(!this.Page.IsPostBack)
 			{
-				LanguageChange.LanguageChange LC=new LanguageChange.LanguageChange();
+				LanguageChange LC=new LanguageChange();
 				LC.WriteControlText(this);
 				LC.ReadControlText(this);
 

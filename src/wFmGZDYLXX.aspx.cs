@@ -11,7 +11,7 @@ namespace Web2004
 	/// <summary>
 	///		wFmGZDYLXX 的摘要说明。
 	/// </summary>
-	public class wFmGZDYLXX : DataAccess.DB.PageBase
+	public class wFmGZDYLXX : PageBase
 	{
 		protected System.Web.UI.WebControls.Label lblDetailCaption;
 		protected System.Web.UI.WebControls.DataGrid dgd;
@@ -28,7 +28,7 @@ namespace Web2004
 			lblDetailCaption.Text="材料状况";
 			if(!this.Page.IsPostBack)
 			{
-				LanguageChange.LanguageChange LC=new LanguageChange.LanguageChange();
+				LanguageChange LC=new LanguageChange();
 				LC.WriteControlText(this);
 				LC.ReadControlText(this);
 				myDataGridBind(0,0);

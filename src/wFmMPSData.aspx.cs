@@ -11,7 +11,7 @@ namespace Web2004
 	/// <summary>
 	///		wFmMPSData 的摘要说明。
 	/// </summary>
-	public class wFmMPSData : DataAccess.DB.PageBase
+	public class wFmMPSData : PageBase
 	{
 		protected System.Web.UI.WebControls.Label lblDetailCaption;
 		protected System.Web.UI.WebControls.DataGrid dgd;
@@ -28,7 +28,7 @@ namespace Web2004
 			lblDetailCaption.Text="生产计划资料";
 			if(!this.Page.IsPostBack)
 			{
-				LanguageChange.LanguageChange LC=new LanguageChange.LanguageChange();
+				LanguageChange LC=new LanguageChange();
 				LC.WriteControlText(this);
 				LC.ReadControlText(this);
 

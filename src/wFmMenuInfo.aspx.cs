@@ -25,7 +25,7 @@ namespace Web2004
 			// 在此处放置用户代码以初始化页面
 			if(!this.IsPostBack)
 			{
-				LanguageChange.LanguageChange LC=new LanguageChange.LanguageChange();
+				LanguageChange LC=new LanguageChange();
 				LC.WriteControlText(this);
 				LC.ReadControlText(this);
 				PageRefresh();

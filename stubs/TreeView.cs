@@ -1,6 +1,8 @@
 // Stand-in for the IE WebControls TreeView (Microsoft.Web.UI.WebControls), which cannot be had: the tree
-// is drawn as nested lists of links, and its nodes are kept in the view state across postbacks.
+// is drawn as nested lists of links, and its nodes are kept in the view state across postbacks. A click on
+// a link also marks its node as the selected one, in a hidden field that the next postback brings back.
 using System.Collections;
+using System.Collections.Specialized;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -27,16 +29,17 @@ namespace Microsoft.Web.UI.WebControls
 			return n;
 		}
 
-		internal void Render(HtmlTextWriter w)
+		internal void Render(HtmlTextWriter w, string index, string field)
 		{
 			w.Write("<li>");
 			if (ImageUrl != "") w.Write("<img src=\"" + HttpUtility.HtmlAttributeEncode(ImageUrl) + "\" alt=\"\"> ");
 			if (NavigateUrl != "")
-				w.Write("<a href=\"" + HttpUtility.HtmlAttributeEncode(NavigateUrl) + "\" target=\"" + HttpUtility.HtmlAttributeEncode(Target) + "\">"
-					+ HttpUtility.HtmlEncode(Text) + "</a>");
+				w.Write("<span onclick=\"document.getElementsByName('" + field + "')[0].value='" + index + "'\"><a href=\""
+					+ HttpUtility.HtmlAttributeEncode(NavigateUrl) + "\" target=\"" + HttpUtility.HtmlAttributeEncode(Target) + "\">"
+					+ HttpUtility.HtmlEncode(Text) + "</a></span>");
 			else
 				w.Write(HttpUtility.HtmlEncode(Text));
-			Nodes.Render(w);
+			Nodes.Render(w, index + ".", field);
 			w.Write("</li>");
 		}
 	}
@@ -48,18 +51,43 @@ namespace Microsoft.Web.UI.WebControls
 			List.Add(node);
 		}
 
-		internal void Render(HtmlTextWriter w)
+		internal void Render(HtmlTextWriter w, string prefix, string field)
 		{
 			if (Count == 0) return;
 			w.Write("<ul>");
-			foreach (TreeNode n in this) n.Render(w);
+			for (int i = 0; i < Count; i++) ((TreeNode)List[i]).Render(w, prefix + i, field);
 			w.Write("</ul>");
 		}
 	}
 
-	public class TreeView : WebControl
+	public class TreeView : WebControl, IPostBackDataHandler
 	{
 		public TreeNodeCollection Nodes = new TreeNodeCollection();
+
+		/// <summary>The node last clicked, as the places of it and its parents among their siblings ("0.2.1").</summary>
+		public string SelectedNodeIndex = "0";
+
+		public TreeNode GetNodeFromIndex(string index)
+		{
+			TreeNode node = null;
+			TreeNodeCollection nodes = Nodes;
+			foreach (string i in index.Split('.'))
+			{
+				node = (TreeNode)((IList)nodes)[int.Parse(i)];
+				nodes = node.Nodes;
+			}
+			return node;
+		}
+
+		bool IPostBackDataHandler.LoadPostData(string key, NameValueCollection values)
+		{
+			if (values[UniqueID] != null && values[UniqueID] != "") SelectedNodeIndex = values[UniqueID];
+			return false;
+		}
+
+		void IPostBackDataHandler.RaisePostDataChangedEvent()
+		{
+		}
 
 		protected override HtmlTextWriterTag TagKey
 		{
@@ -82,7 +110,8 @@ namespace Microsoft.Web.UI.WebControls
 
 		protected override void RenderContents(HtmlTextWriter w)
 		{
-			Nodes.Render(w);
+			w.Write("<input type=\"hidden\" name=\"" + UniqueID + "\" value=\"" + SelectedNodeIndex + "\">");
+			Nodes.Render(w, "", UniqueID);
 		}
 	}
 }

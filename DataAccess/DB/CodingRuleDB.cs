@@ -8,9 +8,21 @@ namespace DataAccess.DB
 		/// <summary>The next number of a document type under a coding rule; "" when the rule is not set up.</summary>
 		public string sGetSerial(int nRuleNo, string sDocType)
 		{
+			return Next("RuleNo=@p0 and DocType=@p1", nRuleNo, sDocType);
+		}
+
+		/// <summary>The same with the rule given as text; text that is no rule number ("OFF") takes the document type's own rule.</summary>
+		public string sGetSerial(string sRuleNo, string sDocType)
+		{
+			int nRuleNo;
+			return int.TryParse(sRuleNo, out nRuleNo) ? sGetSerial(nRuleNo, sDocType) : Next("DocType=@p0", sDocType);
+		}
+
+		string Next(string sWhere, params object[] values)
+		{
 			DataTable dt = RunSql("update A_CodingRule set CurrentSerial=case when CurrentDate=to_char(now(),DateFormat) then CurrentSerial+1 else 1 end,"
-				+ " CurrentDate=to_char(now(),DateFormat) where RuleNo=@p0 and DocType=@p1"
-				+ " returning Prefix||CurrentDate||lpad(CurrentSerial::text,SerialLength,'0')", nRuleNo, sDocType);
+				+ " CurrentDate=to_char(now(),DateFormat) where " + sWhere
+				+ " returning Prefix||CurrentDate||lpad(CurrentSerial::text,SerialLength,'0')", values);
 			return dt.Rows.Count == 0 ? "" : dt.Rows[0][0].ToString();
 		}
 	}

@@ -18,6 +18,13 @@ namespace DataAccess.DB
 			return Get<DataDictionaryDetail>("DataDictionary", "nDictID", nDictID);
 		}
 
+		/// <summary>The entry of a field of a table; a new Detail when there is none.</summary>
+		public DataDictionaryDetail GetDataDictionaryInfo(string sTableName, string sFieldName)
+		{
+			DataDictionaryDetail[] r = Rows<DataDictionaryDetail>(RunSql("select * from DataDictionary where ObjectType='field' and ParentName=@p0 and ObjectName=@p1", sTableName, sFieldName));
+			return r == null ? new DataDictionaryDetail() : r[0];
+		}
+
 		/// <summary>The entry of a table; null when the table is not in the dictionary.</summary>
 		public DataDictionaryDetail GetTableInfo(string sTableName)
 		{

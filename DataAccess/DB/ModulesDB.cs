@@ -13,5 +13,10 @@ namespace DataAccess.DB
 		{
 			return Select<ModulesDetail>("A_Modules", "ModuleID", sResultColumns, sWhereColumn, sWhereExpr);
 		}
+
+		public int nUpdateModules(ModulesDetail rDetail)
+		{
+			return Update("A_Modules", "nModuleID", rDetail);
+		}
 	}
 }

@@ -11,5 +11,11 @@ namespace DataAccess.Stru
 		public int nSystemOperateID;
 		public string sMenuName = "";
 		public string sOperatePage = "";
+		public string sMenuPicture = "";
+		public string sDisableMenuPicture = "";
+		public int nMenuLevel;
+		public int nRootID;
+		/// <summary>The name of the menu's module (A_Modules), not a column of the menu.</summary>
+		public string sModuleName = "";
 	}
 }

@@ -7,5 +7,6 @@ namespace DataAccess.Stru
 		public string sRoleName = "";
 		public string sRoleDescription = "";
 		public string sDefaultURL = "";
+		public int nSystemRole;
 	}
 }

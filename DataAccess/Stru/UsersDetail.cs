@@ -10,5 +10,9 @@ namespace DataAccess.Stru
 		public int nCompanyID;
 		public int nProjectID;
 		public int nLeaderID;
+		public string sDuty = "";
+		public string sPosition = "";
+		public string sEMailAddress = "";
+		public string sCreateDate = "";
 	}
 }

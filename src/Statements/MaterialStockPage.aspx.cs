@@ -9,7 +9,7 @@ using System.Data.SqlClient;
 
 namespace Web2004.Statements
 {
-	public class MaterialStockPage : WebClass.PageBase
+	public class MaterialStockPage : PageBase
 	{
 		protected System.Web.UI.WebControls.Label Label9;
 		protected System.Web.UI.WebControls.DataGrid dgd;

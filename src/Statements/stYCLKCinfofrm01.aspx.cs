@@ -115,7 +115,7 @@ namespace Web2004.Statements
     
             }
     
-            this.ExportExcel.exportToExcel(Response,Server,ResultGrid,"KCXX"+ DateTime.Today.ToString("d"));
+            ExportExcel.exportToExcel(Response,Server,ResultGrid,"KCXX"+ DateTime.Today.ToString("d"));
             this.ResultGrid.AllowPaging=true;
             myDataGridBind(0,0);
         }
