@@ -215,6 +215,56 @@ insert into A_Role2User (RoleID, UserID, IsDefault) values (1, 1, 1), (2, 1, 0),
 
 insert into A_Modules (ModuleID, ModuleName) values (1, '系统管理');
 
+-- The system tools (10-19) under the group menu 系统工具.
+insert into A_SystemOperate (SystemOperateID, SystemOperateCode, SystemOperateName, OperatePageCode) values
+  (10, 'dict_manage', '数据字典', 'dict_manage'),
+  (11, 'dict_wfmmenuinfo', '菜单维护', 'dict_wfmmenuinfo'),
+  (12, 'dict_wfmmenudetail', '菜单明细', 'dict_wfmmenudetail'),
+  (13, 'dict_wfmsystemoperatedetail', '页面功能', 'dict_wfmsystemoperatedetail'),
+  (14, 'dict_wfmpanel', '结算方式', 'dict_wfmpanel'),
+  (15, 'dict_wfmdatadetail', '记录明细', 'dict_wfmdatadetail'),
+  (16, 'dict_frmmain', '代码生成', 'dict_frmmain'),
+  (17, 'dict_frmsql', 'SQL 查询', 'dict_frmsql'),
+  (18, 'webform_webform1', 'DataAccess 浏览', 'webform_webform1'),
+  (19, 'toolkit_webform1', 'Excel 导出检查', 'toolkit_webform1'),
+  (20, 'include_imageview', '结构图', 'include_imageview');
+
+insert into A_MenuDictionary (MenuID, ModuleID, ParentMenuID, RootID, MenuLevel, MenuOrder, SystemOperateID, MenuName, OperatePage) values
+  (10, 1, 0, 0, 1, 10, 0, '系统工具', ''),
+  (11, 1, 10, 10, 2, 1, 10, '数据字典', '/Dict/Manage.aspx'),
+  (12, 1, 10, 10, 2, 2, 11, '菜单维护', '/Dict/wFmMenuInfo.aspx'),
+  (13, 1, 10, 10, 2, 3, 14, '结算方式', '/Dict/wFmPanel.aspx'),
+  (14, 1, 10, 10, 2, 4, 16, '代码生成', '/Dict/FrmMain.aspx'),
+  (15, 1, 10, 10, 2, 5, 17, 'SQL 查询', '/Dict/FrmSQL.aspx'),
+  (16, 1, 10, 10, 2, 6, 18, 'DataAccess 浏览', '/WebForm/WebForm1.aspx'),
+  (17, 1, 10, 10, 2, 7, 19, 'Excel 导出检查', '/Toolkit/WebForm1.aspx');
+
+-- The data dictionary of the tables the generic editors (WebTools) keep: the key first, hidden.
+insert into DataDictionary (ParentName, ObjectType, ObjectName, ObjectDataType, ObjectCaptionCn, ObjectLength, ObjectDisplayWidth,
+    ObjectIndex, IsKeyField, IsVisible, ControlType, LookupTable, LookupViewField, LookupReturnField, ModuleCode) values
+  ('', 'table', 'A_MenuDictionary', '', '菜单', 0, 0, 0, 0, 1, 0, '', '', '', 'sy'),
+  ('A_MenuDictionary', 'field', 'MenuID', 'int', '菜单编号', 4, 60, 1, 1, 0, 0, '', '', '', 'sy'),
+  ('A_MenuDictionary', 'field', 'MenuName', 'varchar', '菜单名称', 50, 150, 2, 0, 1, 0, '', '', '', 'sy'),
+  ('A_MenuDictionary', 'field', 'ModuleID', 'int', '模块', 4, 100, 3, 0, 1, 1, 'A_Modules', 'ModuleName', 'ModuleID', 'sy'),
+  ('A_MenuDictionary', 'field', 'ParentMenuID', 'int', '上级菜单', 4, 60, 4, 0, 1, 0, '', '', '', 'sy'),
+  ('A_MenuDictionary', 'field', 'RootID', 'int', '根菜单', 4, 60, 5, 0, 1, 0, '', '', '', 'sy'),
+  ('A_MenuDictionary', 'field', 'MenuLevel', 'int', '层次', 4, 60, 6, 0, 1, 0, '', '', '', 'sy'),
+  ('A_MenuDictionary', 'field', 'MenuOrder', 'int', '顺序', 4, 60, 7, 0, 1, 0, '', '', '', 'sy'),
+  ('A_MenuDictionary', 'field', 'MenuStatus', 'int', '启用', 4, 60, 8, 0, 1, 3, '', '', '', 'sy'),
+  ('A_MenuDictionary', 'field', 'SystemOperateID', 'int', '页面编号', 4, 60, 9, 0, 1, 0, '', '', '', 'sy'),
+  ('A_MenuDictionary', 'field', 'OperatePage', 'varchar', '页面地址', 200, 200, 10, 0, 1, 0, '', '', '', 'sy'),
+  ('', 'table', 'A_SystemOperate', '', '页面功能', 0, 0, 0, 0, 1, 0, '', '', '', 'sy'),
+  ('A_SystemOperate', 'field', 'SystemOperateID', 'int', '编号', 4, 60, 1, 1, 0, 0, '', '', '', 'sy'),
+  ('A_SystemOperate', 'field', 'SystemOperateCode', 'varchar', '功能代码', 50, 150, 2, 0, 1, 0, '', '', '', 'sy'),
+  ('A_SystemOperate', 'field', 'SystemOperateName', 'varchar', '功能名称', 100, 150, 3, 0, 1, 0, '', '', '', 'sy'),
+  ('A_SystemOperate', 'field', 'OperatePageCode', 'varchar', '页面代码', 50, 150, 4, 0, 1, 0, '', '', '', 'sy'),
+  ('', 'table', 'acJSFS', '', '结算方式', 0, 0, 0, 0, 1, 0, '', '', '', 'ac'),
+  ('acJSFS', 'field', 'nJSFSID', 'int', '编号', 4, 60, 1, 1, 0, 0, '', '', '', 'ac'),
+  ('acJSFS', 'field', 'sJSFSMC', 'varchar', '结算方式', 50, 150, 2, 0, 1, 0, '', '', '', 'ac'),
+  ('acJSFS', 'field', 'nJSTS', 'int', '结算天数', 4, 60, 3, 0, 1, 0, '', '', '', 'ac');
+
+insert into acJSFS (sJSFSMC, nJSTS) values ('现金', 0), ('月结30天', 30), ('月结60天', 60);
+
 insert into A_SystemOperate (SystemOperateID, SystemOperateCode, SystemOperateName, OperatePageCode) values
   (1, 'webform_homepage', '我的工作主页', 'webform_homepage'),
   (2, 'webform_changerole', '切换角色', 'webform_changerole'),

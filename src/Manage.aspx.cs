@@ -238,6 +238,7 @@ namespace Web2004
 			this.DataGrid2.SelectedIndexChanged += new System.EventHandler(this.DataGrid2_SelectedIndexChanged);
 			this.DataGrid1.PageIndexChanged += new DataGridPageChangedEventHandler(this.DataGrid1_PageIndexChanged);
 			this.DataGrid1.SelectedIndexChanged += new System.EventHandler(this.DataGrid1_SelectedIndexChanged_1);
+			this.DataGrid1.DeleteCommand += new DataGridCommandEventHandler(this.DataGrid1_DeleteCommand);
 			this.Button1.Click += new System.EventHandler(this.Button1_Click);
 			this.btnUpdate.Click += new System.EventHandler(this.btnUpdate_Click);
 			this.btnInsert.Click += new System.EventHandler(this.btnInsert_Click);
@@ -305,7 +306,7 @@ namespace Web2004
 		private void DataGrid1_DeleteCommand(object source, DataGridCommandEventArgs e)
 		{
 			DataAccess.DB.DataDictionaryDB db = new DataAccess.DB.DataDictionaryDB();
-			db.nDeleteDataDictionary(int.Parse(e.Item.Cells[2].Text)) ;
+			db.nDeleteDataDictionary(int.Parse(e.Item.Cells[1].Text)) ;
 
 			dgDataBind(0);
 		}

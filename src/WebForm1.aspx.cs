@@ -21,7 +21,7 @@ namespace Web2004
         protected System.Web.UI.WebControls.TextBox TextBox3;
         protected System.Web.UI.WebControls.Button Button2;
         protected System.Web.UI.WebControls.DataGrid DataGrid1;
-		private const string dllpath ="D:\\YG2004\\WebDict\\bin\\DataAccess.dll" ;
+		private static readonly string dllpath = System.Configuration.ConfigurationSettings.AppSettings["DataAccess"] ;
         private void Page_Load(object sender, System.EventArgs e)
         {
 			if( ! IsPostBack )

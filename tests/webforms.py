@@ -36,3 +36,23 @@ def postback(s, page, target="", referer=None, **values):
 def targets(page):
     """The __doPostBack targets of a page's links, in order."""
     return re.findall(r"__doPostBack\(&#39;([^&]+)&#39;", page.text)
+
+
+def fields(page):
+    """What a browser posts of a form besides its hidden fields: enabled text boxes, text areas, checked boxes
+    and radio buttons, and the selected option of each list."""
+    data = {}
+    for tag in re.findall(r"<input [^>]*>", page.text):
+        name, kind = re.search(r'name="([^"]+)"', tag), re.search(r'type="([^"]+)"', tag)
+        value = re.search(r'value="([^"]*)"', tag)
+        if not name or "disabled" in tag or not kind:
+            continue
+        if kind.group(1) == "text" or (kind.group(1) in ("checkbox", "radio") and "checked" in tag):
+            data[name.group(1)] = html.unescape(value.group(1)) if value else ("on" if kind.group(1) == "checkbox" else "")
+    for name, body in re.findall(r'<textarea name="([^"]+)"[^>]*>(.*?)</textarea>', page.text, re.S):
+        data[name] = html.unescape(body).lstrip("\r\n")
+    for name, body in re.findall(r'<select name="([^"]+)"[^>]*>(.*?)</select>', page.text, re.S):
+        chosen = re.search(r'<option selected="selected" value="([^"]*)"', body) or re.search(r'<option value="([^"]*)"', body)
+        if chosen:
+            data[name] = html.unescape(chosen.group(1))
+    return data

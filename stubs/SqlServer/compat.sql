@@ -26,3 +26,6 @@ do $$ begin
     create operator + (leftarg = text, rightarg = text, procedure = textcat);
   end if;
 end $$;
+
+-- T-SQL's rtrim takes a number too (the data dictionary's look-up lists trim their integer keys).
+create or replace function rtrim(integer) returns text language sql immutable as 'select $1::text';
