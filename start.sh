@@ -21,6 +21,7 @@ sql() { runuser -u postgres -- psql -qtAc "$1"; }
 [ "$1" = fresh ] && sql "drop database if exists web2004 with (force)"
 if [ -z "$(sql "select 1 from pg_database where datname='web2004'")" ]; then
   [ -n "$(sql "select 1 from pg_roles where rolname='web2004'")" ] || sql "create role web2004 login password 'web2004'"
+  sql "grant pg_checkpoint to web2004"  # the SQL Server stand-in answers log upkeep with CHECKPOINT
   sql "create database web2004 owner web2004"
   sql "alter database web2004 set search_path = dbo"
   PGHOST=127.0.0.1 PGUSER=web2004 PGPASSWORD=web2004 PGDATABASE=web2004 "$ROOT/db/load.sh"

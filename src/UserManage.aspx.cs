@@ -104,6 +104,7 @@ namespace Web2004
 			this.dgdUser.SelectedIndexChanged += new System.EventHandler(this.dgdUser_SelectedIndexChanged);
 			this.ddlEnterprise.SelectedIndexChanged += new System.EventHandler(this.ddlEnterprise_SelectedIndexChanged);
 			this.dgdCompany.SelectedIndexChanged += new System.EventHandler(this.dgdCompany_SelectedIndexChanged);
+			this.chkDisplayAll.CheckedChanged += new System.EventHandler(this.chkDisplayAll_CheckedChanged);
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 

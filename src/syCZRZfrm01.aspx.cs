@@ -89,7 +89,7 @@ namespace Web2004
 			if (ckb2.Checked)
 			{
 				strSQL += " and dtXTSJ >= '" + txt2.Text.Replace("'", "''") + "' " ; 
-				strSQL += " and dtXTSJ <= '" + txt7.Text.Replace("'", "''") + "' " ; 
+				strSQL += " and dtXTSJ < dateadd(dd, 1, '" + txt7.Text.Replace("'", "''") + "') " ; 
 			}
 			if (ckb3.Checked)
 			{

@@ -2,18 +2,11 @@
 pop-up, code generator, SQL console, DataAccess browser, Excel export check and drawing viewer."""
 import re
 
-from webforms import BASE, sign_on, postback, targets, fields
+from webforms import BASE, sign_on, postback, targets, fields, row_link
 
 
 def cells(page):
     return re.findall(r"<td>([^<]*)</td>", page.text)
-
-
-def row_link(page, grid, text, column=0):
-    """The postback target of the link in the given column of the grid row that shows the text."""
-    for row in re.findall(r"<tr.*?</tr>", page.text, re.S):
-        if "<td>%s</td>" % text in row or ">%s</a>" % text in row:
-            return re.findall(r"__doPostBack\(&#39;(%s\$ctl\d+\$ctl\d+)&#39;" % grid, row)[column]
 
 
 def sql(s, query):

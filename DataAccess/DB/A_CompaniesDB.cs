@@ -8,5 +8,20 @@ namespace DataAccess.DB
 		{
 			return Get<A_CompaniesDetail>("A_Companies", "CompanyID", CompanyID);
 		}
+
+		public int InsertRecord(A_CompaniesDetail rDetail)
+		{
+			return Insert("A_Companies", "CompanyID", rDetail);
+		}
+
+		public int UpdateRecord(A_CompaniesDetail rDetail)
+		{
+			return Update("A_Companies", "CompanyID", rDetail);
+		}
+
+		public int DeleteRecord(int CompanyID)
+		{
+			return Delete("A_Companies", "CompanyID", CompanyID);
+		}
 	}
 }

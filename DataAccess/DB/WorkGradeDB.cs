@@ -6,7 +6,7 @@ namespace DataAccess.DB
 	{
 		public WorkGradeDetail[] GetWorkGradeInfo(string sResultColumns, string sWhereColumn, string sWhereExpr)
 		{
-			return Select<WorkGradeDetail>("A_WorkGrade", "WorkGradeID", sResultColumns, sWhereColumn, sWhereExpr);
+			return Select<WorkGradeDetail>("A_WorkGrade", "nWorkGradeID", sResultColumns, sWhereColumn, sWhereExpr);
 		}
 	}
 }

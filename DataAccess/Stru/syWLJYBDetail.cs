@@ -4,7 +4,11 @@ namespace DataAccess.Stru
 	public class syWLJYBDetail
 	{
 		public int nWLJYBID;
+		public string sWLJYM = "";
+		public string sWLJYSM = "";
 		public string sLYHCBH = "";
 		public string sMDHCBH = "";
+		public int nCSLB;
+		public int nCSZSZ;
 	}
 }

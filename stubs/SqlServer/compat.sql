@@ -29,3 +29,9 @@ end $$;
 
 -- T-SQL's rtrim takes a number too (the data dictionary's look-up lists trim their integer keys).
 create or replace function rtrim(integer) returns text language sql immutable as 'select $1::text';
+
+-- SQL Server's list of a database's files (name, filename): PostgreSQL's data directory of the database and its
+-- write-ahead log, under the endings SQL Server gives data (.mdf) and log (.ldf) files.
+create or replace view sysfiles1 as
+  select current_database() || '_Data' as name, 'base/' || oid || '.mdf' as filename from pg_database where datname = current_database()
+  union all select current_database() || '_Log', 'pg_wal/' || current_database() || '.ldf';

@@ -1,0 +1,9 @@
+namespace DataAccess.Stru
+{
+	/// <summary>A row of acFKFS.</summary>
+	public class acFKFSDetail
+	{
+		public int nFKFSID;
+		public string sFKFSMC = "";
+	}
+}
