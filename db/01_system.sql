@@ -440,5 +440,3 @@ select setval(pg_get_serial_sequence('a_users', 'userid'), max(UserID)) from A_U
 select setval(pg_get_serial_sequence('a_companies', 'companyid'), max(CompanyID)) from A_Companies;
 select setval(pg_get_serial_sequence('a_runtimeparameter', 'id'), max(ID)) from A_RunTimeParameter;
 select setval(pg_get_serial_sequence('a_roles', 'roleid'), max(RoleID)) from A_Roles;
-select setval(pg_get_serial_sequence('a_systemoperate', 'systemoperateid'), max(SystemOperateID)) from A_SystemOperate;
-select setval(pg_get_serial_sequence('a_menudictionary', 'menuid'), max(MenuID)) from A_MenuDictionary;

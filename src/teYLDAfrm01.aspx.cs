@@ -46,8 +46,8 @@ namespace Web2004
 			// 
 			// teYLDAfrm01
 			// 
-			this.btnSearch.Click += new System.EventHandler(this.btnDC_Click);
-			this.btnDC.Click += new System.EventHandler(this.btnSearch_Click);
+			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
+			this.btnDC.Click += new System.EventHandler(this.btnDC_Click);
 			this.dgd.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
 			this.dgd.SelectedIndexChanged += new System.EventHandler(this.dgd_SelectedIndexChanged);
 			Load += new System.EventHandler(this.Page_Load);

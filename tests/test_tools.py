@@ -18,7 +18,8 @@ def sql(s, query):
 def test_data_dictionary_upkeep_changes_what_the_table_editor_shows():
     s, _ = sign_on("admin")
     page = s.get(BASE + "/Dict/Manage.aspx")
-    assert {"A_MenuDictionary", "A_SystemOperate", "acJSFS"} <= set(cells(page))
+    page = postback(s, page, "ddlModule", **dict(fields(page), ddlModule="sy"))
+    assert {"A_MenuDictionary", "A_SystemOperate"} <= set(cells(page)) and "acJSFS" not in cells(page)
     page = postback(s, page, "ddlModule", **dict(fields(page), ddlModule="ac"))
     assert "acJSFS" in cells(page) and "A_MenuDictionary" not in cells(page)
     page = postback(s, page, **dict(fields(page), txtSearchValue="结算", btnSearch="查找"))

@@ -6,6 +6,15 @@ namespace DataAccess.Stru
 		public int nYLDAID;
 		public string sYLBH = "";
 		public string sYLJC = "";
+		public string sYLMC = "";
+		public string sYLGG = "";
+		public string sYLLB = "";
+		public string sZZCS = "";
+		public string sWLY = "";
+		public string sKCDW = "";
+		public string sCGDW = "";
 		public float dlDWZHL;
+		public string sYLBZ = "";
+		public string sYHID = "";
 	}
 }

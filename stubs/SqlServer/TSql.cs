@@ -31,6 +31,7 @@ namespace SqlServerStandIn
 			s = Regex.Replace(s, @"\b(datepart|dateadd|datediff)\s*\(\s*([a-z]+)\s*,", "$1('$2',", I);
 			s = Top(s);
 			s = Convert(s);
+			s = Aliases(s);
 			return Regex.Replace(s, "\u0001(\\d+)\u0002", m => literals[int.Parse(m.Groups[1].Value)]);
 		}
 
@@ -43,6 +44,31 @@ namespace SqlServerStandIn
 				int start = m.Index + m.Length, comma, end = Close(s, start, out comma);
 				s = s.Substring(0, m.Index) + "cast(" + s.Substring(comma + 1, end - comma - 1).Trim() + " as "
 					+ s.Substring(start, comma - start).Trim() + s.Substring(end);
+			}
+			return s;
+		}
+
+		// A select list's "name = expression" becomes "expression as name".
+		static string Aliases(string s)
+		{
+			Regex select = new Regex(@"\bselect\b", I);
+			for (Match m = select.Match(s); m.Success; m = select.Match(s, m.Index + 6))
+			{
+				int start = m.Index + m.Length, depth = 0, i = start;
+				List<string> items = new List<string>();
+				for (int item = start; ; i++)
+				{
+					bool end = i == s.Length || (depth == 0 && Regex.IsMatch(s.Substring(i), @"^from\b", I) && !char.IsLetterOrDigit(s[i - 1]));
+					if (end || (s[i] == ',' && depth == 0))
+					{
+						items.Add(Regex.Replace(s.Substring(item, i - item), @"^(\s*)([A-Za-z_]\w*)\s*=(?!=)\s*(.*?)(\s*)$", "$1$3 as $2$4", RegexOptions.Singleline));
+						item = i + 1;
+						if (end) break;
+					}
+					else if (s[i] == '(') depth++;
+					else if (s[i] == ')' && --depth < 0) { items.Add(s.Substring(item, i - item)); break; }
+				}
+				s = s.Substring(0, start) + string.Join(",", items) + s.Substring(i);
 			}
 			return s;
 		}

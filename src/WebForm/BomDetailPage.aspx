@@ -1,0 +1,73 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Web2004.BomDetailPage" %>
+<%@ Register TagPrefix="uc1" TagName="BomMaterialDialog" Src="~/BomMaterialDialog.ascx" %>
+<html>
+<head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"></head>
+<body>
+<form id="Form1" method="post" runat="server">
+  <asp:Label id="lblCaption" runat="server" Text="BOM单查询" />
+  <table>
+    <tr>
+      <td><asp:CheckBox id="ckb3" runat="server" Text="客户" /></td><td><asp:TextBox id="txt3" runat="server" /></td>
+      <td><asp:CheckBox id="ckb4" runat="server" Text="成品编号/简称" /></td><td><asp:TextBox id="txt4" runat="server" /></td>
+      <td><asp:CheckBox id="ckbLJ" runat="server" Text="零件编号/简称" /></td><td><asp:TextBox id="txtLJ" runat="server" /></td>
+    </tr>
+    <tr>
+      <td><asp:CheckBox id="ckbSJRY" runat="server" Text="设计人员" /></td><td><asp:TextBox id="txtSJRY" runat="server" /></td>
+      <td><asp:CheckBox id="ckbSJRQ" runat="server" Text="设计日期" /></td><td><asp:TextBox id="txtSJRQ" runat="server" /></td>
+      <td colspan="2"><asp:Button id="btnSearch" runat="server" Text="查找" /></td>
+    </tr>
+    <tr>
+      <td><asp:CheckBox id="ckbSHRY" runat="server" Text="审核人员" /></td><td><asp:TextBox id="txtSHRY" runat="server" /></td>
+      <td><asp:CheckBox id="ckbCheckDate" runat="server" Text="审核日期" /></td><td><asp:TextBox id="txtCheckDate" runat="server" /></td>
+      <td colspan="2"></td>
+    </tr>
+  </table>
+  <asp:DataGrid id="dgd" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10">
+    <Columns>
+      <asp:BoundColumn DataField="nBOMZDID" HeaderText="编号" />
+      <asp:ButtonColumn DataTextField="sCPBH" HeaderText="成品编号" CommandName="Select" />
+      <asp:BoundColumn DataField="sCPJC" HeaderText="成品简称" />
+      <asp:BoundColumn DataField="sKHJC" HeaderText="客户" />
+      <asp:BoundColumn DataField="sBBH" HeaderText="版本号" />
+      <asp:BoundColumn DataField="sSJRY" HeaderText="设计人员" />
+      <asp:BoundColumn DataField="dtSJRQ" HeaderText="设计日期" DataFormatString="{0:d}" />
+      <asp:BoundColumn DataField="sSHRY" HeaderText="审核人员" />
+      <asp:BoundColumn DataField="sSHRQ" HeaderText="审核日期" />
+      <asp:BoundColumn DataField="sBZ" HeaderText="备注" />
+    </Columns>
+  </asp:DataGrid>
+  <asp:Button id="btnViewFile" runat="server" Text="查看结构图" />
+  <asp:DataGrid id="dgdDetail" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10">
+    <Columns>
+      <asp:BoundColumn DataField="nBOMLJID" HeaderText="编号" />
+      <asp:BoundColumn DataField="sZJBH" HeaderText="零件编号" />
+      <asp:ButtonColumn DataTextField="sYLJC" HeaderText="零件简称" CommandName="Select" />
+      <asp:BoundColumn DataField="sYLMC" HeaderText="零件名称" />
+      <asp:BoundColumn DataField="sYLGG" HeaderText="规格" />
+      <asp:BoundColumn DataField="dlDWYH" HeaderText="单位用量" />
+      <asp:BoundColumn DataField="nSHL" HeaderText="损耗率" />
+      <asp:BoundColumn DataField="sKCDW" HeaderText="单位" />
+      <asp:BoundColumn DataField="sGXMC" HeaderText="工序" />
+      <asp:BoundColumn DataField="sYLSM" HeaderText="说明" />
+    </Columns>
+  </asp:DataGrid>
+  <asp:Button id="btnJGCB" runat="server" Text="代用料" />
+  <asp:DataGrid id="dgdYLDY" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10">
+    <Columns>
+      <asp:BoundColumn DataField="sDYLBH" HeaderText="代用料编号" />
+      <asp:ButtonColumn DataTextField="sYLJC" HeaderText="代用料简称" CommandName="Select" />
+      <asp:BoundColumn DataField="sYLMC" HeaderText="名称" />
+      <asp:BoundColumn DataField="sYLGG" HeaderText="规格" />
+      <asp:BoundColumn DataField="dlDWYL" HeaderText="单位用量" />
+      <asp:BoundColumn DataField="sKCDW" HeaderText="单位" />
+      <asp:BoundColumn DataField="sDYBZ" HeaderText="备注" />
+    </Columns>
+  </asp:DataGrid>
+  <uc1:BomMaterialDialog id="UCtYLDYSD1" runat="server" Visible="False" />
+  <asp:TextBox id="txtMasterCode" runat="server" Visible="False" Text="0" />
+  <asp:TextBox id="TextBox1" runat="server" Visible="False" />
+  <asp:TextBox id="TextBox2" runat="server" Visible="False" />
+  <asp:TextBox id="TextBox3" runat="server" Visible="False" />
+</form>
+</body>
+</html>

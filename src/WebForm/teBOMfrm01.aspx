@@ -1,0 +1,26 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Web2004.teBOMfrm01" %>
+<%@ Register TagPrefix="uc1" TagName="UCButtonList" Src="~/UCButtonList.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="BomItemControl" Src="~/BomItemControl.ascx" %>
+<html>
+<head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"></head>
+<body>
+<form id="Form1" method="post" runat="server">
+  <asp:Label id="lblCaption" runat="server" />
+  <br />
+  <asp:CheckBox id="ckb3" runat="server" Text="客户" /> <asp:TextBox id="txt3" runat="server" />
+  <asp:CheckBox id="ckb4" runat="server" Text="成品编号/简称" /> <asp:TextBox id="txt4" runat="server" />
+  <asp:Button id="btnSearch" runat="server" Text="查找" />
+  <asp:DataGrid id="dgd" runat="server" AllowPaging="True" PageSize="10" />
+  <asp:Label id="lblDetailCaption" runat="server" /> <asp:Label id="txtStatus" runat="server" Visible="False" />
+  <asp:Label id="lblDetail" runat="server" />
+  <asp:Table id="tbDetail" runat="server" />
+  <asp:Table id="tbInVisable" runat="server" />
+  <uc1:UCButtonList id="myUCButtonList" runat="server" />
+  <asp:Button id="btnDYWLQD" runat="server" Text="定义物料清单" />
+  <uc1:BomItemControl id="UCteBOMLJDY1" runat="server" Visible="False" />
+  <asp:TextBox id="txtTableName" runat="server" Visible="False" Text="teBOMZB" />
+  <asp:TextBox id="txtPageIndex" runat="server" Visible="False" Text="0" />
+  <asp:TextBox id="txtItemIndex" runat="server" Visible="False" Text="0" />
+</form>
+</body>
+</html>
