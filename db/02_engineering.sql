@@ -242,6 +242,95 @@ insert into DataDictionary (ParentName, ObjectType, ObjectName, ObjectDataType, 
   ('teZZCSB', 'field', 'sZZCSJC', 'varchar', '简称', 50, 100, 3, 0, 1, 0, 1, 0, '', '', '', 'te'),
   ('teZZCSB', 'field', 'sZZCSMC', 'varchar', '名称', 100, 150, 4, 0, 1, 0, 0, 0, '', '', '', 'te');
 
+-- A BOM version is unique for its product once it has one (copies start without).
+create unique index teBOMZB_version on teBOMZB (sCPBH, sBBH) where sBBH <> '';
+
+-- Products and materials in one list, as the BOM's product may be either (the product picker, mode 2).
+create view v_CP_YL as
+  select nCPDAID, sCPBH, sCPJC, sCPMC, sCPGG, sCPLB, sKCDW, sCPDW, sSFHB from teCPDA
+  union all select nYLDAID, sYLBH, sYLJC, sYLMC, sYLGG, sYLLB, sKCDW, sCGDW, sSFHB from teYLDA;
+
+-- BOM headers with the product's short name and the status as text (ZWSM).
+create view v_teBOMZB as
+  select z.*, coalesce(p.sCPJC, '') as sCPJC, coalesce(p.sSFHB, '') as sSFHB,
+    case z.nBOMZT when 1 then '已审核' else '未审核' end as ZWSM
+  from teBOMZB z left join v_CP_YL p on p.sCPBH = z.sCPBH;
+
+-- BOM items with their material and the name of the process they are made in.
+create view v_teBOMLJ as
+  select l.*, coalesce(y.sYLJC, '') as sYLJC, coalesce(y.sYLMC, '') as sYLMC, coalesce(y.sKCDW, '') as sKCDW,
+    coalesce(y.sYLGG, '') as sYLGG, coalesce(y.sYLLB, '') as sYLLB, coalesce(y.sZZCS, '') as sZZCS,
+    coalesce(y.sWLY, '') as sWLY, coalesce(y.sSFHB, '') as sSFHB, coalesce(g.sGCMC, '') as sGXMC
+  from teBOMLJ l left join teYLDA y on y.sYLBH = l.sZJBH left join teGCZL g on g.sGCBH = l.sGXBH;
+
+-- Substitute materials with the substitute's own description.
+create view v_teYLDY as
+  select d.*, coalesce(y.sYLJC, '') as sYLJC, coalesce(y.sYLMC, '') as sYLMC, coalesce(y.sYLGG, '') as sYLGG,
+    coalesce(y.sYLLB, '') as sYLLB, coalesce(y.sZZCS, '') as sZZCS, coalesce(y.sKCDW, '') as sKCDW
+  from teYLDY d left join teYLDA y on y.sYLBH = d.sDYLBH;
+
+-- A BOM header with each of its items (the BOM export).
+create view v_teBOMZB_LJ as
+  select z.nBOMZDID, z.sCPBH, z.sCPJC, z.sKHJC, z.sSJRY, z.dtSJRQ, z.sSHRY, z.sSHRQ, z.sBBH, z.nBOMZT, z.sBZ,
+    l.sZJBH as sYLBH, l.sYLJC, l.sYLMC, l.sZZCS, l.dlDWYH, l.sKCDW, l.sSFHB
+  from v_teBOMZB z join v_teBOMLJ l on l.nBOMZDID = z.nBOMZDID;
+
+-- A product's routing with each operation's name, unit cost and cost (count times unit cost).
+create view v_teBOMGX as
+  select g.*, coalesce(x.sGXMC, '') as sGXMC, coalesce(x.dlDWCB, 0) as dlDWCB, coalesce(x.dlDWCB, 0) * g.nJGCS as dlJGF
+  from teBOMGX g left join teGXZL x on x.sGXBH = g.sGXBH;
+
+-- The material cost lines of a BOM for a quotation: its items, each picked item (a comma-ended list) that has an
+-- approved BOM of its own replaced by that BOM's items; unit price as the quotation saved it, else the last
+-- purchase price.
+create function sp_teBOMYLCB(p_bom int, p_picked text, p_quote text)
+  returns table (sYLBH varchar, sYLJC varchar, dlDWYH numeric, dlKCDJ numeric, sKCDW varchar) language plpgsql stable as $$
+begin
+  return query
+  with own as (
+    select l.sZJBH, l.dlDWYH, (select max(z.nBOMZDID) from teBOMZB z where z.sCPBH = l.sZJBH and z.nBOMZT = 1) as sub
+    from teBOMLJ l where l.nBOMZDID = p_bom),
+  parts as (
+    select o.sZJBH as code, o.dlDWYH as usage from own o where o.sub is null or not o.sZJBH = any(string_to_array(p_picked, ','))
+    union all
+    select s.sZJBH, o.dlDWYH * s.dlDWYH from own o join teBOMLJ s on s.nBOMZDID = o.sub where o.sZJBH = any(string_to_array(p_picked, ',')))
+  select p.code::varchar, coalesce(max(c.sCPJC), '')::varchar, sum(p.usage),
+    coalesce((select q.dlKCDJ from smCPBJYLQD q where q.nCPBJID = nullif(p_quote, '')::int and q.sYLBH = p.code limit 1),
+      (select b.dlCGDJ from puCGD b where b.sYCLBH = p.code order by b.dtCGDRQ desc limit 1), 0),
+    coalesce(max(c.sKCDW), '')::varchar
+  from parts p left join v_CP_YL c on c.sCPBH = p.code group by p.code order by p.code;
+end $$;
+
+-- BOMs of the seed products: CP0001 approved and with its routing, CP0002 a draft.
+insert into teBOMZB (nBOMZDID, sCPBH, sBBH, sSJRY, dtSJRQ, nBOMZT, sSHRY, sSHRQ, sYHID, dtXTSJ, sCPJGT) values
+  (1, 'CP0001', 'A1', '工程师', date '2026-01-05', 1, '主管', '1/6/2026', 'admin', now(), 'CP0001.svg'),
+  (2, 'CP0002', 'A1', '工程师', date '2026-01-05', 0, '', '', 'admin', now(), '');
+insert into teBOMLJ (nBOMZDID, sZJBH, dlDWYH, nSHL, sGXBH, dtXTSJ) values
+  (1, 'YL0001', 0.3, 0, 'GC01', now()), (1, 'YL0003', 2, 0, 'GC02', now()), (1, 'YL0004', 1, 0, 'GC03', now()),
+  (2, 'YL0002', 0.5, 0, 'GC01', now()), (2, 'YL0005', 1, 0, 'GC03', now());
+insert into teYLDY (nBOMZDID, nBOMLJID, sYYLBH, sDYLBH, dlDWYL, sDYBZ, dtXTSJ) values (1, 1, 'YL0001', 'YL0002', 1, '红线缺货时', now());
+insert into teBOMGX (nBOMZDID, sCPBH, sGXBH, nJGCS, nJGSX, dtXTSJ) values
+  (1, 'CP0001', 'GX01', 2, 1, now()), (1, 'CP0001', 'GX02', 4, 2, now()), (1, 'CP0001', 'GX03', 1, 3, now());
+select setval(pg_get_serial_sequence('teBOMZB', 'nbomzdid'), 2);
+
+insert into DataDictionary (ParentName, ObjectType, ObjectName, ObjectDataType, ObjectCaptionCn, ObjectLength, ObjectDisplayWidth,
+    ObjectIndex, IsKeyField, IsVisible, IsReadOnly, IsSearchField, ControlType, LookupTable, LookupViewField, LookupReturnField, ModuleCode) values
+  ('', 'table', 'teBOMZB', '', 'BOM单', 0, 0, 0, 0, 1, 0, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'nBOMZDID', 'int', '编号', 4, 60, 1, 1, 0, 0, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'sCPBH', 'varchar', '成品编号', 20, 100, 2, 0, 1, 0, 1, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'sBBH', 'varchar', '版本号', 20, 60, 3, 0, 1, 0, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'sKHJC', 'varchar', '客户简称', 50, 100, 4, 0, 1, 0, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'sSJRY', 'varchar', '设计人员', 20, 100, 5, 0, 1, 0, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'dtSJRQ', 'datetime', '设计日期', 10, 100, 6, 0, 1, 0, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'sSHRY', 'varchar', '审核人员', 20, 100, 7, 0, 1, 1, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'sSHRQ', 'varchar', '审核日期', 20, 100, 8, 0, 1, 1, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'nBOMZT', 'int', '状态', 4, 60, 9, 0, 0, 0, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'nZDBB', 'int', '指定版本', 4, 60, 10, 0, 0, 0, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'sBZ', 'varchar', '备注', 200, 150, 11, 0, 1, 0, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'sCPJGT', 'varchar', '结构图', 100, 150, 12, 0, 1, 0, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'sYHID', 'varchar', '建立人', 20, 60, 13, 0, 0, 0, 0, 0, '', '', '', 'te'),
+  ('teBOMZB', 'field', 'dtXTSJ', 'datetime', '建立时间', 10, 100, 14, 0, 0, 0, 0, 0, '', '', '', 'te');
+
 -- The engineering pages (100-149) under the module 工程.
 insert into A_SystemOperate (SystemOperateID, SystemOperateCode, SystemOperateName, OperatePageCode) values
   (100, 'webform_tecpdafrm01', '成品资料', 'webform_tecpdafrm01'),
@@ -265,3 +354,25 @@ insert into A_MenuDictionary (MenuID, ModuleID, ParentMenuID, RootID, MenuLevel,
   (107, 2, 100, 100, 2, 7, 106, '原料资料', '/WebForm/teYLDAfrm01.aspx'),
   (108, 2, 100, 100, 2, 8, 107, '制造商', '/WebForm/teZZCSBfrm01.aspx'),
   (109, 2, 100, 100, 2, 9, 108, '工作中心', '/WebForm/WorkCenterPage.aspx');
+
+insert into A_SystemOperate (SystemOperateID, SystemOperateCode, SystemOperateName, OperatePageCode) values
+  (120, 'webform_bomformtwo', 'BOM制定', 'webform_bomformtwo'),
+  (121, 'webform_tebomfrm01', 'BOM维护', 'webform_tebomfrm01'),
+  (122, 'webform_bomdetailpage', '代用料', 'webform_bomdetailpage'),
+  (123, 'webform_tebomfrm03', 'BOM审核', 'webform_tebomfrm03'),
+  (124, 'webform_tebomfrm04', 'BOM查询', 'webform_tebomfrm04'),
+  (125, 'webform_tebomfrm05', 'BOM成本', 'webform_tebomfrm05'),
+  (126, 'webform_smcpbjfrm03', '报价成本分析', 'webform_smcpbjfrm03'),
+  (130, 'webform_rptbomnew', 'BOM打印', 'webform_rptbomnew'),
+  (131, 'webform_rptcpcbfx', '成本分析打印', 'webform_rptcpcbfx'),
+  (132, 'webform_rptcpcbfxtoexcel', '成本分析导出', 'webform_rptcpcbfxtoexcel');
+
+insert into A_MenuDictionary (MenuID, ModuleID, ParentMenuID, RootID, MenuLevel, MenuOrder, SystemOperateID, MenuName, OperatePage) values
+  (120, 2, 0, 0, 1, 2, 0, 'BOM', ''),
+  (121, 2, 120, 120, 2, 1, 120, 'BOM制定', '/WebForm/BomFormTwo.aspx'),
+  (122, 2, 120, 120, 2, 2, 121, 'BOM维护', '/WebForm/teBOMfrm01.aspx'),
+  (123, 2, 120, 120, 2, 3, 122, '代用料', '/WebForm/BomDetailPage.aspx'),
+  (124, 2, 120, 120, 2, 4, 123, 'BOM审核', '/WebForm/teBOMfrm03.aspx'),
+  (125, 2, 120, 120, 2, 5, 124, 'BOM查询', '/WebForm/teBOMfrm04.aspx'),
+  (126, 2, 120, 120, 2, 6, 125, 'BOM成本', '/WebForm/teBOMfrm05.aspx'),
+  (127, 2, 120, 120, 2, 7, 126, '报价成本分析', '/WebForm/smCPBJfrm03.aspx');

@@ -156,3 +156,26 @@ create table smCPBJ (
 
 -- The approved quotations, as the cost-analysis export reads them.
 create view smCPBJ01 as select * from smCPBJ where nCPBJZT = 1;
+
+-- Quotations with the customer's and the product's names; v_smCPBJ the ones not yet approved, v_smCPBJ01 the approved.
+create view v_smCPBJ_all as
+  select b.*, coalesce(k.sKHJC, '') as sKHJC, coalesce(c.sCPJC, '') as sCPJC, coalesce(c.sCPDW, '') as sCPDW
+  from smCPBJ b left join acKHDA k on k.sKHBH = b.sKHBH left join teCPDA c on c.sCPBH = b.sCPBH;
+create view v_smCPBJ as select * from v_smCPBJ_all where nCPBJZT = 0;
+create view v_smCPBJ01 as select * from v_smCPBJ_all where nCPBJZT = 1;
+
+-- The material cost lines of quotations with the material's description.
+create view v_smCPBJYLQD as
+  select q.*, coalesce(y.sYLGG, '') as sYLGG, coalesce(y.sYLLB, '') as sYLLB, coalesce(y.sZZCS, '') as sZZCS, coalesce(y.sKCDW, '') as sKCDW
+  from smCPBJYLQD q left join teYLDA y on y.sYLBH = q.sYLBH;
+
+insert into acKHDA (sKHBH, sKHJC, sKHMC, sKHDZ, sKHLXR, sSKBZ, nJSFS, nFPXSW) values
+  ('KH001', '华电', '华电科技有限公司', '深圳市宝安区', '林先生', 'HKD', 2, 2);
+
+-- An approved quotation of CP0001 for KH001 with its cost lines.
+insert into smCPBJ (sBJDH, dtBJRQ, sKHBH, sCPBH, dlBJDJ, nZDDGL, sXSY, dlYLBL, dlJGBL, dlGLFBL, nCPBJZT, sYHID, dtXTSJ) values
+  ('BJ0001', date '2026-02-01', 'KH001', 'CP0001', 1.2, 1000, '销售甲', 1.1, 1.2, 1.05, 1, 'admin', now());
+insert into smCPBJYLQD (nCPBJID, sYLBH, sYLJC, dlDWYH, dlKCDJ, dlYLCB) values
+  (1, 'YL0001', '电线红', 0.3, 0.5, 0.15), (1, 'YL0003', '端子', 2, 0.05, 0.1), (1, 'YL0004', '胶壳2P', 1, 0.08, 0.08);
+insert into smCPBJGXQD (nCPBJID, sCPBH, sGXBH, sGXMC, nJGCS, nJGSX, dlDWCB, dlJGF) values
+  (1, 'CP0001', 'GX01', '裁线', 2, 1, 0.02, 0.04), (1, 'CP0001', 'GX02', '压端子', 4, 2, 0.05, 0.2);

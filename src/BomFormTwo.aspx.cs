@@ -448,7 +448,7 @@ namespace Web2004
         {
             //文件上传
             //存储目录
-            string sRealPhotoPath = Server.MapPath (Session["RootPath"] + @"\IMAGES") ;
+            string sRealPhotoPath = Server.MapPath (Session["RootPath"] + "/IMAGES") ;
             if (!System.IO.Directory.Exists(sRealPhotoPath))
             {
                 try
@@ -482,7 +482,7 @@ namespace Web2004
                         int num2 = sFileName.LastIndexOf("."); 
                         string sFileType = num2 >= 0 ? sFileName.Substring(num2) : ""; 
                         string sInputFileName = Session["nUserID"].ToString() +  System.DateTime.Now.ToFileTime();
-                        myFile.PostedFile.SaveAs(sRealPhotoPath + @"\" + sInputFileName + sFileType);
+                        myFile.PostedFile.SaveAs(sRealPhotoPath + "/" + sInputFileName + sFileType);
                         sCPJGT.Text = sInputFileName + sFileType;
                         new MainProc().ShowMessage(this, "上传成功！");
                        

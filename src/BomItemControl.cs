@@ -206,7 +206,7 @@ namespace Web2004
 		private void btnClose_Click(object sender, System.EventArgs e)
 		{ 
 			this.Visible=false;
-			((BomFormTwo)this.Page).setVisible(true);
+			if (this.Page is BomFormTwo) ((BomFormTwo)this.Page).setVisible(true);
 		}
 
 		/// <summary>

@@ -175,7 +175,7 @@ namespace Web2004
 					((BomDetailPage)this.Page).myDataGridBinddgdYLDY(0,0);
 					break;
                 case 2:
-                    ((BomFormTwo)this.Page).UCteBOMLJDY1.myDataGridBindBOMLJ(0, 0, int.Parse(this.txtnBOMZDID.Text));
+                    ((BomItemControl)this.NamingContainer).myDataGridBindBOMLJ(0, 0, int.Parse(this.txtnBOMZDID.Text));
 					break;
 			}
 			this.Visible=false;

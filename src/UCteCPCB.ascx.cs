@@ -266,7 +266,7 @@ namespace Web2004
 					break;
 				//报价部分
 				case 2:
-					((CustomerBomPage)this.Page).setVisible(true);
+					if (this.Page is CustomerBomPage) ((CustomerBomPage)this.Page).setVisible(true);
 					break;
 			}
 		}

@@ -67,3 +67,70 @@ def test_work_centres_are_added_changed_and_deleted():
     assert "<td>周工</td>" in page.text
     page = click(s, pick(s, page, "dgd", "WC02"), "ibtDelete")
     assert "WC02" not in links(page)
+
+
+def bom_list(s, url, **filters):
+    """A BOM list page searched for every status."""
+    page = s.get(BASE + url)
+    return postback(s, page, **dict(fields(page), **filters), btnSearch="查找")
+
+
+def test_bom_header_is_saved_copied_and_given_a_drawing():
+    s, _ = sign_on("admin")
+    page = click(s, s.get(BASE + "/WebForm/BomFormTwo.aspx"), "ibtInsert")
+    page = postback(s, page, "lbtnCPBH", **fields(page))
+    page = pick(s, page, r"UCteCPDA1\$ResultGrid", "CP0003")
+    assert fields(page)["sCPBH"] == "CP0003"
+    page = click(s, page, "ibtSave", sBBH="B1", sKHJC="华电")
+    assert "CP0003" in links(page)
+    page = pick(s, page, "dgd", "CP0003")
+    copied = postback(s, page, **fields(page), btnBOMCOPY="复制")
+    assert "复制成功" in copied.text
+    assert links(bom_list(s, "/WebForm/BomFormTwo.aspx", txt4="CP0003", ckb4="on")).count("CP0003") == 2
+    hidden = {m.group(1): m.group(2) for m in re.finditer(r'<input type="hidden" name="([^"]+)" id="[^"]*" value="([^"]*)"', page.text)}
+    upload = s.post(page.url, data=dict(hidden, **fields(page), btnUploadFile="上传"),
+                    files={"myFile": ("drawing.svg", b"<svg xmlns='http://www.w3.org/2000/svg'/>", "image/svg+xml")})
+    drawing = re.search(r'value="([^"]+)" name="sCPJGT"', upload.text).group(1)
+    view = postback(s, upload, **dict(fields(upload), sCPJGT=drawing), btnViewFile="查看")
+    assert "../IMAGES/" + drawing in view.text
+    assert s.get(BASE + "/IMAGES/" + drawing).status_code == 200
+    assert "BOM单--列表" in s.get(BASE + "/WebForm/teBOMfrm01.aspx").text
+
+
+def row_input(page, grid, text, name):
+    """The name of a control of the grid row that shows the text."""
+    for cell in re.finditer("<td>%s</td>" % text, page.text):
+        row = page.text[page.text.rfind("<tr", 0, cell.start()):page.text.find("</tr>", cell.end())]
+        found = re.search(r'name="(%s\$ctl\d+\$%s)"' % (grid.replace("$", r"\$"), name), row)
+        if found:
+            return found.group(1)
+
+
+def test_bom_components_are_added_changed_and_deleted_from_both_hosts():
+    s, _ = sign_on("admin")
+    page = pick(s, s.get(BASE + "/WebForm/BomFormTwo.aspx"), "dgd", "CP0002")
+    page = postback(s, page, **fields(page), btnDYWLQD="零件")
+    grid, items = "UCteBOMLJDY1$MaterialGrid", "UCteBOMLJDY1$BomItemGrid"
+    assert "电线黑" in links(page) and "胶壳4P" in links(page)
+    add = {row_input(page, grid, "YL0003", "chkSelect"): "on", row_input(page, grid, "YL0003", "txtBZYL"): "2",
+           row_input(page, grid, "YL0003", "ddlGX"): "GC02"}
+    page = postback(s, page, **dict(fields(page), **add), **{"UCteBOMLJDY1$btnAdd": "增加"})
+    assert "端子" in links(page)
+    page = pick(s, page, r"UCteBOMLJDY1\$BomItemGrid", "YL0003")
+    page = postback(s, page, **dict(fields(page), **{row_input(page, items, "YL0003", "txtBZYL1"): "3"}),
+                    **{"UCteBOMLJDY1$btnUpdate": "修改"})
+    assert 'value="3.0000"' in page.text or 'value="3"' in page.text
+    dialog = postback(s, pick(s, page, r"UCteBOMLJDY1\$BomItemGrid", "YL0003"), **fields(page), **{"UCteBOMLJDY1$ProcessCostButton": "代用料"})
+    assert "UCteBOMLJDY1_MaterialPicker" in dialog.text
+    back = postback(s, dialog, **fields(dialog), **{"UCteBOMLJDY1$MaterialPicker$btnClose": "关闭"})
+    assert back.status_code == 200 and "UCteBOMLJDY1_MaterialPicker" not in back.text
+    page = postback(s, pick(s, back, r"UCteBOMLJDY1\$BomItemGrid", "YL0003"), **fields(back), **{"UCteBOMLJDY1$btnDelete": "删除"})
+    assert "端子" not in links(page)
+    closed = postback(s, page, **fields(page), **{"UCteBOMLJDY1$btnClose": "关闭"})
+    assert closed.status_code == 200 and "UCteBOMLJDY1_BomItemGrid" not in closed.text
+    other = s.get(BASE + "/WebForm/teBOMfrm01.aspx")
+    other = pick(s, other, "dgd", "CP0002")
+    opened = postback(s, other, **fields(other), btnDYWLQD="零件")
+    assert "胶壳4P" in links(opened)
+    closed = postback(s, opened, **fields(opened), **{"UCteBOMLJDY1$btnClose": "关闭"})
+    assert closed.status_code == 200 and "UCteBOMLJDY1_BomItemGrid" not in closed.text

@@ -61,5 +61,6 @@ def fields(page):
 def row_link(page, grid, text, column=0):
     """The postback target of the link in the given column of the grid row that shows the text."""
     for row in re.findall(r"<tr.*?</tr>", page.text, re.S):
-        if "<td>%s</td>" % text in row or ">%s</a>" % text in row:
-            return re.findall(r"__doPostBack\(&#39;(%s\$ctl\d+\$ctl\d+)&#39;" % grid, row)[column]
+        found = re.findall(r"__doPostBack\(&#39;(%s\$ctl\d+\$ctl\d+)&#39;" % grid, row)
+        if found and ("<td>%s</td>" % text in row or ">%s</a>" % text in row):
+            return found[column]

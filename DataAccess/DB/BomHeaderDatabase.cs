@@ -7,7 +7,7 @@ namespace DataAccess.DB
 	{
 		public teBOMZBDetail GetteBOMZBInfo(int nBOMZDID)
 		{
-			return Get<teBOMZBDetail>("teBOMZB", "nBOMZDID", nBOMZDID);
+			return new teBOMZBDB().GetteBOMZBInfo(nBOMZDID);
 		}
 
 		/// <summary>

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Web2004.CpcbfxToExcelPage" %>
 <html>
-<head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>成品成本分析</title></head>
+<head><meta http-equiv="Content-Type" content="text/html; charset=gb2312"><title>成品成本分析</title></head>
 <body>
 <form id="Form1" method="post" runat="server">
   <asp:Panel id="Panel1" runat="server">
