@@ -134,3 +134,74 @@ def test_bom_components_are_added_changed_and_deleted_from_both_hosts():
     assert "胶壳4P" in links(opened)
     closed = postback(s, opened, **fields(opened), **{"UCteBOMLJDY1$btnClose": "关闭"})
     assert closed.status_code == 200 and "UCteBOMLJDY1_BomItemGrid" not in closed.text
+
+
+def test_substitute_materials_are_added_and_deleted():
+    s, _ = sign_on("admin")
+    page = bom_list(s, "/WebForm/BomDetailPage.aspx")
+    page = pick(s, pick(s, page, "dgd", "CP0001"), "dgdDetail", "YL0001")
+    assert "电线黑" in page.text
+    page = postback(s, page, **fields(page), btnJGCB="代用料")
+    grid = "UCtYLDYSD1$dgdWL"
+    page = postback(s, page, **dict(fields(page), **{row_input(page, grid, "YL0005", "chkSelect"): "on"}),
+                    **{"UCtYLDYSD1$btnAdd": "增加"})
+    substitutes = lambda page: page.text.split('id="UCtYLDYSD1_dgdBOMLJ"')[1].split("</table>")[0]
+    assert "YL0005" in substitutes(page)
+    page = pick(s, page, r"UCtYLDYSD1\$dgdBOMLJ", "YL0005")
+    page = postback(s, page, **fields(page), **{"UCtYLDYSD1$btnDelete": "删除"})
+    assert "YL0005" not in substitutes(page)
+    page = postback(s, page, **fields(page), **{"UCtYLDYSD1$btnClose": "关闭"})
+    assert page.status_code == 200 and "UCtYLDYSD1_dgdWL" not in page.text
+
+
+def test_bom_approval_and_its_cancel():
+    s, _ = sign_on("admin")
+    page = pick(s, bom_list(s, "/WebForm/teBOMfrm03.aspx", rblStatus="0"), "dgd", "CP0002")
+    page = postback(s, page, **fields(page), btnCheck="审核")
+    assert "CP0002" not in links(page)
+    page = pick(s, bom_list(s, "/WebForm/teBOMfrm03.aspx", rblStatus="1"), "dgd", "CP0002")
+    assert "<td>已审核</td><td>1</td>" in page.text
+    page = postback(s, page, **fields(page), btnCancel="取消审核")
+    assert "CP0002" not in links(page)
+    assert "CP0002" in links(bom_list(s, "/WebForm/teBOMfrm03.aspx", rblStatus="0"))
+
+
+def test_bom_query_prints_and_exports_the_chosen_bom():
+    s, _ = sign_on("admin")
+    page = pick(s, bom_list(s, "/WebForm/teBOMfrm04.aspx"), "dgd", "CP0001")
+    assert "YL0003" in links(page) and "YL0005" not in links(page)
+    printed = postback(s, page, **fields(page), btnPrintBOM="打印")
+    url = re.search(r"window.open \('(rptBomNew.aspx\?[^']+)'", printed.text).group(1)
+    report = s.get(BASE + "/WebForm/" + url).text
+    assert "电源线束A" in report and "压接端子(YL0003)" in report and "2P 胶壳(YL0004)" in report and "YL0005" not in report
+    sheet = postback(s, page, **fields(page), btnDC="导出")
+    assert "attachment" in sheet.headers["Content-Disposition"] and "YL0003" in sheet.content.decode("utf-16")
+
+
+def test_bom_cost_view_computes_material_and_process_cost_and_closes():
+    s, _ = sign_on("admin")
+    page = pick(s, bom_list(s, "/WebForm/teBOMfrm05.aspx"), "dgd", "CP0001")
+    cost = postback(s, page, **fields(page), btnJGCB="成本")
+    part = cost.text.split('id="UCteCPCB1_dgdBOMLJ"')[1].split("</table>")[0]
+    assert "<td>YL0001</td>" in part and "<td>YL0003</td>" in part and "<td>YL0005</td>" not in part
+    process = cost.text.split('id="UCteCPCB1_dgdBOMGX"')[1].split("</table>")[0]
+    assert "<td>GX02</td><td>压端子</td><td>4</td><td>0.2000</td>" in process
+    closed = postback(s, cost, **fields(cost), **{"UCteCPCB1$btnClose": "关闭"})
+    assert closed.status_code == 200 and "UCteCPCB1_dgdBOMLJ" not in closed.text
+
+
+def test_quotation_cost_analysis_queries_prints_and_exports():
+    s, _ = sign_on("admin")
+    page = s.get(BASE + "/WebForm/smCPBJfrm03.aspx")
+    form = fields(page)
+    del form["DateFilterCheck"]
+    page = pick(s, postback(s, page, **form, btnSearch="查找"), "dgd", "BJ0001")
+    assert fields(page)["txtCLF"] == "0.3300" and fields(page)["ProcessCostBox"] == "0.2400"
+    printed = postback(s, page, **fields(page), btnPrint="打印")
+    url = re.search(r"window.open \('(rptCPCBFX.aspx\?[^']+)'", printed.text).group(1)
+    report = s.get(BASE + "/WebForm/" + url).text
+    assert "电源线束A" in report and "华电" in report and "电线红" in report
+    exported = postback(s, page, **fields(page), btnDCExcel="导出")
+    url = re.search(r"window.open \('(rptCPCBFXtoExcel.aspx\?[^']+)'", exported.text).group(1)
+    sheet = s.get(BASE + "/WebForm/" + url)
+    assert "attachment" in sheet.headers["Content-Disposition"]
