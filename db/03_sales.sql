@@ -169,8 +169,12 @@ create view v_smCPBJYLQD as
   select q.*, coalesce(y.sYLGG, '') as sYLGG, coalesce(y.sYLLB, '') as sYLLB, coalesce(y.sZZCS, '') as sZZCS, coalesce(y.sKCDW, '') as sKCDW
   from smCPBJYLQD q left join teYLDA y on y.sYLBH = q.sYLBH;
 
+insert into A_Modules (ModuleID, ModuleName) values (3, '销售');
+
 insert into acKHDA (sKHBH, sKHJC, sKHMC, sKHDZ, sKHLXR, sSKBZ, nJSFS, nFPXSW) values
-  ('KH001', '华电', '华电科技有限公司', '深圳市宝安区', '林先生', 'HKD', 2, 2);
+  ('KH001', '华电', '华电科技有限公司', '深圳市宝安区', '林先生', 'HKD', 2, 2),
+  ('KH002', '东明', '东明电器有限公司', '东莞市长安镇', '王小姐', 'RMB', 3, 2),
+  ('KH003', '远航', '远航贸易公司', '香港九龙', 'Mr. Chan', 'USD', 1, 3);
 
 -- An approved quotation of CP0001 for KH001 with its cost lines.
 insert into smCPBJ (sBJDH, dtBJRQ, sKHBH, sCPBH, dlBJDJ, nZDDGL, sXSY, dlYLBL, dlJGBL, dlGLFBL, nCPBJZT, sYHID, dtXTSJ) values
