@@ -48,3 +48,5 @@ create table puCGD (
   sCGY varchar(200) not null default '',
   nFGSID int not null default 0
 );
+
+insert into A_Modules (ModuleID, ModuleName) values (4, '采购');
