@@ -30,27 +30,27 @@ namespace Web2004
 		protected System.Web.UI.WebControls.Button btnSearch;
 		protected System.Web.UI.WebControls.Table tbSearch;
 		protected System.Web.UI.WebControls.Label lblCaption;
-		protected System.Web.UI.WebControls.TextBox QuoteNo;
+		protected System.Web.UI.WebControls.TextBox sBJDH;
 		protected System.Web.UI.WebControls.Label Label1;
 		protected System.Web.UI.WebControls.Label Label2;
-		protected System.Web.UI.WebControls.TextBox CustomerCode;
+		protected System.Web.UI.WebControls.TextBox sKHBH;
 		protected System.Web.UI.WebControls.Label Label3;
-		protected System.Web.UI.WebControls.TextBox ProductCode;
+		protected System.Web.UI.WebControls.TextBox sCPBH;
 		protected System.Web.UI.WebControls.Label Label4;
-		protected System.Web.UI.WebControls.TextBox QuoteDate;
-		protected System.Web.UI.WebControls.TextBox ProductQuoteId;
+		protected System.Web.UI.WebControls.TextBox dtBJRQ;
+		protected System.Web.UI.WebControls.TextBox nCPBJID;
 		protected System.Web.UI.WebControls.TextBox sYHID;
-		protected System.Web.UI.WebControls.TextBox SystemTime;
+		protected System.Web.UI.WebControls.TextBox dtXTSJ;
 		protected System.Web.UI.WebControls.Label Label5;
 		protected System.Web.UI.WebControls.Label Label6;
 		protected System.Web.UI.WebControls.Label Label7;
 		protected System.Web.UI.WebControls.Label Label11;
 		protected System.Web.UI.WebControls.Label Label12;
-		protected System.Web.UI.WebControls.TextBox QuotePrice;
-		protected System.Web.UI.WebControls.TextBox Salesman;
-		protected System.Web.UI.WebControls.TextBox QuoteRemark;
-		protected System.Web.UI.WebControls.TextBox DeliveryPeriod;
-		protected System.Web.UI.WebControls.TextBox OrderManagement;
+		protected System.Web.UI.WebControls.TextBox dlBJDJ;
+		protected System.Web.UI.WebControls.TextBox sXSY;
+		protected System.Web.UI.WebControls.TextBox sBJBZ;
+		protected System.Web.UI.WebControls.TextBox sJHQZQ;
+		protected System.Web.UI.WebControls.TextBox nZDDGL;
 		protected System.Web.UI.WebControls.LinkButton lbtnKHBH;
 		protected System.Web.UI.WebControls.LinkButton lbtnCPBH;
 		protected System.Web.UI.WebControls.LinkButton lbtnCPCB;
@@ -59,9 +59,9 @@ namespace Web2004
 		protected System.Web.UI.WebControls.Label Label8;
 		protected System.Web.UI.WebControls.Label Label9;
 		protected System.Web.UI.WebControls.Label Label10;
-		protected System.Web.UI.WebControls.TextBox ManagementFeeRate;
-		protected System.Web.UI.WebControls.TextBox MaterialFeeRate;
-		protected System.Web.UI.WebControls.TextBox ProcessingFeeRate;
+		protected System.Web.UI.WebControls.TextBox dlGLFBL;
+		protected System.Web.UI.WebControls.TextBox dlYLBL;
+		protected System.Web.UI.WebControls.TextBox dlJGBL;
 		protected System.Web.UI.WebControls.Label txtStatus;
 		#endregion
 
@@ -121,7 +121,7 @@ namespace Web2004
 			this.ResultGrid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
 			this.ResultGrid.SelectedIndexChanged += new System.EventHandler(this.dgd_SelectedIndexChanged);
 			this.lbtnKHBH.Click += new System.EventHandler(this.lbtnKHBH_Click);
-			this.ProductCode.TextChanged += new System.EventHandler(this.sCPBH_TextChanged);
+			this.sCPBH.TextChanged += new System.EventHandler(this.sCPBH_TextChanged);
 			this.lbtnCPBH.Click += new System.EventHandler(this.lbtnCPBH_Click);
 			this.lbtnCPCB.Click += new System.EventHandler(this.lbtnCPCB_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
@@ -185,8 +185,8 @@ namespace Web2004
 			//清空控件内容
 			rGetDetail(0) ;
 			//重置调整代码Grid
-			BomSelector.myDataGridBindBOMZD(0,0,ProductCode.Text ,1, int.Parse(ProductQuoteId.Text) );
-			Salesman.Text=Session["sUserName"].ToString();
+			BomSelector.myDataGridBindBOMZD(0,0,sCPBH.Text ,1, int.Parse(nCPBJID.Text) );
+			sXSY.Text=Session["sUserName"].ToString();
 			SetEnabled(true);
 			//设置为插入
 			txtStatus.Text ="Insert";
@@ -211,7 +211,7 @@ namespace Web2004
 		private void ibtUpdate_Click(object sender, System.EventArgs e)
 		{
 			SetEnabled(true);
-			BomSelector.myDataGridBindBOMZD(0,0,ProductCode.Text ,1, int.Parse(ProductQuoteId.Text) );
+			BomSelector.myDataGridBindBOMZD(0,0,sCPBH.Text ,1, int.Parse(nCPBJID.Text) );
 			txtStatus.Text ="Update";       
 			txtBOMZBID.Text="0";	
 
@@ -249,7 +249,7 @@ namespace Web2004
 						{						
 							case "System.Web.UI.WebControls.TextBox":
 								try
-								{((TextBox)c).Text =QuoteNo.Text ;}catch{}
+								{((TextBox)c).Text =sBJDH.Text ;}catch{}
 								break;
 						}
 					}
@@ -261,7 +261,7 @@ namespace Web2004
 						{						
 							case "System.Web.UI.WebControls.TextBox":
 								try
-								{((TextBox)c).Text =QuoteDate.Text ;}catch{}
+								{((TextBox)c).Text =dtBJRQ.Text ;}catch{}
 								break;
 						}
 					}
@@ -273,7 +273,7 @@ namespace Web2004
 						{						
 							case "System.Web.UI.WebControls.TextBox":
 								try
-								{((TextBox)c).Text =ProductCode.Text ;}catch{}
+								{((TextBox)c).Text =sCPBH.Text ;}catch{}
 								break;
 						}
 					}
@@ -284,7 +284,7 @@ namespace Web2004
 						{						
 							case "System.Web.UI.WebControls.TextBox":
 								try
-								{((TextBox)c).Text =CustomerCode.Text ;}catch{}
+								{((TextBox)c).Text =sKHBH.Text ;}catch{}
 								break;
 						}
 					}
@@ -293,7 +293,7 @@ namespace Web2004
 			}
 			//自动保存展开清单
 			if(nReturn>0 && int.Parse(txtBOMZBID.Text)>0  ) 
-				BomSelector.SaveCPBJYLQD(nReturn ,ProductCode.Text);
+				BomSelector.SaveCPBJYLQD(nReturn ,sCPBH.Text);
 
 			if(nReturn==-10005 || nReturn==-10004)
 			{
@@ -345,16 +345,16 @@ namespace Web2004
 		private void lbtnKHBH_Click(object sender, System.EventArgs e)
 		{
 			CustomerSelector.Visible =true;
-			CustomerSelector.myDataGridBind (0,0,CustomerCode.Text ,4);
+			CustomerSelector.myDataGridBind (0,0,sKHBH.Text ,4);
 		}
 
 		public void setsKHBH (string sResult)
-		{ CustomerCode.Text=sResult;}		
+		{ sKHBH.Text=sResult;}		
 
 		private void lbtnCPBH_Click(object sender, System.EventArgs e)
 		{
 			ProductSelector.Visible =true;
-			ProductSelector.myDataGridBind (0,0,ProductCode.Text ,3);
+			ProductSelector.myDataGridBind (0,0,sCPBH.Text ,3);
 		}
 
 		public void setsCPBH (string sResult)
@@ -362,19 +362,19 @@ namespace Web2004
 			string s =" select * from teCPDA where sCPBH ='"+SqlText(sResult)+"' or sCPJC ='"+SqlText(sResult)+"' ";
 			DataTable myDT=new PublicAccess().PublicSearchDataTable(s);
 			if (myDT.Rows.Count >0)
-				ProductCode.Text =myDT.Rows[0]["sCPBH"].ToString ().Trim();
+				sCPBH.Text =myDT.Rows[0]["sCPBH"].ToString ().Trim();
 		}
 		private void lbtnCPCB_Click(object sender, System.EventArgs e)
 		{
 			BomSelector.Visible =true;
-			BomSelector.myDataGridBindBOMZD(0,0,ProductCode.Text ,1, int.Parse(ProductQuoteId.Text) );
+			BomSelector.myDataGridBindBOMZD(0,0,sCPBH.Text ,1, int.Parse(nCPBJID.Text) );
 
 		}
 		
 		public void setBOMZDID(string sResult,string sJEHJ,string sPriceList)
 		{ 
 			txtBOMZBID.Text=sResult;
-			QuotePrice.Text =sJEHJ;
+			dlBJDJ.Text =sJEHJ;
 			txtPriceList.Text =sPriceList;
 		}
 
@@ -382,7 +382,7 @@ namespace Web2004
 		
 		private void sCPBH_TextChanged(object sender, System.EventArgs e)
 		{
-			setsCPBH(ProductCode.Text );
+			setsCPBH(sCPBH.Text );
 		}
 	}
 }

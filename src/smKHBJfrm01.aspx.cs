@@ -51,7 +51,7 @@ namespace Web2004
 		protected System.Web.UI.WebControls.LinkButton BomLink;
 		protected System.Web.UI.WebControls.TextBox txtBOMZBID;
 		protected System.Web.UI.WebControls.Label Label8;
-		protected System.Web.UI.WebControls.DropDownList ShippingDropDown;
+		protected System.Web.UI.WebControls.DropDownList sSHDD;
 		public ProductSearchControl ProductSelector;
 		public CustomerArchiveControl CustomerSelector;
 		protected System.Web.UI.WebControls.Label lblCaption;
@@ -78,7 +78,7 @@ namespace Web2004
 				lc.ReadControlText(this);
 
 				MainProc mp = new MainProc();
-				mp.myBindDropDownList(this.ShippingDropDown,"smKHBJ","sSHDD");
+				mp.myBindDropDownList(this.sSHDD,"smKHBJ","sSHDD");
 
 				this.txtDateFm.Text=System.DateTime.Today.ToString("d");
 				this.txtDateTo.Text=System.DateTime.Today.ToString("d");
@@ -387,7 +387,7 @@ namespace Web2004
 		private void lbtnCPCB_Click(object sender, System.EventArgs e)
 		{
 			BomSelector.Visible = true;
-			ShippingDropDown.Visible = false;
+			sSHDD.Visible = false;
 			BomSelector.myDataGridBindBOMZD(0,0,sCPBH.Text,2,0);
 		}
 
@@ -404,7 +404,7 @@ namespace Web2004
 		}
 		public void setVisible(bool b)
 		{
-			ShippingDropDown.Visible = b;
+			sSHDD.Visible = b;
 		}
 
 		private void btnDC_Click(object sender, System.EventArgs e)

@@ -9,11 +9,21 @@ namespace DataAccess.Stru
 		public string sKHJC = "";
 		public string sKHDZ = "";
 		public string sKHLXR = "";
+		public string sKHLXDH = "";
+		public string sKHCZ = "";
+		public string sSZGJ = "";
+		public string sSKBZ = "";
+		public int nJSFS;
+		public string sYJDZ = "";
+		public string sGSWZ = "";
 		public string sFPDZ = "";
 		public string sFPLXR = "";
-		public string sSKBZ = "";
+		public string sDZDLXR = "";
+		public string sDZDLXDH = "";
+		public string sDZDDZ = "";
 		public int nSHDBH;
 		public int nFPXSW;
-		public int nJSFS;
+		public string sDABZ = "";
+		public string sYHID = "";
 	}
 }
