@@ -102,7 +102,7 @@ namespace Web2004
             if (dgd.SelectedItem == null) 
                 return;
             string nYLBJID;
-            nYLBJID = dgd.SelectedItem.Cells[0].Text.Trim();
+            nYLBJID = dgd.SelectedItem.Cells[4].Text.Trim();
             this.Visible = false;
             switch(int.Parse(txtResult.Text))
             {

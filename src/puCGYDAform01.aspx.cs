@@ -24,12 +24,12 @@ namespace Web2004
 		protected System.Web.UI.WebControls.Label lblDetail;
 		protected System.Web.UI.WebControls.Label lblCaption;
 		protected System.Web.UI.WebControls.Label Label1;
-		protected System.Web.UI.WebControls.TextBox ArchiveIdBox;
+		protected System.Web.UI.WebControls.TextBox nCGYID;
 		protected System.Web.UI.WebControls.TextBox sYHID;
-		protected System.Web.UI.WebControls.TextBox UpdateTimeBox;
-		protected System.Web.UI.WebControls.TextBox PurchaserCodeBox;
+		protected System.Web.UI.WebControls.TextBox dtXTSJ;
+		protected System.Web.UI.WebControls.TextBox sCGYBH;
 		protected System.Web.UI.WebControls.Label 采购员名称;
-		protected System.Web.UI.WebControls.TextBox PurchaserNameBox;
+		protected System.Web.UI.WebControls.TextBox sCGYMC;
 		protected System.Web.UI.WebControls.Button btnSearch;
 		protected System.Web.UI.WebControls.Table tbSearch;
 		protected System.Web.UI.WebControls.Label txtStatus;
