@@ -153,7 +153,7 @@ def test_code_tables_through_webtools():
     s, _ = sign_on("admin")
     tables = [("FrmJZFS.aspx", "dgd", "付款方式", {"sFKFSMC": "承兑汇票"}, None),
               ("SettlementMethodPage.aspx", "dgd", "结算方式", {"sJSFSMC": "月结45天", "nJSTS": "45"}, "nJSTS"),
-              ("TableMaintenancePage2.aspx", "dgd", "系统设置", {"sCSMK": "st", "nCSLB": "4", "nCSZSZ": "1", "sCSZFZ": "调拨"}, "nCSLB"),
+              ("TableMaintenancePage2.aspx", "dgd", "系统设置", {"sCSMK": "ac", "nCSLB": "9", "nCSZSZ": "1", "sCSZFZ": "付款条件"}, "nCSLB"),
               ("syWLJYBfrm01.aspx", "dgd", "物料交易码", {"sWLJYM": "ZC01", "sWLJYSM": "原料仓到车间", "sLYHCBH": "CK01",
                                                       "sMDHCBH": "WH01", "nCSLB": "4", "nCSZSZ": "1"}, "nCSZSZ"),
               ("DataDictionaryPage.aspx", "dgd", "职级", {"sWorkGradeName": "总监", "nActivityStatus": "1"}, "nActivityStatus"),
@@ -170,12 +170,14 @@ def test_code_tables_through_webtools():
         page = click(s, pick(s, s.get(BASE + "/WebForm/" + url), grid, name), "ibtDelete")
         assert name not in links(page), url
     log = s.get(BASE + "/WebForm/syCZRZfrm01.aspx")
-    assert "acFKFS" in links(log) and "syWLJYB" in links(log)
+    for table in ("acFKFS", "syWLJYB"):
+        assert table in links(postback(s, log, **dict(fields(log), ckb1="on", txt1=table), btnSearch="查找"))
 
 
 def test_coding_rules_change_the_next_number():
     s, _ = sign_on("admin")
     page = s.get(BASE + "/WebForm/syBMGZBfrm01.aspx")
+    page = postback(s, page, **dict(fields(page), txtsBMDM="stYCLSL"), btnSearch="查找")
     assert "编码规则--列表" in page.text and "<td>stYCLSL</td>" in page.text
     page = click(s, pick(s, page, "dgd", "stYCLSL"), "ibtUpdate")
     click(s, page, "ibtSave", sBMQZ="RC", nLSWS="3")
