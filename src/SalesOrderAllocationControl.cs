@@ -385,9 +385,8 @@ namespace Web2004
 				}
 			}
 
-			// Rebinding here passes the product order id as the advance order id that
-			// myDataGridBindDetail filters on.
-			myDataGridBindDetail(0,0,nCPDDID);
+			// Rebinds the allocations of the selected advance order.
+			myDataGridBindDetail(0,0,nDDID);
 
 		}
 
