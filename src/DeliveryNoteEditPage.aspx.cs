@@ -261,7 +261,7 @@ namespace Web2004
 		private void btnDelete_Click(object sender, System.EventArgs e)
 		{
 			int nID = int.Parse(dgd.SelectedItem.Cells[0].Text);
-			new DataAccess.DB.smSHDDB().DeleteRecord(nID);
+			new DataAccess.DB.smSHD01DB().DeleteRecord(nID);
 
 			myDataGridBind(int.Parse(this.txtPageIndex.Text),int.Parse(this.txtItemIndex.Text),0,txtSHDH.Text);		
 

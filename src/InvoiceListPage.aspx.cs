@@ -155,7 +155,7 @@ namespace Web2004
      " or sCPJC  like '" + SqlText(txtProductText.Text) + "%' ) ";
 
    if (ckbShipDocFilter.Checked)
-    mySearch += " and sSHDBH  like  '" + SqlText(txtSalesNoFilter.Text) + "%' ";
+    mySearch += " and sSHDBH  like  '" + SqlText(txtUnusedText.Text) + "%' ";
    if (ckbDeliveryFilter.Checked)
     mySearch += " and sKHDH  like  '" + SqlText(txtDeliveryFilter.Text) + "%' ";
    if (ckbCustomerCodeFilter.Checked)

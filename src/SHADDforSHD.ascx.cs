@@ -232,7 +232,6 @@ namespace Web2004
 		                myTxt = (TextBox)ResultGrid.Items[i].Cells[5].FindControl("txtDXZL");
 		                if (myTxt != null)
 		                {
-                            myTxt.Text = "1";
 			                try
                                 {smSHD.dlBZDXZL = float.Parse(myTxt.Text);}
 			                catch (Exception ee)

@@ -11,6 +11,7 @@ namespace DataAccess.Stru
 		public int nXSDDID;
 		public int nSHSL;
 		public int nSHDZT;
+		public int nSFYKFP;
 		public string sCPBH = "";
 		public string sKHBH = "";
 		public string sSHDZ = "";

@@ -11,6 +11,7 @@ namespace DataAccess.Stru
 		public int nSHDSL;
 		public int nSHDID;
 		public decimal dlFPJE;
+		public int nFPZT;
 		public DateTime dtFPRQ;
 		public DateTime dtJHRQ;
 		public DateTime dtXTSJ;
