@@ -81,7 +81,7 @@ namespace Web2004
 
 				try
 				{
-					MarginLabel.Text = ((CBSUM - XSSUM)/CBSUM*100).ToString("n2");
+					MarginLabel.Text = ((XSSUM - CBSUM)/XSSUM*100).ToString("n2");
 				}
 				catch
 				{					

@@ -1,0 +1,13 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Web2004.rptGetSaleAmountByGoodCustType" %>
+<html>
+<head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>订单销售金额报表</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+  <asp:Label id="Label4" runat="server" /><asp:Label id="Label5" runat="server" /><asp:Label id="Label7" runat="server" />
+  <asp:Label id="Label9" runat="server" /><asp:Label id="Label10" runat="server" /><asp:Label id="Label11" runat="server" />
+  <asp:Label id="lblCustomerName" runat="server" />
+  <asp:Label id="lblBody" runat="server" />
+  <asp:Label id="Label13" runat="server" />
+</form>
+</body>
+</html>
