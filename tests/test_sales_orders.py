@@ -77,9 +77,9 @@ def test_order_entry_with_pickers_coding_rule_change_and_delete():
     page = pick(s, postback(s, page, "lbtnKHBH", **fields(page)), r"UCacKHDA1\$ResultGrid", "华电")
     assert fields(page)["sKHBH"] == "KH001" and fields(page)["sSHDZ"] == "深圳市宝安区"
     page = pick(s, postback(s, page, "lbtnCPBH", **fields(page)), r"UCteCPDA1\$ResultGrid", "电源线束A")
-    assert fields(page)["sCPBH"] == "CP0001" and fields(page)["dlDGDJ"] == "1.2000" and fields(page)["sSHDD"] == "深圳"
-    page = pick(s, postback(s, page, "lbtnDGDJ", **fields(page)), r"UCsmCPBJ1\$dgd", "KB0002")
-    assert fields(page)["dlDGDJ"] == "1.3500"
+    assert fields(page)["sCPBH"] == "CP0001" and fields(page)["dlDGDJ"] == "1.1800" and fields(page)["sSHDD"] == "深圳"
+    page = pick(s, postback(s, page, "lbtnDGDJ", **fields(page)), r"UCsmCPBJ1\$dgd", "KB0001")
+    assert fields(page)["dlDGDJ"] == "1.2500"
     refused = click(s, page, "ibtSave", sKHDDBH="PO-NEW-1", nDGSL="100", nDDHH="1")
     assert "请选择订单类别！" in refused.text
     page = click(s, page, "ibtSave", sKHDDBH="PO-HD-001", nDGSL="100", nDDHH="1", sDDLB="正常订单")
@@ -88,10 +88,10 @@ def test_order_entry_with_pickers_coding_rule_change_and_delete():
     number = value(page, "sNBDDBH")
     assert re.fullmatch(r"XS\d{6}\d{4}", number)
     row = grid(page, "dgd")[0]
-    assert row[1:3] == [number, "PO-NEW-1"] and row[6] == "CP0001" and row[8:11] == ["100", "1.3500", "135.0000"]
+    assert row[1:3] == [number, "PO-NEW-1"] and row[6] == "CP0001" and row[8:11] == ["100", "1.2500", "125.0000"]
     page = click(s, pick(s, page, "dgd", number), "ibtUpdate")
     page = click(s, page, "ibtSave", nDGSL="200")
-    assert grid(page, "dgd")[0][8:11] == ["200", "1.3500", "270.0000"]
+    assert grid(page, "dgd")[0][8:11] == ["200", "1.2500", "250.0000"]
     page = click(s, pick(s, page, "dgd", number), "ibtDelete")
     assert grid(page, "dgd") == []
 

@@ -1,12 +1,12 @@
 """Sales reports: the launchers Report/xSOReport and WebForm/xSOReport1 and the reports they open, on the seed orders
-SOD0001-SOD0004 of March 2026 and their deliveries."""
+SOD0001-SOD0004 of November 2025 and their deliveries."""
 import re
 from urllib.parse import urljoin
 
 from webforms import BASE, sign_on, postback, fields
 
 LAUNCHER = "/Report/xSOReport.aspx"
-MARCH = {"from": "2026-03-01", "to": "2026-03-31"}
+MARCH = {"from": "2025-11-01", "to": "2025-11-30"}
 
 
 def click(s, url, button, **values):
@@ -48,10 +48,10 @@ def test_shipment_list_exports_each_order_line_with_its_deliveries():
     s, _ = sign_on("admin")
     text = sheet(report(s, LAUNCHER, "ImageButton5", TextBox10=MARCH["from"], TextBox9=MARCH["to"], TextBox11="KH001",
                         TextBox12="SOD"))
-    assert "落单日期：  2026-03-01 至 2026-03-31" in text
+    assert "落单日期：  2025-11-01 至 2025-11-30" in text
     first = text.index("电源线束A(CP0001)")
     assert "<TD width=\"140\">SOD0001</TD>" in text and "信号线束B(CP0002)" in text and "SOD0002" not in text
-    assert text.index("交货数量：40") > first and "交货日期：03/10/2026" in text
+    assert text.index("交货数量：40") > first and "交货日期：11/10/2025" in text
 
 
 def test_cancelled_orders_report_and_export():
@@ -73,7 +73,7 @@ def test_delayed_orders_lists_open_lines_due_and_not_delivered_in_full():
     found = {r[0]: r for r in rows(page.text)}
     assert sorted(found) == ["SOD0001", "SOD0004"], found
     assert found["SOD0001"][5:9] == ["100", "60", "40", "48.00"] and found["SOD0004"][7] == "80"
-    assert "客户：所有客户" in page.text and "纳期 2026-03-01 至 2026-03-31" in page.text
+    assert "客户：所有客户" in page.text and "纳期 2025-11-01 至 2025-11-30" in page.text
     second = report(s, LAUNCHER, "ImageButton3", TextBox6=MARCH["from"], TextBox5=MARCH["to"], txtPageNo="2", txtLines="1")
     assert [r[0] for r in rows(second.text)] == ["SOD0004"]
     customer = report(s, LAUNCHER, "ImageButton3", TextBox6=MARCH["from"], TextBox5=MARCH["to"], TextBox13="KH002")
@@ -101,7 +101,7 @@ def test_shipment_analysis_export_totals_sales_cost_and_margin():
     s, _ = sign_on("admin")
     text = sheet(report(s, LAUNCHER, "Imagebutton13", Textbox1="KH001", SalesUnitDropDown="1",
                         Textbox7=MARCH["from"], Textbox2=MARCH["to"]))
-    assert [r[:3] for r in rows(text)] == [["1", "03/10/2026", "SHD-SOD01"], ["2", "03/12/2026", "SHD-SOD02"], ["3", "03/15/2026", "SHD-SOD03"]]
+    assert [r[:3] for r in rows(text)] == [["1", "11/10/2025", "SHD-SOD01"], ["2", "11/12/2025", "SHD-SOD02"], ["3", "11/15/2025", "SHD-SOD03"]]
     assert rows(text)[0][6:10] == ["48.00", "0.5700", "22.80", "25.20"]
     for label, value in (("CompanyLabel", "W/H 事业部"), ("CustomerCodeLabel", "华电(KH001)"), ("CurrencyLabel", "HKD"),
                          ("SalesTotalLabel", "172.00"), ("CostTotalLabel", "34.20"), ("ProfitLabel", "137.80"), ("MarginLabel", "80.12")):
@@ -145,7 +145,7 @@ def test_sales_amount_report_by_due_date_and_by_delivery_date():
 
 def test_launcher_exports_of_send_statistics_and_sales_amounts():
     s, _ = sign_on("admin")
-    stats = click(s, LAUNCHER, "ImageButton15", TextBox8=MARCH["from"], TextBox17="2026-04-30").content.decode("utf-16")
+    stats = click(s, LAUNCHER, "ImageButton15", TextBox8=MARCH["from"], TextBox17="2025-12-30").content.decode("utf-16")
     assert any(line.split("\t")[:7] == ["KH001", "华电", "2", "150", "110", "1", "50.00"] for line in stats.splitlines())
     page = "/WebForm/xSOReport1.aspx"
     by_type = click(s, page, "Button2=x", TextBox8=MARCH["from"], TextBox17=MARCH["to"]).content.decode("utf-16")
