@@ -96,3 +96,5 @@ create table stWLPDB (
   sSHRY varchar(200) not null default '',
   sSHRQ varchar(200) not null default ''
 );
+
+insert into A_Modules (ModuleID, ModuleName) values (5, '仓库');

@@ -90,3 +90,5 @@ create table prWFGZD (
   sWFGZDBH varchar(200) not null default '',
   sCPBH varchar(200) not null default ''
 );
+
+insert into A_Modules (ModuleID, ModuleName) values (6, '生产'), (7, '外发');

@@ -70,3 +70,5 @@ create table paYSZK (
   dlSKJE numeric(18,4) not null default 0,
   nSKPZID int not null default 0
 );
+
+insert into A_Modules (ModuleID, ModuleName) values (8, '财务');
