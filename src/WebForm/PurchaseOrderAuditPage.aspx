@@ -1,0 +1,62 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Web2004.PurchaseOrderAuditPage" %>
+<html>
+<head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"></head>
+<body>
+<form id="Form1" method="post" runat="server">
+  <asp:Label id="lblCaption" runat="server" Text="采购单审核" />
+  <asp:RadioButtonList id="rblStatus" runat="server" AutoPostBack="True" RepeatDirection="Horizontal" RepeatLayout="Flow">
+    <asp:ListItem Value="0" Text="待审核" Selected="True" />
+    <asp:ListItem Value="1" Text="已审核" />
+  </asp:RadioButtonList>
+  <table>
+    <tr>
+      <td><asp:CheckBox id="ckb1" runat="server" Text="采购单号" /></td><td><asp:TextBox id="txt1" runat="server" /></td>
+      <td><asp:CheckBox id="ckb2" runat="server" Text="采购日期" /></td><td><asp:TextBox id="txt2" runat="server" /></td>
+    </tr>
+    <tr>
+      <td><asp:CheckBox id="ckb3" runat="server" Text="供应商编号" /></td><td><asp:TextBox id="txt3" runat="server" /></td>
+      <td><asp:CheckBox id="ckb4" runat="server" Text="原料编号/简称" /></td><td><asp:TextBox id="txt4" runat="server" /></td>
+      <td><asp:Button id="btnSearch" runat="server" Text="查找" /></td>
+    </tr>
+  </table>
+  <asp:DataGrid id="dgd" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10">
+    <Columns>
+      <asp:BoundColumn DataField="sCGDH" HeaderText="采购单号" />
+      <asp:ButtonColumn DataTextField="sGYSJC" HeaderText="供应商" CommandName="Select" />
+      <asp:BoundColumn DataField="dtCGDRQ" HeaderText="采购日期" DataFormatString="{0:d}" />
+      <asp:BoundColumn DataField="sCGY" HeaderText="采购员" />
+      <asp:BoundColumn DataField="sSHDZ" HeaderText="送货地址" />
+      <asp:BoundColumn DataField="sSKBZ" HeaderText="币别" />
+      <asp:BoundColumn DataField="dlCGJE" HeaderText="金额" DataFormatString="{0:n2}" />
+    </Columns>
+  </asp:DataGrid>
+  <asp:Button id="btnCheck" runat="server" Text="核准" />
+  <asp:Button id="btnCancel" runat="server" Text="取消核准" />
+  <asp:Label id="Label22" runat="server" Text="页号" /> <asp:TextBox id="txtPageNo" runat="server" Text="1" Width="40" />
+  <asp:Label id="Label1" runat="server" Text="每页行数" /> <asp:TextBox id="txtLines" runat="server" Text="20" Width="40" />
+  <asp:Button id="btnPrintCGD" runat="server" Text="打印" />
+  <asp:Button id="btnDC" runat="server" Text="导出" />
+  <asp:Label id="lblDetailCaption" runat="server" Text="采购单明细" />
+  <asp:DataGrid id="dgdDetail" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10">
+    <Columns>
+      <asp:BoundColumn DataField="nCGDHH" HeaderText="行号" />
+      <asp:BoundColumn DataField="sYCLBH" HeaderText="原料编号" />
+      <asp:BoundColumn DataField="sYLJC" HeaderText="原料简称" />
+      <asp:BoundColumn DataField="nCGSL" HeaderText="数量" />
+      <asp:BoundColumn DataField="sCGDW" HeaderText="单位" />
+      <asp:BoundColumn DataField="dlCGDJ" HeaderText="单价" />
+      <asp:BoundColumn DataField="dlCGJE" HeaderText="金额" DataFormatString="{0:n2}" />
+      <asp:BoundColumn DataField="dtJHRQ" HeaderText="交货日期" DataFormatString="{0:d}" />
+      <asp:BoundColumn DataField="nSHSL" HeaderText="已收数量" />
+      <asp:BoundColumn DataField="ZWSM" HeaderText="状态" />
+    </Columns>
+  </asp:DataGrid>
+  <asp:Label id="Label2" runat="server" Visible="False" />
+  <asp:TextBox id="txtMasterCode" runat="server" Visible="False" />
+  <asp:TextBox id="TextBox1" runat="server" Visible="False" />
+  <asp:TextBox id="TextBox2" runat="server" Visible="False" />
+  <asp:TextBox id="TextBox3" runat="server" Visible="False" />
+  <asp:Button id="Button1" runat="server" Visible="False" />
+</form>
+</body>
+</html>
