@@ -32,7 +32,7 @@ namespace Web2004
         protected System.Web.UI.WebControls.Label txtStatus;
         protected System.Web.UI.WebControls.CheckBox ckbDetailFlag;
         protected System.Web.UI.WebControls.TextBox sYHID;
-        protected System.Web.UI.WebControls.TextBox CreatedDateBox;
+        protected System.Web.UI.WebControls.TextBox dtXTSJ;
         protected System.Web.UI.WebControls.TextBox nDDZT;
         protected System.Web.UI.WebControls.Label Label13;
         protected System.Web.UI.WebControls.Label 采购员;
@@ -41,16 +41,16 @@ namespace Web2004
         protected System.Web.UI.WebControls.TextBox txtBLBH;
         protected System.Web.UI.WebControls.Label Label1;
         protected System.Web.UI.WebControls.LinkButton WorkOrderLinkButton;
-        protected System.Web.UI.WebControls.TextBox ProductCodeBox;
-        protected System.Web.UI.WebControls.TextBox ReturnNoBox;
-        protected System.Web.UI.WebControls.TextBox ReturnStatusBox;
+        protected System.Web.UI.WebControls.TextBox sCPBH;
+        protected System.Web.UI.WebControls.TextBox sWFTHDBH;
+        protected System.Web.UI.WebControls.TextBox nWFTHDZT;
         protected System.Web.UI.WebControls.TextBox nWFTHDID;
         protected System.Web.UI.WebControls.TextBox dtTHRQ;
         protected System.Web.UI.WebControls.TextBox sTHRY;
         protected System.Web.UI.WebControls.TextBox sTHBZ;
-        protected System.Web.UI.WebControls.TextBox ReturnQtyBox;
+        protected System.Web.UI.WebControls.TextBox dlTHSL;
         protected System.Web.UI.WebControls.Label LBLYWY;
-        protected System.Web.UI.WebControls.TextBox WorkOrderNoBox;
+        protected System.Web.UI.WebControls.TextBox sWFGZDBH;
         public WorkOrderPicker WorkOrderPicker;
 
 		private void Page_Load(object sender, System.EventArgs e)
@@ -95,7 +95,7 @@ namespace Web2004
 			this.ItemGrid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
 			this.ItemGrid.SelectedIndexChanged += new System.EventHandler(this.dgd_SelectedIndexChanged);
 			this.ckbDetailFlag.CheckedChanged += new System.EventHandler(this.ckbDetailFlag_CheckedChanged);
-			this.WorkOrderNoBox.TextChanged += new System.EventHandler(this.sWFGZDBH_TextChanged);
+			this.sWFGZDBH.TextChanged += new System.EventHandler(this.sWFGZDBH_TextChanged);
 			this.WorkOrderLinkButton.Click += new System.EventHandler(this.lbtnGZDH_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
@@ -182,17 +182,17 @@ namespace Web2004
 			if(this.ckbDetailFlag.Checked)
 			{
 				nWFTHDID.Text="0";
-				ProductCodeBox.Text="";
-				ReturnQtyBox.Text="0";
-				this.CreatedDateBox.Text = System.DateTime.Today.ToString ("d");
-				this.ReturnStatusBox.Text="0";
-				this.ProductCodeBox.Enabled=true;
-				this.ReturnQtyBox.Enabled=true;
+				sCPBH.Text="";
+				dlTHSL.Text="0";
+				this.dtXTSJ.Text = System.DateTime.Today.ToString ("d");
+				this.nWFTHDZT.Text="0";
+				this.sCPBH.Enabled=true;
+				this.dlTHSL.Enabled=true;
 			}
 			else
 			{
 				this.rGetDetail(0);
-				ReturnNoBox.Text = new CodingRuleDB ().sGetSerial (4,"prWFTHD" );
+				sWFTHDBH.Text = new CodingRuleDB ().sGetSerial (4,"prWFTHD" );
 
 
 				SetEnabled(true);
@@ -237,7 +237,7 @@ namespace Web2004
 		{
 			int nLen=0;
 				
-			this.txtBLBH.Text = this.ReturnNoBox.Text ;
+			this.txtBLBH.Text = this.sWFTHDBH.Text ;
 			if (nLen == -1)
 			{
 				myUCButtonList.ibtListSaveAndCancel();
@@ -255,7 +255,7 @@ namespace Web2004
 				}
 				else
 				{
-					if (ReturnNoBox.Text.Trim().Length == 0)
+					if (sWFTHDBH.Text.Trim().Length == 0)
 						//总表有数据, 明细不放数据
 						ckbDetailFlag.Checked = true; 
 
@@ -267,7 +267,7 @@ namespace Web2004
 					{
 						myUCButtonList.ibtListSaveAndCancel();
                         //总表有数据产生, 明细才不放数据
-						if (ReturnNoBox.Text.Trim().Length == 0)
+						if (sWFTHDBH.Text.Trim().Length == 0)
                             ckbDetailFlag.Checked = false;   
 					}
 					else
@@ -328,19 +328,19 @@ namespace Web2004
 		private void lbtnGZDH_Click(object sender, System.EventArgs e)
 		{
             WorkOrderPicker.Visible=true ;
-            WorkOrderPicker.myDataGridBind(0,0,this.WorkOrderNoBox.Text,2) ;
+            WorkOrderPicker.myDataGridBind(0,0,this.sWFGZDBH.Text,2) ;
 
 		}
 		public void SetWorkOrderNo(string sResult)
 		{
-			this.WorkOrderNoBox.Text = sResult ;
-            ProductCodeBox.Text = new prWFGZDDB().GetprWFGZDInfoBysWFGZDBH(sResult).sCPBH;
+			this.sWFGZDBH.Text = sResult ;
+            sCPBH.Text = new prWFGZDDB().GetprWFGZDInfoBysWFGZDBH(sResult).sCPBH;
 
 		}
 
 		private void sWFGZDBH_TextChanged(object sender, System.EventArgs e)
 		{
-			SetWorkOrderNo(this.WorkOrderNoBox.Text) ;
+			SetWorkOrderNo(this.sWFGZDBH.Text) ;
 		}
 	}
 }

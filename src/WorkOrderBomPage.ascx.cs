@@ -273,6 +273,9 @@ namespace Web2004 {
                 num1 =
                     int.Parse(this.BomMainGrid.Items[0].Cells[0].Text);
             }
+            if (this.BomMainGrid.SelectedItem != null) {
+                num1 = int.Parse(this.BomMainGrid.SelectedItem.Cells[0].Text);
+            }
             this.myDataGridBindBOMLJ(e.NewPageIndex, 0, num1,
                 int.Parse(this.txtSCSL.Text), this.txtSubList.Text);
         }

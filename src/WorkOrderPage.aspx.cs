@@ -205,6 +205,7 @@ namespace Web2004
 		{
 			txtMasterCode.Text  = MasterGrid.SelectedItem.Cells[0].Text;
 			myDataGridBindTLD(0,0,int.Parse(txtMasterCode.Text));
+			myddlBind(int.Parse(txtMasterCode.Text));
 		}
 
 		private void dgd_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)

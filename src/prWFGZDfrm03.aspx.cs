@@ -281,6 +281,7 @@ namespace Web2004
 		{
 			this.txtMasterCode.Text =this.dgd.SelectedItem.Cells[0].Text;
 			this.myDataGridBindTLD(0,0,int.Parse(this.txtMasterCode.Text));
+			this.myddlBind(int.Parse(this.txtMasterCode.Text));
 		}
 
 		private void dgd_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)

@@ -22,6 +22,8 @@ namespace SqlServerStandIn
 			});
 			s = Regex.Replace(s, @"\[([^\]\u0001]+)\]", m => Regex.IsMatch(m.Groups[1].Value, @"^\w+$") ? m.Groups[1].Value : "\"" + m.Groups[1].Value.ToLower() + "\"");
 			s = Regex.Replace(s, @"^\s*exec(?:ute)?\s+([\w.]+)\s*(.*?)\s*;?\s*$", "select * from $1($2)", I | RegexOptions.Singleline);
+			// T-SQL takes the first statement of a batch without EXEC when it names a procedure: "sp_x 1,'a'".
+			s = Regex.Replace(s, @"^\s*(sp_\w+)\b\s*(.*?)\s*;?\s*$", "select * from $1($2)", I | RegexOptions.Singleline);
 			s = Regex.Replace(s, @"\bdelete\s+(?!from\b)([\w.]+)", "delete from $1", I);
 			s = Regex.Replace(s, @"\binsert\s+(?!into\b)([\w.]+)", "insert into $1", I);
 			s = Regex.Replace(s, @"@@identity\b", "lastval()", I);
