@@ -243,6 +243,7 @@ namespace Web2004
 		private void dgd_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			txtMasterCode.Text=JobOrderGrid.SelectedItem.Cells[0].Text;
+			myddlBind(int.Parse(txtMasterCode.Text));
 			myDataGridBindTLD(0,0,int.Parse(txtMasterCode.Text));
 		}
 

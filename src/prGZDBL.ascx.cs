@@ -240,6 +240,8 @@ namespace Web2004
 			int nBOMZDID = 0;
 			if (BomHeaderGrid.Items.Count>0)
 				nBOMZDID = int.Parse(BomHeaderGrid.Items[0].Cells[0].Text);
+			if (BomHeaderGrid.SelectedItem != null)
+				nBOMZDID = int.Parse(BomHeaderGrid.SelectedItem.Cells[0].Text);
 			myDataGridBindBOMLJ(e.NewPageIndex, 0, nBOMZDID, int.Parse(txtSCSL.Text), txtSubList.Text);
 		}
 

@@ -234,6 +234,7 @@ namespace Web2004
 		{
 			// 根据当前记录，显示GZD对应的领料单
 			txtMasterCode.Text = MasterGrid.SelectedItem.Cells[0].Text ;
+			myddlBind(int.Parse(txtMasterCode.Text));
 			myDataGridBindTLD(0,0,int.Parse(txtMasterCode.Text));
 		}
 

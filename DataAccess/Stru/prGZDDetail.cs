@@ -15,9 +15,9 @@ namespace DataAccess.Stru
 		public string sDDBH = "";
 		public string sDW = "";
 		public string sKHJC = "";
-		public DateTime dtSCRQ;
-		public DateTime dtXTSJ;
-		public DateTime dtZDRQ;
+		public DateTime dtSCRQ = DateTime.Today;
+		public DateTime dtXTSJ = DateTime.Now;
+		public DateTime dtZDRQ = DateTime.Today;
 		public int nDDID;
 		public int nDDLB;
 		public int nMPSID;
@@ -26,5 +26,6 @@ namespace DataAccess.Stru
 		public string sSCBM = "";
 		public string sYHID = "";
 		public string sZDRY = "";
+		public int nWCSL;
 	}
 }

@@ -22,6 +22,8 @@ namespace SqlServerStandIn
 			});
 			s = Regex.Replace(s, @"\[([^\]\u0001]+)\]", m => Regex.IsMatch(m.Groups[1].Value, @"^\w+$") ? m.Groups[1].Value : "\"" + m.Groups[1].Value.ToLower() + "\"");
 			s = Regex.Replace(s, @"^\s*exec(?:ute)?\s+([\w.]+)\s*(.*?)\s*;?\s*$", "select * from $1($2)", I | RegexOptions.Singleline);
+			// A procedure named first in a batch runs without EXEC (the program's procedures are named sp_...).
+			s = Regex.Replace(s, @"^\s*((?:dbo\.)?sp_\w+)\b\s*(.*?)\s*;?\s*$", "select * from $1($2)", I | RegexOptions.Singleline);
 			s = Regex.Replace(s, @"\bdelete\s+(?!from\b)([\w.]+)", "delete from $1", I);
 			s = Regex.Replace(s, @"\binsert\s+(?!into\b)([\w.]+)", "insert into $1", I);
 			s = Regex.Replace(s, @"@@identity\b", "lastval()", I);
@@ -48,7 +50,7 @@ namespace SqlServerStandIn
 			return s;
 		}
 
-		// A select list's "name = expression" becomes "expression as name".
+		// A select list's "name = expression" becomes "expression as name" (names in Chinese too: 工作单号=sGZDBH).
 		static string Aliases(string s)
 		{
 			Regex select = new Regex(@"\bselect\b", I);
@@ -61,7 +63,7 @@ namespace SqlServerStandIn
 					bool end = i == s.Length || (depth == 0 && Regex.IsMatch(s.Substring(i), @"^from\b", I) && !char.IsLetterOrDigit(s[i - 1]));
 					if (end || (s[i] == ',' && depth == 0))
 					{
-						items.Add(Regex.Replace(s.Substring(item, i - item), @"^(\s*)([A-Za-z_]\w*)\s*=(?!=)\s*(.*?)(\s*)$", "$1$3 as $2$4", RegexOptions.Singleline));
+						items.Add(Regex.Replace(s.Substring(item, i - item), @"^(\s*)([A-Za-z_\p{Lo}]\w*)\s*=(?!=)\s*(.*?)(\s*)$", "$1$3 as $2$4", RegexOptions.Singleline));
 						item = i + 1;
 						if (end) break;
 					}

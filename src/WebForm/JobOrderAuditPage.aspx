@@ -1,0 +1,72 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Web2004.JobOrderAuditPage" %>
+<html>
+<head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"></head>
+<body>
+<form id="Form1" method="post" runat="server">
+  <asp:Label id="lblCaption" runat="server" Text="工作单核准" />
+  <table>
+    <tr>
+      <td><asp:CheckBox id="JobCodeCheckBox" runat="server" Text="工作单号" /></td><td><asp:TextBox id="JobCodeBox" runat="server" /></td>
+      <td><asp:CheckBox id="OrderCodeCheckBox" runat="server" Text="订单编号" /></td><td><asp:TextBox id="OrderCodeBox" runat="server" /></td>
+      <td><asp:CheckBox id="ProductionDateCheckBox" runat="server" Text="生产日期" /></td><td><asp:TextBox id="ProductionDateBox" runat="server" /></td>
+    </tr>
+    <tr>
+      <td><asp:CheckBox id="ProductCheckBox" runat="server" Text="成品编号/简称" /></td><td><asp:TextBox id="ProductBox" runat="server" /></td>
+      <td><asp:CheckBox id="CustomerCodeCheckBox" runat="server" Text="客户单号" /></td><td><asp:TextBox id="CustomerCodeBox" runat="server" /></td>
+      <td colspan="2"><asp:Button id="btnSearch" runat="server" Text="查找" /></td>
+    </tr>
+    <tr>
+      <td colspan="6"><asp:RadioButtonList id="rblStatus" runat="server" AutoPostBack="True" RepeatDirection="Horizontal">
+        <asp:ListItem Value="0" Text="未核准" Selected="True" />
+        <asp:ListItem Value="1" Text="已核准" />
+      </asp:RadioButtonList></td>
+    </tr>
+  </table>
+  <asp:DataGrid id="JobOrderGrid" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10">
+    <Columns>
+      <asp:BoundColumn DataField="nGZDID" HeaderText="编号" />
+      <asp:ButtonColumn DataTextField="sGZDBH" HeaderText="工作单号" CommandName="Select" />
+      <asp:BoundColumn DataField="sDDBH" HeaderText="订单编号" />
+      <asp:BoundColumn DataField="sKHDH" HeaderText="客户单号" />
+      <asp:BoundColumn DataField="sKHJC" HeaderText="客户" />
+      <asp:BoundColumn DataField="sCPBH" HeaderText="成品编号" />
+      <asp:BoundColumn DataField="sCPJC" HeaderText="成品简称" />
+      <asp:BoundColumn DataField="nSCSL" HeaderText="生产数量" />
+      <asp:BoundColumn DataField="sDW" HeaderText="单位" />
+      <asp:BoundColumn DataField="dtSCRQ" HeaderText="生产日期" DataFormatString="{0:d}" />
+      <asp:BoundColumn DataField="dtJHRQ" HeaderText="交货日期" DataFormatString="{0:d}" />
+      <asp:BoundColumn DataField="sSCDWMC" HeaderText="生产部门" />
+      <asp:BoundColumn DataField="ZWSM" HeaderText="状态" />
+    </Columns>
+  </asp:DataGrid>
+  <asp:Button id="btnCheck" runat="server" Text="核准" />
+  <asp:Button id="btnCancel" runat="server" Text="取消核准" />
+  <asp:Button id="ViewMaterialInfoButton" runat="server" Text="材料状况" />
+  <asp:Button id="btnViewFile" runat="server" Text="查看结构图" />
+  <asp:Button id="Button1" runat="server" Visible="False" />
+  <asp:Label id="lblDetailCaption" runat="server" Text="投料单" />
+  <asp:CheckBox id="GroupCheckBox" runat="server" Text="工程" /> <asp:DropDownList id="GroupDropDown" runat="server" AutoPostBack="True" />
+  <asp:Label id="Label22" runat="server" Text="页码" /> <asp:TextBox id="txtPageNo" runat="server" Text="1" />
+  <asp:Label id="Label1" runat="server" Text="每页行数" /> <asp:TextBox id="txtLines" runat="server" Text="12" />
+  <asp:Button id="btnPrintTLD" runat="server" Text="打印工作单" />
+  <asp:DataGrid id="MaterialGrid" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10">
+    <Columns>
+      <asp:BoundColumn DataField="nTLDID" HeaderText="编号" />
+      <asp:BoundColumn DataField="sYLBH" HeaderText="物料编号" />
+      <asp:BoundColumn DataField="sYLJC" HeaderText="物料简称" />
+      <asp:BoundColumn DataField="dlBLSL" HeaderText="备料数量" />
+      <asp:BoundColumn DataField="dlYLSL" HeaderText="已领数量" />
+      <asp:BoundColumn DataField="dlWGZSL" HeaderText="未领数量" />
+      <asp:BoundColumn DataField="sDW" HeaderText="单位" />
+      <asp:BoundColumn DataField="sYLSM" HeaderText="说明" />
+      <asp:BoundColumn DataField="sGXMC" HeaderText="工程" />
+      <asp:BoundColumn DataField="sSFHB" HeaderText="环保" />
+    </Columns>
+  </asp:DataGrid>
+  <asp:TextBox id="txtMasterCode" runat="server" Visible="False" Text="0" />
+  <asp:TextBox id="TextBox1" runat="server" Visible="False" />
+  <asp:TextBox id="TextBox2" runat="server" Visible="False" />
+  <asp:TextBox id="TextBox3" runat="server" Visible="False" />
+</form>
+</body>
+</html>

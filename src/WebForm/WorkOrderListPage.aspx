@@ -1,0 +1,63 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Web2004.WorkOrderListPage" %>
+<%@ Register TagPrefix="uc1" TagName="MaterialPickerControl" Src="~/MaterialPickerControl.ascx" %>
+<html>
+<head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"></head>
+<body>
+<form id="Form1" method="post" runat="server">
+  <asp:Label id="lblCaption" runat="server" Text="工作单变更" />
+  <table>
+    <tr>
+      <td><asp:CheckBox id="OrderNoFilterCheck" runat="server" Text="工作单号" /></td><td><asp:TextBox id="OrderNoFilterBox" runat="server" /></td>
+      <td><asp:CheckBox id="DdbhFilterCheck" runat="server" Text="订单编号" /></td><td><asp:TextBox id="DdbhFilterBox" runat="server" /></td>
+      <td><asp:CheckBox id="DateFilterCheck" runat="server" Text="生产日期" /></td><td><asp:TextBox id="DateFilterBox" runat="server" /></td>
+    </tr>
+    <tr>
+      <td><asp:CheckBox id="ProductFilterCheck" runat="server" Text="成品编号/简称" /></td><td><asp:TextBox id="ProductFilterBox" runat="server" /></td>
+      <td><asp:CheckBox id="CustomerFilterCheck" runat="server" Text="客户单号" /></td><td><asp:TextBox id="CustomerFilterBox" runat="server" /></td>
+      <td colspan="2"><asp:Button id="btnSearch" runat="server" Text="查找" /></td>
+    </tr>
+  </table>
+  <asp:DataGrid id="OrderGrid" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10">
+    <Columns>
+      <asp:BoundColumn DataField="nGZDID" HeaderText="编号" />
+      <asp:ButtonColumn DataTextField="sGZDBH" HeaderText="工作单号" CommandName="Select" />
+      <asp:BoundColumn DataField="sDDBH" HeaderText="订单编号" />
+      <asp:BoundColumn DataField="sKHDH" HeaderText="客户单号" />
+      <asp:BoundColumn DataField="sCPBH" HeaderText="成品编号" />
+      <asp:BoundColumn DataField="sCPJC" HeaderText="成品简称" />
+      <asp:BoundColumn DataField="nSCSL" HeaderText="生产数量" />
+      <asp:BoundColumn DataField="sDW" HeaderText="单位" />
+      <asp:BoundColumn DataField="dtSCRQ" HeaderText="生产日期" DataFormatString="{0:d}" />
+      <asp:BoundColumn DataField="sKHJC" HeaderText="客户" />
+      <asp:BoundColumn DataField="sSCDWMC" HeaderText="生产部门" />
+      <asp:BoundColumn DataField="ZWSM" HeaderText="状态" />
+    </Columns>
+  </asp:DataGrid>
+  生产数量 <asp:TextBox id="txtSCSL" runat="server" />
+  <asp:Button id="ProductionQtyChangeButton" runat="server" Text="生产数量变更" />
+  <asp:Button id="MaterialInfoButton" runat="server" Text="材料状况" />
+  <asp:Button id="MaterialChangeButton" runat="server" Text="原料变更" />
+  <asp:Button id="Button1" runat="server" Visible="False" />
+  <asp:DataGrid id="MaterialGrid" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10">
+    <Columns>
+      <asp:BoundColumn DataField="nTLDID" HeaderText="编号" />
+      <asp:ButtonColumn DataTextField="sYLBH" HeaderText="物料编号" CommandName="Select" />
+      <asp:BoundColumn DataField="sYLJC" HeaderText="物料简称" />
+      <asp:BoundColumn DataField="dlBLSL" HeaderText="备料数量" />
+      <asp:BoundColumn DataField="dlYLSL" HeaderText="已领数量" />
+      <asp:BoundColumn DataField="dlWGZSL" HeaderText="未领数量" />
+      <asp:BoundColumn DataField="sDW" HeaderText="单位" />
+      <asp:BoundColumn DataField="sYLSM" HeaderText="说明" />
+      <asp:BoundColumn DataField="sGXMC" HeaderText="工程" />
+      <asp:BoundColumn DataField="sSFHB" HeaderText="环保" />
+    </Columns>
+  </asp:DataGrid>
+  <uc1:MaterialPickerControl id="MaterialChangeControl" runat="server" Visible="False" />
+  <asp:TextBox id="txtMasterCode" runat="server" Visible="False" Text="0" />
+  <asp:TextBox id="txtTLDID" runat="server" Visible="False" Text="0" />
+  <asp:TextBox id="TextBox1" runat="server" Visible="False" />
+  <asp:TextBox id="TextBox2" runat="server" Visible="False" />
+  <asp:TextBox id="TextBox3" runat="server" Visible="False" />
+</form>
+</body>
+</html>
