@@ -141,7 +141,7 @@ namespace Web2004
 		{
 			string strSQL=" select sSKDXBH as '客户编号', sSKDXMC  as '客户名称', convert(decimal(18,2),sum(dlSKJE)) as '收款金额', sSKBZ  as '收款币种',"+
 				" convert(decimal(18,2),sum(dlSKJE)*dbo.funGetDBHL(sSKBZ)) as  '港币金额', convert(decimal(18,2),sum(dlSKJE)*dbo.funGetDBHL(sSKBZ)/dbo.funGetDBHL('JP￥'))   as '日元金额'  from  v_acSKPZMX_report "; 
-			strSQL+=" where dtFKRQ >= '"+txtDateFM.Text.Replace("'","''")+"' and dtFKRQ <= '"+txtDateTO.Text.Replace("'","''")+"'  ";	
+			strSQL+=" where dtSKRQ >= '"+txtDateFM.Text.Replace("'","''")+"' and dtSKRQ <= '"+txtDateTO.Text.Replace("'","''")+"'  ";	
 
 			strSQL+=" group by sSKDXBH , sSKDXMC ,  sSKBZ  order by sSKDXBH ";
 

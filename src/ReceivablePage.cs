@@ -32,30 +32,30 @@ namespace Web2004
 		protected System.Web.UI.WebControls.Label Label1;
 		protected System.Web.UI.WebControls.Label SearchLabel;
 		protected System.Web.UI.WebControls.Label Label2;
-		protected System.Web.UI.WebControls.TextBox InvoiceNoBox;
+		protected System.Web.UI.WebControls.TextBox sFPBH;
 		protected System.Web.UI.WebControls.Label Label3;
 		protected System.Web.UI.WebControls.Label Label4;
 		protected System.Web.UI.WebControls.Label Label5;
 		protected System.Web.UI.WebControls.Label Label6;
 		protected System.Web.UI.WebControls.Label Label8;
 		protected System.Web.UI.WebControls.Label Label9;
-		protected System.Web.UI.WebControls.TextBox QuantityBox;
+		protected System.Web.UI.WebControls.TextBox dlSL;
 		protected System.Web.UI.WebControls.TextBox nSHDID;
-		protected System.Web.UI.WebControls.TextBox ShipmentNoBox;
+		protected System.Web.UI.WebControls.TextBox sSHDBH;
 		protected System.Web.UI.WebControls.TextBox sYHID;
-		protected System.Web.UI.WebControls.TextBox SystemTimeBox;
-		protected System.Web.UI.WebControls.TextBox CustomerCodeBox;
-		protected System.Web.UI.WebControls.TextBox CustomerNameBox;
-		protected System.Web.UI.WebControls.TextBox ReceivableDateBox;
-		protected System.Web.UI.WebControls.TextBox UnitPriceBox;
-		protected System.Web.UI.WebControls.TextBox AmountBox;
-		protected System.Web.UI.WebControls.DropDownList CurrencyList;
-		protected System.Web.UI.WebControls.TextBox ReceivableNoteBox;
-		protected System.Web.UI.WebControls.TextBox ReceivableId;
-		protected System.Web.UI.WebControls.TextBox ReceivableStatusBox;
+		protected System.Web.UI.WebControls.TextBox dtXTSJ;
+		protected System.Web.UI.WebControls.TextBox sSKDXBH;
+		protected System.Web.UI.WebControls.TextBox sSKDXMC;
+		protected System.Web.UI.WebControls.TextBox dtYSRQ;
+		protected System.Web.UI.WebControls.TextBox dlYSDJ;
+		protected System.Web.UI.WebControls.TextBox dlYSJE;
+		protected System.Web.UI.WebControls.DropDownList sSKBZ;
+		protected System.Web.UI.WebControls.TextBox sYSZKBZ;
+		protected System.Web.UI.WebControls.TextBox nYSZKID;
+		protected System.Web.UI.WebControls.TextBox nYSZKZT;
 		protected System.Web.UI.WebControls.TextBox dlSKJE;
-		protected System.Web.UI.WebControls.TextBox BalanceBox;
-		protected System.Web.UI.WebControls.TextBox ReceiptVoucherIdBox;
+		protected System.Web.UI.WebControls.TextBox dlYSJY;
+		protected System.Web.UI.WebControls.TextBox nSKPZID;
 		protected System.Web.UI.WebControls.LinkButton CustomerLinkButton;
 		protected System.Web.UI.WebControls.Label txtStatus;
 		
@@ -67,7 +67,7 @@ namespace Web2004
 			l_WebTools.InitSearchTable(tbSearch);
 			if(!this.Page.IsPostBack)
 			{
-				new MainProc().myBindDropDownList(CurrencyList,"acBZ","sBZMC","sBZDM","");
+				new MainProc().myBindDropDownList(sSKBZ,"acBZ","sBZMC","sBZDM","");
 				Control ctrl=MyFindControl(this,"txtdtYSRQ");
 				if(ctrl!=null)
 				{
@@ -109,7 +109,7 @@ namespace Web2004
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.ResultGrid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
 			this.ResultGrid.SelectedIndexChanged += new System.EventHandler(this.dgd_SelectedIndexChanged);
-			this.CustomerCodeBox.TextChanged += new System.EventHandler(this.sSKDXBH_TextChanged);
+			this.sSKDXBH.TextChanged += new System.EventHandler(this.sSKDXBH_TextChanged);
 			this.CustomerLinkButton.Click += new System.EventHandler(this.lbtnKH_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
@@ -170,8 +170,8 @@ namespace Web2004
 			rGetDetail(0);
 			SetEnabled(true);
 			txtStatus.Text="Insert";
-			ReceivableDateBox.Text="";
-            CurrencyList.Enabled=false;
+			dtYSRQ.Text="";
+            sSKBZ.Enabled=false;
 		}
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
@@ -188,15 +188,15 @@ namespace Web2004
 		{
 			SetEnabled(true);
 			txtStatus.Text="Update";
-            CurrencyList.Enabled=false;
+            sSKBZ.Enabled=false;
 		}
 
 		private void ibtSave_Click(object sender, System.EventArgs e)
 		{
 			int nValue=0;
 			int nCurrentID;
-			int.TryParse(ReceivableId.Text, out nCurrentID);
-			string sSQL=" select * from paYSZK where sFPBH = '"+InvoiceNoBox.Text.Replace("'","''") +"' ";
+			int.TryParse(nYSZKID.Text, out nCurrentID);
+			string sSQL=" select * from paYSZK where sFPBH = '"+sFPBH.Text.Replace("'","''") +"' ";
 			sSQL=sSQL +" and nYSZKID <> "+nCurrentID.ToString()+" ";
 			System.Data.DataTable dt=new PublicAccess().PublicSearchDataTable(sSQL);
 			if(dt.Rows.Count>0)
@@ -205,7 +205,7 @@ namespace Web2004
 				myUCButtonList.ibtListSaveAndCancel();
 				return;
 			}
-			sSQL=" select * from paYSZK01 where sFPBH = '"+InvoiceNoBox.Text.Replace("'","''") +"' ";
+			sSQL=" select * from paYSZK01 where sFPBH = '"+sFPBH.Text.Replace("'","''") +"' ";
 			sSQL=sSQL +" and nYSZKID <> "+nCurrentID.ToString()+" ";
 			dt=new PublicAccess().PublicSearchDataTable(sSQL);
 			if(dt.Rows.Count>0)
@@ -266,33 +266,33 @@ namespace Web2004
 		private void lbtnKH_Click(object sender, System.EventArgs e)
 		{
             CustomerPickerControl.Visible = true;
-            CustomerPickerControl.myDataGridBind(0,0,CustomerCodeBox.Text,5);
+            CustomerPickerControl.myDataGridBind(0,0,sSKDXBH.Text,5);
 		}
         public void setsKHBH(string sResult)
         {
-            CustomerCodeBox.Text = sResult;
-            acKHDADetail myacKHDADetail = new DataAccess.DB.CustomerDataAccess().GetacKHDAInfoBysKHBH(CustomerCodeBox.Text);
+            sSKDXBH.Text = sResult;
+            acKHDADetail myacKHDADetail = new DataAccess.DB.CustomerDataAccess().GetacKHDAInfoBysKHBH(sSKDXBH.Text);
             if (myacKHDADetail.sSKBZ.Trim().Length > 0)
             {
                 try
                 {
-                    CurrencyList.SelectedIndex = -1;
-                    CurrencyList.Items.FindByValue(myacKHDADetail.sSKBZ.Trim()).Selected = true;
+                    sSKBZ.SelectedIndex = -1;
+                    sSKBZ.Items.FindByValue(myacKHDADetail.sSKBZ.Trim()).Selected = true;
                 }
                 catch
                 {
                 }
-                CurrencyList.Enabled = false;
-                CustomerNameBox.Text = myacKHDADetail.sKHJC;
+                sSKBZ.Enabled = false;
+                sSKDXMC.Text = myacKHDADetail.sKHJC;
 
             }
             else
-                CurrencyList.Enabled = true;
+                sSKBZ.Enabled = true;
 
         }
         private void sSKDXBH_TextChanged(object sender, System.EventArgs e)
         {
-            setsKHBH(CustomerCodeBox.Text);
+            setsKHBH(sSKDXBH.Text);
         }
 
 		#endregion

@@ -330,8 +330,8 @@ namespace Web2004
 		private void btnClose_Click(object sender, System.EventArgs e)
 		{
 			this.Visible = false;
-			AdvanceReceiptDeletePage myPage = (AdvanceReceiptDeletePage)this.Page;
-			myPage.myDataGridBind(0, 0);
+			if (this.Page is AdvanceReceiptDeletePage) ((AdvanceReceiptDeletePage)this.Page).myDataGridBind(0, 0);
+			else ((ReceivableSelectPage)this.Page).myDataGridBind(0, 0);
 		}
 
 		private void ckbSelectAll_CheckedChanged(object sender, System.EventArgs e)

@@ -215,7 +215,7 @@ namespace Web2004
 													  return;     
 												  }
 
-                                                  sqlstr = " select * from paYSZK where sFPBH = '" + yszk.sFPBH.Replace("'", "''") + "' ";
+                                                  sqlstr = " select * from paYSZK01 where sFPBH = '" + yszk.sFPBH.Replace("'", "''") + "' ";
                                                   sqlstr = sqlstr + " and nYSZKID <> 0 ";
 
                                                   sqldrd = pa.PublicSearchDataTable(sqlstr);

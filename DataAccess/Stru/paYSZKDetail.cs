@@ -22,5 +22,8 @@ namespace DataAccess.Stru
 		public decimal dlYSDJ;
 		public decimal dlYSJE;
 		public decimal dlYSJY;
+		public int nYSZKZT;
+		public decimal dlSKJE;
+		public int nSKPZID;
 	}
 }

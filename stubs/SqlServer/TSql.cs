@@ -21,6 +21,8 @@ namespace SqlServerStandIn
 				return "\u0001" + (literals.Count - 1) + "\u0002";
 			});
 			s = Regex.Replace(s, @"\[([^\]\u0001]+)\]", m => Regex.IsMatch(m.Groups[1].Value, @"^\w+$") ? m.Groups[1].Value : "\"" + m.Groups[1].Value.ToLower() + "\"");
+			// A column alias given as a string ("as '客户编号'") becomes a quoted name.
+			s = Regex.Replace(s, @"\bas\s+\u0001(\d+)\u0002", m => "as " + QuotedName(literals[int.Parse(m.Groups[1].Value)]), I);
 			s = Regex.Replace(s, @"^\s*exec(?:ute)?\s+([\w.]+)\s*(.*?)\s*;?\s*$", "select * from $1($2)", I | RegexOptions.Singleline);
 			s = Regex.Replace(s, @"\bdelete\s+(?!from\b)([\w.]+)", "delete from $1", I);
 			s = Regex.Replace(s, @"\binsert\s+(?!into\b)([\w.]+)", "insert into $1", I);
@@ -33,6 +35,12 @@ namespace SqlServerStandIn
 			s = Convert(s);
 			s = Aliases(s);
 			return Regex.Replace(s, "\u0001(\\d+)\u0002", m => literals[int.Parse(m.Groups[1].Value)]);
+		}
+
+		// The text of a string literal ('a''b') as a quoted name ("a'b").
+		static string QuotedName(string literal)
+		{
+			return "\"" + literal.Substring(1, literal.Length - 2).Replace("''", "'").Replace("\"", "\"\"") + "\"";
 		}
 
 		// convert(type, x) becomes cast(x as type).
