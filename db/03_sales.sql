@@ -906,21 +906,3 @@ insert into A_MenuDictionary (MenuID, ModuleID, ParentMenuID, RootID, MenuLevel,
   (270, 3, 0, 0, 1, 9, 0, '销售报表', ''),
   (271, 3, 270, 270, 2, 1, 270, '销售报表', '/Report/xSOReport.aspx'),
   (272, 3, 270, 270, 2, 2, 271, '销售金额报表', '/WebForm/xSOReport1.aspx');
-
--- Accounts: receivables with the order line of their delivery note. paYSZK comes with the accounts module, loaded
--- after this file, so the rows are looked up when the view is read.
-create function fn_paYSZK_bySHD(p_history int)
-  returns table (ZWSM varchar, nYSZKID int, sSKDXBH varchar, sSKDXMC varchar, dtYSRQ timestamp, dlYSJE numeric, sSKBZ varchar,
-    nSHDID int, sSHDBH varchar, sFPBH varchar, sYSZKBZ varchar, nYSZKZT int, dlSKJE numeric, dlYSJY numeric, sYHID varchar,
-    dtXTSJ timestamp, nSKPZID int, nXSDDID int) language plpgsql stable as $$
-#variable_conflict use_column
-begin
-  return query
-  select (case y.nYSZKZT when 0 then '未审核' else '已审核' end)::varchar, y.nYSZKID, y.sSKDXBH, y.sSKDXMC, y.dtYSRQ, y.dlYSJE,
-    y.sSKBZ, y.nSHDID, y.sSHDBH, y.sFPBH, y.sYSZKBZ, y.nYSZKZT, y.dlSKJE, y.dlYSJY, y.sYHID, y.dtXTSJ, y.nSKPZID, coalesce(d.nXSDDID, 0)
-  from paYSZK y left join smSHD d on d.nSHDID = y.nSHDID
-  where p_history = 0;
-end $$;
-
-create view v_paYSZK01 as select * from fn_paYSZK_bySHD(0);
-create view v_paYSZK02 as select * from fn_paYSZK_bySHD(1);
