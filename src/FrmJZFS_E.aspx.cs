@@ -20,8 +20,8 @@ namespace Web2004
 
 			if (!IsPostBack) 
 			{
-				new MainProc().myBindDropDownList(CurrencyList,"acBZ","sBZMC","sBZDM","");
-				new MainProc().myBindDropDownList(PaymentMethodList,"acFKFS","sFKFSMC","nFKFSID","");
+				new MainProc().myBindDropDownList(sFKBZ,"acBZ","sBZMC","sBZDM","");
+				new MainProc().myBindDropDownList(nFKFSID,"acFKFS","sFKFSMC","nFKFSID","");
 				
 				Control dateControl= MyFindControl(this, "txtdtYFRQ");
 
@@ -117,8 +117,8 @@ namespace Web2004
 
 			}
 			rGetDetail(id);
-			PaymentMethodList.Visible=true;
-			CurrencyList.Visible=true;
+			nFKFSID.Visible=true;
+			sFKBZ.Visible=true;
 			SetEnabled(false);
 			
 		}
@@ -145,7 +145,7 @@ namespace Web2004
 			SetEnabled(true);
 			txtStatus.Text = "Insert";
 		    sJSR.Text=Session["sUserName"].ToString();
-		    CurrencyList.Enabled = false;
+		    sFKBZ.Enabled = false;
 
 		}
 
@@ -167,7 +167,7 @@ namespace Web2004
 
 			SetEnabled(true);
 			txtStatus.Text = "Update";
-			 CurrencyList.Enabled = false;
+			 sFKBZ.Enabled = false;
 		}
 
 		private void ibtSave_Click(object sender, System.EventArgs e)
@@ -249,16 +249,16 @@ namespace Web2004
 			{
 				try
 				{
-					this.CurrencyList.SelectedIndex = -1;
-					this.CurrencyList.Items.FindByValue(info.sSKBZ.Trim()).Selected = true;
+					this.sFKBZ.SelectedIndex = -1;
+					this.sFKBZ.Items.FindByValue(info.sSKBZ.Trim()).Selected = true;
 				}
 				catch
 				{}
 				this.sFKDXMC.Text =info.sGYSJC;
-				this.CurrencyList.Enabled = false;
+				this.sFKBZ.Enabled = false;
 			}
 			else
-				this.CurrencyList.Enabled = true;
+				this.sFKBZ.Enabled = true;
 		}
 		private void sFKDXBH_TextChanged(object sender, System.EventArgs e)
 		{
@@ -298,14 +298,14 @@ namespace Web2004
 		protected System.Web.UI.WebControls.TextBox sYHID;
 		protected System.Web.UI.WebControls.TextBox dtXTSJ;
 		protected System.Web.UI.WebControls.TextBox nFKPZID;
-		protected System.Web.UI.WebControls.DropDownList CurrencyList;
+		protected System.Web.UI.WebControls.DropDownList sFKBZ;
 		protected System.Web.UI.WebControls.LinkButton SupplierLinkButton;
 		protected System.Web.UI.WebControls.Label txtStatus;
 		protected System.Web.UI.WebControls.Button PrepaymentActionButton;
 		protected System.Web.UI.WebControls.TextBox sFKPZH;
 		protected System.Web.UI.WebControls.TextBox dtFKRQ;
 		protected System.Web.UI.WebControls.Label Label7;
-		protected System.Web.UI.WebControls.DropDownList PaymentMethodList;
+		protected System.Web.UI.WebControls.DropDownList nFKFSID;
 		protected System.Web.UI.WebControls.Label Label10;
 		protected System.Web.UI.WebControls.TextBox sZPHM;
 		protected System.Web.UI.WebControls.TextBox sZPRQ;
@@ -327,8 +327,8 @@ namespace Web2004
 			int nID=0;
 			if (MasterGrid.Items.Count == 0) return;
 
-			PaymentMethodList.Visible=false;
-			CurrencyList.Visible=false;
+			nFKFSID.Visible=false;
+			sFKBZ.Visible=false;
 			nID=int.Parse(nFKPZID.Text);
 			if (nID==0) return;
 			this.PrepaymentPicker.Visible=true;

@@ -26,32 +26,32 @@ namespace Web2004
 		protected System.Web.UI.WebControls.Table tbSearch;
 		#endregion 
 		protected System.Web.UI.WebControls.Label Label1;
-		protected System.Web.UI.WebControls.TextBox PayableIdText;
-		protected System.Web.UI.WebControls.TextBox PayeeCodeText;
-		protected System.Web.UI.WebControls.TextBox PayeeNameText;
+		protected System.Web.UI.WebControls.TextBox nYFZKID;
+		protected System.Web.UI.WebControls.TextBox sFKDXBH;
+		protected System.Web.UI.WebControls.TextBox sFKDXMC;
 		protected System.Web.UI.WebControls.Label FormLabel;
 		protected System.Web.UI.WebControls.Label Label2;
-		protected System.Web.UI.WebControls.TextBox InvoiceNoText;
+		protected System.Web.UI.WebControls.TextBox sFPBH;
 		protected System.Web.UI.WebControls.Label Label3;
-		protected System.Web.UI.WebControls.TextBox PayableDateText;
+		protected System.Web.UI.WebControls.TextBox dtYFRQ;
 		protected System.Web.UI.WebControls.Label Label4;
 		protected System.Web.UI.WebControls.Label Label5;
 		protected System.Web.UI.WebControls.Label Label6;
 		protected System.Web.UI.WebControls.Label Label8;
 		protected System.Web.UI.WebControls.Label Label9;
-		protected System.Web.UI.WebControls.TextBox UnitPriceText;
-		protected System.Web.UI.WebControls.TextBox AmountText;
-		protected System.Web.UI.WebControls.TextBox QuantityText;
-		protected System.Web.UI.WebControls.TextBox RemarkText;
+		protected System.Web.UI.WebControls.TextBox dlYFDJ;
+		protected System.Web.UI.WebControls.TextBox dlYFJE;
+		protected System.Web.UI.WebControls.TextBox dlSL;
+		protected System.Web.UI.WebControls.TextBox sYFZKBZ;
 		protected System.Web.UI.WebControls.TextBox nSHDID;
-		protected System.Web.UI.WebControls.TextBox ReceiptNoText;
-		protected System.Web.UI.WebControls.TextBox StatusText;
-		protected System.Web.UI.WebControls.TextBox PaidAmountText;
-		protected System.Web.UI.WebControls.TextBox BalanceText;
+		protected System.Web.UI.WebControls.TextBox sSHDBH;
+		protected System.Web.UI.WebControls.TextBox nYFZKZT;
+		protected System.Web.UI.WebControls.TextBox dlFKJE;
+		protected System.Web.UI.WebControls.TextBox dlYFJY;
 		protected System.Web.UI.WebControls.TextBox sYHID;
-		protected System.Web.UI.WebControls.TextBox SystemTimeText;
-		protected System.Web.UI.WebControls.TextBox PaymentVoucherIdText;
-		protected System.Web.UI.WebControls.DropDownList CurrencyDropDown;
+		protected System.Web.UI.WebControls.TextBox dtXTSJ;
+		protected System.Web.UI.WebControls.TextBox nFKPZID;
+		protected System.Web.UI.WebControls.DropDownList sFKBZ;
 		protected System.Web.UI.WebControls.LinkButton SupplierLinkButton;
 		protected System.Web.UI.WebControls.Label txtStatus;
 		public SupplierArchiveControl SupplierPicker;
@@ -65,7 +65,7 @@ namespace Web2004
 			{
 				#region 绑定数据表维护对象与查询条件下拉框
 				//标准币种
-				new MainProc().myBindDropDownList(CurrencyDropDown, "acBZ", "sBZMC", "sBZDM", "");
+				new MainProc().myBindDropDownList(sFKBZ, "acBZ", "sBZMC", "sBZDM", "");
 
 				#endregion 
 
@@ -130,7 +130,7 @@ namespace Web2004
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.PayableGrid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
 			this.PayableGrid.SelectedIndexChanged += new System.EventHandler(this.dgd_SelectedIndexChanged);
-			this.PayeeCodeText.TextChanged += new System.EventHandler(this.sFKDXBH_TextChanged);
+			this.sFKDXBH.TextChanged += new System.EventHandler(this.sFKDXBH_TextChanged);
 			this.SupplierLinkButton.Click += new System.EventHandler(this.lbtnGYS_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
@@ -216,7 +216,7 @@ namespace Web2004
 			SetEnabled(true);
 
 			txtStatus.Text="Insert";
-			CurrencyDropDown.Enabled=false;
+			sFKBZ.Enabled=false;
 			
 		}
 		#endregion 
@@ -238,7 +238,7 @@ namespace Web2004
 			SetEnabled(true);
 			
 			txtStatus.Text="Update";
-			CurrencyDropDown.Enabled=false;
+			sFKBZ.Enabled=false;
 		}
 		#endregion
 				#region 保存
@@ -248,7 +248,7 @@ namespace Web2004
 
 			try
 			{
-				AmountText.Text   =(float.Parse(UnitPriceText.Text) *float.Parse(QuantityText.Text)).ToString("n4");
+				dlYFJE.Text   =(float.Parse(dlYFDJ.Text) *float.Parse(dlSL.Text)).ToString("n4");
 			}
 			catch{};
 
@@ -323,13 +323,13 @@ namespace Web2004
 		private void lbtnGYS_Click(object sender, System.EventArgs e)
 		{
 			SupplierPicker.Visible=true;
-			SupplierPicker.myDataGridBind(0,0,PayeeCodeText.Text,3);
+			SupplierPicker.myDataGridBind(0,0,sFKDXBH.Text,3);
 			return;
 		}
 
 		public void setsGYSBH(string sResult)
 		{
-			PayeeCodeText.Text=sResult;
+			sFKDXBH.Text=sResult;
 			acGYSDADetail udDetail;
 			SupplierArchiveDB udDB=new SupplierArchiveDB();
 			
@@ -338,15 +338,15 @@ namespace Web2004
 			{
 				try
 				{
-					CurrencyDropDown.SelectedIndex=-1;
-					CurrencyDropDown.Items.FindByValue(udDetail.sSKBZ.Trim()).Selected =true;
+					sFKBZ.SelectedIndex=-1;
+					sFKBZ.Items.FindByValue(udDetail.sSKBZ.Trim()).Selected =true;
 				}
 				catch{}
-                PayeeNameText.Text = udDetail.sGYSJC;
-				CurrencyDropDown.Enabled=false;
+                sFKDXMC.Text = udDetail.sGYSJC;
+				sFKBZ.Enabled=false;
 			}
 			else
-				CurrencyDropDown.Enabled=true;
+				sFKBZ.Enabled=true;
 
 
 		}
@@ -354,7 +354,7 @@ namespace Web2004
 		
 		private void sFKDXBH_TextChanged(object sender, System.EventArgs e)
 		{
-			setsGYSBH(PayeeCodeText.Text);
+			setsGYSBH(sFKDXBH.Text);
 		}
 
 		private void btnSearch_Click(object sender, System.EventArgs e)

@@ -20,5 +20,8 @@ namespace DataAccess.Stru
 		public decimal dlYFDJ;
 		public decimal dlYFJE;
 		public decimal dlYFJY;
+		public int nYFZKZT;
+		public decimal dlFKJE;
+		public int nFKPZID;
 	}
 }

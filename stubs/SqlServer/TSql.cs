@@ -20,6 +20,8 @@ namespace SqlServerStandIn
 				literals.Add(m.Value.StartsWith("N") ? m.Value.Substring(1) : m.Value);
 				return "\u0001" + (literals.Count - 1) + "\u0002";
 			});
+			// A column alias in quotes ("as 'name'") is a quoted identifier.
+			s = Regex.Replace(s, @"\bas\s+\u0001(\d+)\u0002", m => "as \"" + Unquote(literals[int.Parse(m.Groups[1].Value)]).Replace("\"", "\"\"") + "\"", I);
 			s = Regex.Replace(s, @"\[([^\]\u0001]+)\]", m => Regex.IsMatch(m.Groups[1].Value, @"^\w+$") ? m.Groups[1].Value : "\"" + m.Groups[1].Value.ToLower() + "\"");
 			s = Regex.Replace(s, @"^\s*exec(?:ute)?\s+([\w.]+)\s*(.*?)\s*;?\s*$", "select * from $1($2)", I | RegexOptions.Singleline);
 			s = Regex.Replace(s, @"\bdelete\s+(?!from\b)([\w.]+)", "delete from $1", I);
@@ -33,6 +35,12 @@ namespace SqlServerStandIn
 			s = Convert(s);
 			s = Aliases(s);
 			return Regex.Replace(s, "\u0001(\\d+)\u0002", m => literals[int.Parse(m.Groups[1].Value)]);
+		}
+
+		// The text of a string literal: 'it''s' is it's.
+		static string Unquote(string literal)
+		{
+			return literal.Substring(1, literal.Length - 2).Replace("''", "'");
 		}
 
 		// convert(type, x) becomes cast(x as type).
