@@ -296,22 +296,6 @@ create view v_plWLFDXQB_S_forCGD as select * from v_plWLFDXQB_forCGD where nFGSI
 create view v_plWLFDXQB_F_forCGD as select * from v_plWLFDXQB_forCGD where nFGSID = 3;
 create view v_plWLFDXQB_M_forCGD as select * from v_plWLFDXQB_forCGD where nFGSID = 4;
 
--- Payables (paYFZK, which 07_accounts.sql creates after this file: a PL/pgSQL body binds when it runs) with the order
--- line of their receipt (nSHDID, a posted receipt) and their status as text: 0 entered, 1 approved, 2 being paid, 3 paid.
-create function paYFZK_forCGD() returns table (nYFZKID int, nSHDID int, sSHDBH varchar, sFPBH varchar, sFKDXBH varchar,
-    sFKDXMC varchar, sFKBZ varchar, sYFZKBZ varchar, sYHID varchar, dtYFRQ timestamp, dtXTSJ timestamp, dlSL numeric,
-    dlYFDJ numeric, dlYFJE numeric, dlYFJY numeric, nYFZKZT int, dlFKJE numeric, nFKPZID int, nCGDID int, ZWSM text)
-  language plpgsql stable as $$
-#variable_conflict use_column
-begin
-  return query select f.nYFZKID, f.nSHDID, f.sSHDBH, f.sFPBH, f.sFKDXBH, f.sFKDXMC, f.sFKBZ, f.sYFZKBZ, f.sYHID, f.dtYFRQ,
-    f.dtXTSJ, f.dlSL, f.dlYFDJ, f.dlYFJE, f.dlYFJY, f.nYFZKZT, f.dlFKJE, f.nFKPZID, coalesce(s.nCGDID, 0),
-    case f.nYFZKZT when 0 then '未审核' when 1 then '已审核' when 2 then '付款中' when 3 then '已付清' else '' end
-  from paYFZK f left join stYCLSL01 s on s.nYCLSLID = f.nSHDID;
-end $$;
-create view v_paYFZK01 as select * from paYFZK_forCGD() where nYFZKZT in (1, 2);
-create view v_paYFZK02 as select * from paYFZK_forCGD() where nYFZKZT = 3;
-
 -- Goods receipt, posting and the purchasing reports.
 -- Purchasing, group P2: orders from the weekly material demand, approval, change, write-off and enquiry of orders,
 -- revised orders, goods receipt (entry, inspection, posting to stock, enquiry) and the purchasing reports.

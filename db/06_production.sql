@@ -818,3 +818,22 @@ insert into A_MenuDictionary (MenuID, ModuleID, ParentMenuID, RootID, MenuLevel,
   (465, 7, 0, 0, 1, 4, 0, '外发收退货', ''),
   (466, 7, 465, 465, 2, 1, 460, '外发收货单', '/WebForm/prWFSHDfrm01.aspx'),
   (467, 7, 465, 465, 2, 2, 459, '外发退货单', '/WebForm/ReturnNotePage.aspx');
+
+-- What the packing pages read of a packing record besides its own fields: its status nBZZT (0 entered, 20 passed by QA,
+-- which the stock-in picker prSCBZforstCPJC takes), the QA date sQARQ, the recorder nSRYID, the kind sBZLB and a
+-- fourth package sPKG_4.
+alter table prSCBZ add column if not exists nBZZT int not null default 0;
+alter table prSCBZ add column if not exists sQARQ varchar(200) not null default '';
+alter table prSCBZ add column if not exists nSRYID int not null default 0;
+alter table prSCBZ add column if not exists sBZLB varchar(200) not null default '';
+alter table prSCBZ add column if not exists sPKG_4 varchar(200) not null default '';
+
+-- Packing records with their work order's order, customer PO and customer and the product's short name: those of open
+-- work orders (v_prSCBZ), of these the ones QA has passed (v_prSCBZ01), and those of closed work orders (v_prSCBZ02).
+create view v_prSCBZ_all as
+  select b.*, coalesce(g.nDDID, 0) as nDDID, coalesce(g.sKHDH, '') as sKHDH, coalesce(g.sKHJC, '') as sKHJC,
+    coalesce(c.sCPJC, '') as sCPJC, exists (select 1 from prGZD02 h where h.nGZDID = b.nGZDID) as bClosed
+  from prSCBZ b left join prGZD g on g.nGZDID = b.nGZDID left join teCPDA c on c.sCPBH = b.sCPBH;
+create view v_prSCBZ as select * from v_prSCBZ_all where not bClosed;
+create view v_prSCBZ01 as select * from v_prSCBZ_all where not bClosed and nBZZT <> 0;
+create view v_prSCBZ02 as select * from v_prSCBZ_all where bClosed;

@@ -195,7 +195,7 @@ def test_purchasing_reports_and_exports():
     s, _ = sign_on("admin")
     page = s.get(BASE + "/WebForm/xPOReport.aspx")
     dates = dict(TextBox1="01/01/2026", TextBox2="12/31/2026", TextBox4="01/01/2026", TextBox3="12/31/2026",
-                 TextBox11="01/01/2026", TextBox9="12/31/2026", TextBox10="2026", TextBox12="1")
+                 TextBox11="01/01/2026", TextBox9="01/31/2026", TextBox10="2026", TextBox12="1")
 
     def image(button, **values):
         return postback(s, page, **dict(fields(page), **dates, **values), **{button + ".x": "3", button + ".y": "3"})
