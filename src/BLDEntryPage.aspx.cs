@@ -30,7 +30,7 @@ namespace Web2004
 		protected System.Web.UI.WebControls.Label txtStatus;
 		protected System.Web.UI.WebControls.CheckBox ckbDetailFlag;
 		protected System.Web.UI.WebControls.TextBox sYHID;
-		protected System.Web.UI.WebControls.TextBox SystemTime;
+		protected System.Web.UI.WebControls.TextBox dtXTSJ;
 		protected System.Web.UI.WebControls.TextBox OrderStatus;
 		protected System.Web.UI.WebControls.Label Label7;
 		protected System.Web.UI.WebControls.Label Label13;
@@ -40,17 +40,17 @@ namespace Web2004
 		protected System.Web.UI.WebControls.Label Label3;
 		protected System.Web.UI.WebControls.TextBox txtBLBH;
 		protected System.Web.UI.WebControls.TextBox nBLDID;
-		protected System.Web.UI.WebControls.TextBox BLDCode;
-		protected System.Web.UI.WebControls.TextBox BLDate;
-		protected System.Web.UI.WebControls.DropDownList DeptCode;
+		protected System.Web.UI.WebControls.TextBox sBLDBH;
+		protected System.Web.UI.WebControls.TextBox dtBLRQ;
+		protected System.Web.UI.WebControls.DropDownList sBLBM;
 		protected System.Web.UI.WebControls.TextBox sBLRY;
 		protected System.Web.UI.WebControls.TextBox nGZDID;
-		protected System.Web.UI.WebControls.TextBox Remark;
-		protected System.Web.UI.WebControls.TextBox MaterialCode;
-		protected System.Web.UI.WebControls.TextBox BLQuantity;
-		protected System.Web.UI.WebControls.TextBox Unit;
-		protected System.Web.UI.WebControls.TextBox MaterialQuantity;
-		protected System.Web.UI.WebControls.TextBox BLDStatus;
+		protected System.Web.UI.WebControls.TextBox sBLBZ;
+		protected System.Web.UI.WebControls.TextBox sYLBH;
+		protected System.Web.UI.WebControls.TextBox dlBLSL;
+		protected System.Web.UI.WebControls.TextBox sBLDW;
+		protected System.Web.UI.WebControls.TextBox dlYLSL;
+		protected System.Web.UI.WebControls.TextBox nBLDZT;
 		protected System.Web.UI.WebControls.Label Label1;
 		protected System.Web.UI.WebControls.TextBox OrderCode;
 		protected System.Web.UI.WebControls.LinkButton lbtnGZDH;
@@ -75,7 +75,7 @@ namespace Web2004
 				// picks which departments the list offers.
 				int iDeptID= int.Parse(Session["nLeaderID"].ToString());
 				MainProc myMainProc =new MainProc();
-				myMainProc.DeptBind(DeptCode,iDeptID," and DeptType=1 ");
+				myMainProc.DeptBind(sBLBM,iDeptID," and DeptType=1 ");
 
 				SetEnabled(false);
 				// The hidden page and row boxes must hold integers here and on every later rebind,
@@ -112,7 +112,7 @@ namespace Web2004
 			this.ItemGrid.SelectedIndexChanged += new System.EventHandler(this.dgd_SelectedIndexChanged);
 			this.ckbDetailFlag.CheckedChanged += new System.EventHandler(this.ckbDetailFlag_CheckedChanged);
 			this.lbtnGZDH.Click += new System.EventHandler(this.lbtnGZDH_Click);
-			this.MaterialCode.TextChanged += new System.EventHandler(this.sYLBH_TextChanged);
+			this.sYLBH.TextChanged += new System.EventHandler(this.sYLBH_TextChanged);
 			this.lbtnYLBH.Click += new System.EventHandler(this.lbtnYLBH_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
   
@@ -218,21 +218,21 @@ namespace Web2004
 			if (ckbDetailFlag.Checked)
 			{
 				nBLDID.Text="0";
-				MaterialCode.Text="";
-				BLQuantity.Text="0";
-				Unit.Text="";
-				SystemTime.Text =System.DateTime.Today.ToString("d");
-				BLDStatus.Text="0";
-				MaterialCode.Enabled=true;
-				BLQuantity.Enabled=true;
-				Unit.Enabled=true;
+				sYLBH.Text="";
+				dlBLSL.Text="0";
+				sBLDW.Text="";
+				dtXTSJ.Text =System.DateTime.Today.ToString("d");
+				nBLDZT.Text="0";
+				sYLBH.Enabled=true;
+				dlBLSL.Enabled=true;
+				sBLDW.Enabled=true;
 			}
 			else
 			{
 				rGetDetail(0);
 				CodingRuleDB myCodingRuleDB =new CodingRuleDB();
 				// Draws the next serial with the coding rule "prBLD".
-				BLDCode.Text =myCodingRuleDB.sGetSerial(4,"prBLD");
+				sBLDBH.Text =myCodingRuleDB.sGetSerial(4,"prBLD");
 				SetEnabled(true);
 			}
 			txtStatus.Text="Insert";
@@ -268,7 +268,7 @@ namespace Web2004
 			int nStatus=0; 
 			// Copies the note number into the search box so the rebind after saving lists this
 			// note's lines.
-			txtBLBH.Text=BLDCode.Text;
+			txtBLBH.Text=sBLDBH.Text;
 			if (nStatus==-1 ) 
 				myUCButtonList.ibtListSaveAndCancel();  // 错误信息处理。
 			else
@@ -285,7 +285,7 @@ namespace Web2004
 				{
 					// With an empty note number the insert runs in detail mode. The flag is
 					// cleared again if the insert fails.
-					if (BLDCode.Text.Trim ().Length==0)
+					if (sBLDBH.Text.Trim ().Length==0)
 						ckbDetailFlag.Checked=true;
 					// Stamps the current user id on the new record.
 					sYHID.Text =Session["nUserID"].ToString();
@@ -293,7 +293,7 @@ namespace Web2004
 					if (nStatus==-1 ) 
 					{
 						myUCButtonList.ibtListSaveAndCancel(); // 错误信息处理。
-						if (BLDCode.Text.Trim().Length ==0)
+						if (sBLDBH.Text.Trim().Length ==0)
 							ckbDetailFlag.Checked=false;
 					}
 					else
@@ -351,7 +351,7 @@ namespace Web2004
 		{
 			MaterialPicker.Visible=true;
 			// Opens the material picker, pre-filtered with the text already typed.
-			MaterialPicker.myDataGridBind(0,0,MaterialCode.Text,4);
+			MaterialPicker.myDataGridBind(0,0,sYLBH.Text,4);
 		}
 
 		public void setsYLBH(string sResult)
@@ -363,14 +363,14 @@ namespace Web2004
 			DataTable theTable =myPublicAccess.PublicSearchDataTable(sswl);
 			if ( theTable.Rows.Count>0)
 			{
-				MaterialCode.Text=theTable.Rows[0]["sYLBH"].ToString().Trim();
-				Unit.Text=theTable.Rows[0]["sKCDW"].ToString().Trim();
+				sYLBH.Text=theTable.Rows[0]["sYLBH"].ToString().Trim();
+				sBLDW.Text=theTable.Rows[0]["sKCDW"].ToString().Trim();
 			}
 			else
 			{
 				// Clears both fields when nothing matches, so no unknown code stays in the form.
-				MaterialCode.Text="";//没找到,不能填内容
-				Unit.Text="";//没找到,
+				sYLBH.Text="";//没找到,不能填内容
+				sBLDW.Text="";//没找到,
 			}
 		}									
 		
@@ -391,14 +391,14 @@ namespace Web2004
 			
 			MainProc myMainProc =new MainProc();
 			// Rebinds the department list from the work order's nSYDW.
-			myMainProc.DeptBind(DeptCode,myprGZDDetail.nSYDW," and DeptType=1 ");
+			myMainProc.DeptBind(sBLBM,myprGZDDetail.nSYDW," and DeptType=1 ");
 		}
 
 		private void sYLBH_TextChanged(object sender, System.EventArgs e)
 		{
 			// Fires on the next postback after the text changes, so a typed code is looked up the
 			// same way as a picked one.
-			setsYLBH(MaterialCode.Text);		
+			setsYLBH(sYLBH.Text);		
 		}
 		
 	}

@@ -290,6 +290,7 @@ namespace Web2004
 					
 					this.PRODUCEDDATE.Text = DateTime.Parse(dtb.Rows[0]["dtSCRQ"].ToString().Trim()).ToShortDateString();
 					this.JOCODE.Text = dtb.Rows[0]["sGZDH"].ToString().Trim();
+					this.txtGZDID.Text = new WorkOrderDb().GetprGZDInfoBysGZDBH(this.JOCODE.Text).nGZDID.ToString();
 					
 					try				
 					{

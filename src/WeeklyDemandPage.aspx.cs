@@ -9,7 +9,6 @@ namespace Web2004 {
     using System.Data.SqlClient;
 
     public class WeeklyDemandPage : PageBase{
-        protected System.Web.UI.WebControls.TextBox TextBox1;
         protected System.Web.UI.WebControls.TextBox TextBox2;
         protected System.Web.UI.WebControls.TextBox TextBox3;
         protected System.Web.UI.WebControls.Button btnSearch;
