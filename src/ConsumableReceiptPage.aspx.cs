@@ -25,7 +25,7 @@ namespace Web2004
         protected System.Web.UI.WebControls.TextBox txtItemIndex;
         protected System.Web.UI.WebControls.Label lblDetail;
         protected System.Web.UI.WebControls.Label Label1;
-        protected System.Web.UI.WebControls.TextBox ReceiptNo;
+        protected System.Web.UI.WebControls.TextBox sSLDH;
         protected System.Web.UI.WebControls.Label Label8;
         protected System.Web.UI.WebControls.TextBox sGYSSHDH;
         protected System.Web.UI.WebControls.Label dsds;
@@ -34,10 +34,10 @@ namespace Web2004
         protected System.Web.UI.WebControls.TextBox sSLRY;
         protected System.Web.UI.WebControls.Label Label3;
         protected System.Web.UI.WebControls.Label Label6;
-        protected System.Web.UI.WebControls.TextBox ConsumableCode;
+        protected System.Web.UI.WebControls.TextBox sYCLBH;
         protected System.Web.UI.WebControls.LinkButton ConsumableCodeLink;
         protected System.Web.UI.WebControls.Label Label5;
-        protected System.Web.UI.WebControls.TextBox ReceiptQty;
+        protected System.Web.UI.WebControls.TextBox nSLSL;
         protected System.Web.UI.WebControls.TextBox sSLDW;
         protected System.Web.UI.WebControls.Label Label7;
         protected System.Web.UI.WebControls.TextBox sSLBZ;
@@ -47,7 +47,7 @@ namespace Web2004
         protected System.Web.UI.WebControls.TextBox dtXTSJ;
         protected System.Web.UI.WebControls.TextBox nSLDZT;
         protected System.Web.UI.WebControls.Label txtStatus;
-        protected System.Web.UI.WebControls.DropDownList MaterialList;
+        protected System.Web.UI.WebControls.DropDownList sHCBH;
         public MaterialPickerControl SelectorControl;
     
         private void Page_Load(object sender, System.EventArgs e)
@@ -57,7 +57,7 @@ namespace Web2004
             {
                 string strWhere=" and ( nFGSID ="+Session["nLeaderID"].ToString()
                     +" or "+ Session["nLeaderID"].ToString() +" = 0 ) ";
-                new MainProc().myBindDropDownList(MaterialList,"v_stHCDA","sHCMC","sHCBH",
+                new MainProc().myBindDropDownList(sHCBH,"v_stHCDA","sHCMC","sHCBH",
                     " where nHCLB=1 "+strWhere);
                 new LanguageChange().WriteControlText(this);
                 new LanguageChange().ReadControlText(this);//从C#类LanguageChange中读取各个控件对应的语言
@@ -156,7 +156,7 @@ namespace Web2004
             rGetDetail(0);
             SetEnabled(true);
             txtStatus.Text = "Insert"; 
-            ReceiptNo.Text=new CodingRuleDB().sGetSerial(1,"stYCLSL");
+            sSLDH.Text=new CodingRuleDB().sGetSerial(1,"stYCLSL");
             sSLRY.Text = Session["sUserName"].ToString();
         }
 
@@ -242,19 +242,19 @@ namespace Web2004
         private void lbtnsYCLBH_Click(object sender, System.EventArgs e)
         {
              SelectorControl.Visible=true;
-             SelectorControl.myDataGridBind(0, 0, this.ConsumableCode.Text, 8);
+             SelectorControl.myDataGridBind(0, 0, this.sYCLBH.Text, 8);
         }
 
         public void setsYCLBH(string sResult)
         {
-            MaterialList.Visible = true;
+            sHCBH.Visible = true;
             string sKey = (sResult ?? "").Replace("'", "''");
             string sSql = " select * from teYLDA where sYLBH ='" + sKey +
             "' or sYLJC ='" + sKey + "' ";
             DataTable dtbl = new PublicAccess().PublicSearchDataTable(sSql);
             if(dtbl.Rows.Count>0)
             {
-                ConsumableCode.Text=dtbl.Rows[0]["sYLBH"].ToString().Trim();
+                sYCLBH.Text=dtbl.Rows[0]["sYLBH"].ToString().Trim();
                 sSLDW.Text=dtbl.Rows[0]["sCGDW"].ToString().Trim();
             }
         }

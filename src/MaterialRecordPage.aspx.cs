@@ -38,7 +38,7 @@ namespace Web2004
 
         protected System.Web.UI.WebControls.CheckBox ckbDetailFlag;		//细节指示器
         protected System.Web.UI.WebControls.TextBox sYHID;
-        protected System.Web.UI.WebControls.TextBox SystemDateBox;
+        protected System.Web.UI.WebControls.TextBox dtXTSJ;
         protected System.Web.UI.WebControls.TextBox OrderStateBox;
 
 
@@ -50,18 +50,18 @@ namespace Web2004
         protected System.Web.UI.WebControls.LinkButton MaterialCodeLink;
         protected System.Web.UI.WebControls.Label LBLYWY;
         public MaterialPickerControl MaterialPicker;
-        protected System.Web.UI.WebControls.TextBox RecordIdBox;
-        protected System.Web.UI.WebControls.TextBox RecordNoBox;
-        protected System.Web.UI.WebControls.TextBox RecordDateBox;
-        protected System.Web.UI.WebControls.TextBox HandlerBox;
-        protected System.Web.UI.WebControls.TextBox RecordStatusBox;
-        protected System.Web.UI.WebControls.TextBox ProductionNoBox;
+        protected System.Web.UI.WebControls.TextBox nYCLHSID;
+        protected System.Web.UI.WebControls.TextBox sYCLHSDH;
+        protected System.Web.UI.WebControls.TextBox dtYCLHSRQ;
+        protected System.Web.UI.WebControls.TextBox sYCLHSRY;
+        protected System.Web.UI.WebControls.TextBox nYCLHSZT;
+        protected System.Web.UI.WebControls.TextBox sSCTLDH;
         protected System.Web.UI.WebControls.TextBox nTLDID;
-        protected System.Web.UI.WebControls.DropDownList DeptDropDown;
-        protected System.Web.UI.WebControls.TextBox RemarkBox;
-        protected System.Web.UI.WebControls.TextBox MaterialCodeBox;
-        protected System.Web.UI.WebControls.TextBox QuantityBox;
-        protected System.Web.UI.WebControls.DropDownList WarehouseDropDown;
+        protected System.Web.UI.WebControls.DropDownList sTLBM;
+        protected System.Web.UI.WebControls.TextBox sHSBZ;
+        protected System.Web.UI.WebControls.TextBox sYCLBH;
+        protected System.Web.UI.WebControls.TextBox dlHSSL;
+        protected System.Web.UI.WebControls.DropDownList sHCBH;
         protected System.Web.UI.WebControls.Label Label5;
         protected System.Web.UI.WebControls.TextBox SearchRecordNoBox;
 
@@ -77,10 +77,10 @@ namespace Web2004
                 lc.ReadControlText(this);
 
                 int nID = int.Parse(Session["nLeaderID"].ToString());
-                new MainProc().DeptBind(DeptDropDown, nID, " and DeptType=1 ");
+                new MainProc().DeptBind(sTLBM, nID, " and DeptType=1 ");
 
                 string sCondition2 = " and ( nFGSID =" + Session["nLeaderID"].ToString() + " or " + Session["nLeaderID"].ToString() + " = 0 ) ";
-                new MainProc().myBindDropDownList(WarehouseDropDown, "v_stHCDA", "sHCMC", "sHCBH", " where nHCLB=1 " + sCondition2);
+                new MainProc().myBindDropDownList(sHCBH, "v_stHCDA", "sHCMC", "sHCBH", " where nHCLB=1 " + sCondition2);
 
 
                 //初始为不可输入、可以浏览
@@ -118,7 +118,7 @@ namespace Web2004
             this.RecordGrid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
             this.RecordGrid.SelectedIndexChanged += new System.EventHandler(this.dgd_SelectedIndexChanged);
             this.ckbDetailFlag.CheckedChanged += new System.EventHandler(this.ckbDetailFlag_CheckedChanged);
-            this.MaterialCodeBox.TextChanged += new System.EventHandler(this.sYLBH_TextChanged);
+            this.sYCLBH.TextChanged += new System.EventHandler(this.sYLBH_TextChanged);
             this.MaterialCodeLink.Click += new System.EventHandler(this.lbtnYLBH_Click);
             this.Load += new System.EventHandler(this.Page_Load);
 
@@ -187,25 +187,25 @@ namespace Web2004
         {
             if (ckbDetailFlag.Checked)
             {
-                RecordIdBox.Text = "0";
+                nYCLHSID.Text = "0";
 
-                MaterialCodeBox.Text = "";
-                QuantityBox.Text = "0";
-                SystemDateBox.Text = System.DateTime.Today.ToString("d");
-                RecordStatusBox.Text = "0";
-                MaterialCodeBox.Enabled = true;
-                QuantityBox.Enabled = true;
+                sYCLBH.Text = "";
+                dlHSSL.Text = "0";
+                dtXTSJ.Text = System.DateTime.Today.ToString("d");
+                nYCLHSZT.Text = "0";
+                sYCLBH.Enabled = true;
+                dlHSSL.Enabled = true;
             }
             else
             {
                 rGetDetail(0);
                 //取单号
-                RecordNoBox.Text = new CodingRuleDB().sGetSerial(4, "stYCLHS");
+                sYCLHSDH.Text = new CodingRuleDB().sGetSerial(4, "stYCLHS");
                 //初始为可输入、不可浏览
                 SetEnabled(true);
             }
             txtStatus.Text = "Insert";
-            HandlerBox.Text = Session["sUserName"].ToString();
+            sYCLHSRY.Text = Session["sUserName"].ToString();
 
 
         }
@@ -234,7 +234,7 @@ namespace Web2004
         {
             int nResult = 0;
             //检查”列表“和”细节“有无对应
-            SearchRecordNoBox.Text = RecordNoBox.Text;
+            SearchRecordNoBox.Text = sYCLHSDH.Text;
             if (nResult == -1)
             {
                 myUCButtonList.ibtListSaveAndCancel();
@@ -255,7 +255,7 @@ namespace Web2004
             }
             else
             {
-                if (RecordNoBox.Text.Trim().Length == 0)
+                if (sYCLHSDH.Text.Trim().Length == 0)
                     ckbDetailFlag.Checked = true;
                 sYHID.Text = Session["nUserID"].ToString();
                 WebTools myWebTools = new WebTools(txtTableName.Text, this);
@@ -263,7 +263,7 @@ namespace Web2004
                 if (nResult == -1)
                 {
                     myUCButtonList.ibtListSaveAndCancel();
-                    if (RecordNoBox.Text.Trim().Length == 0)
+                    if (sYCLHSDH.Text.Trim().Length == 0)
                         ckbDetailFlag.Checked = false;
                 }
                 else
@@ -319,7 +319,7 @@ namespace Web2004
         private void lbtnYLBH_Click(object sender, System.EventArgs e)
         {
             MaterialPicker.Visible = true;
-            MaterialPicker.myDataGridBind(0, 0, MaterialCodeBox.Text, (int)MaterialPickerControl.QueryAction.QureryAll);
+            MaterialPicker.myDataGridBind(0, 0, sYCLBH.Text, (int)MaterialPickerControl.QueryAction.QureryAll);
         }
 
 
@@ -334,18 +334,18 @@ namespace Web2004
             DataTable dt = myData.PublicSearchDataTable(strSQL);
             if (dt.Rows.Count > 0)
             {
-                MaterialCodeBox.Text = dt.Rows[0]["sYLBH"].ToString().Trim();
+                sYCLBH.Text = dt.Rows[0]["sYLBH"].ToString().Trim();
             }
             else
             {
-                MaterialCodeBox.Text = "";
+                sYCLBH.Text = "";
             }
         }
 
         #region  //物料编码变化
         private void sYLBH_TextChanged(object sender, System.EventArgs e)
         {
-            setsYLBH(MaterialCodeBox.Text);
+            setsYLBH(sYCLBH.Text);
         }
         #endregion
 

@@ -7,6 +7,7 @@ namespace DataAccess.Stru
 	{
 		public int nYCLSLID;
 		public int nCGDID;
+		public int nSLDZT;
 		public decimal nSLSL;
 		public string sSLDH = "";
 		public string sYCLBH = "";

@@ -1,0 +1,58 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Web2004.MaterialIssueReportPage" %>
+<html>
+<head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"></head>
+<body>
+<form id="Form1" method="post" runat="server">
+  <asp:Label id="lblCaption" runat="server" Text="领料查询" />
+  <asp:RadioButtonList id="rblStatus" runat="server" RepeatDirection="Horizontal" AutoPostBack="True">
+    <asp:ListItem Value="0" Text="未过帐" Selected="True" />
+    <asp:ListItem Value="1" Text="本月已过帐" />
+    <asp:ListItem Value="2" Text="以前已过帐" />
+  </asp:RadioButtonList>
+  <table>
+    <tr>
+      <td><asp:Label id="Label1" runat="server" Text="工作单号" /></td><td><asp:TextBox id="WorkOrderNoBox" runat="server" /></td>
+      <td><asp:Label id="Label2" runat="server" Text="出仓日期" /></td><td><asp:TextBox id="OutDateBox" runat="server" /></td>
+      <td><asp:Label id="Label3" runat="server" Text="出仓批号" /></td><td><asp:TextBox id="BatchNoBox" runat="server" /></td>
+    </tr>
+    <tr>
+      <td><asp:Label id="Label4" runat="server" Text="领料单号" /></td><td><asp:TextBox id="txtLLDBH" runat="server" /></td>
+      <td><asp:Label id="Label5" runat="server" Text="原料编号/简称" /></td><td><asp:TextBox id="MaterialCodeBox" runat="server" /></td>
+      <td><asp:CheckBox id="SourceCheck" runat="server" Text="物料员" /></td><td><asp:DropDownList id="SourceList" runat="server" /></td>
+    </tr>
+    <tr>
+      <td><asp:CheckBox id="ProductionDeptCheck" runat="server" Text="生产部门" /></td><td><asp:DropDownList id="ProductionDeptList" runat="server" /></td>
+      <td colspan="4"><asp:Button id="btnSearch" runat="server" Text="查找" /></td>
+    </tr>
+  </table>
+  <asp:DataGrid id="ResultGrid" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="20">
+    <Columns>
+      <asp:BoundColumn DataField="nYCLLYID" HeaderText="编号" />
+      <asp:TemplateColumn HeaderText="选择"><ItemTemplate><asp:CheckBox id="chkSelect" runat="server" /></ItemTemplate></asp:TemplateColumn>
+      <asp:BoundColumn DataField="sLLDBH" HeaderText="领料单号" />
+      <asp:BoundColumn DataField="sGZDBH" HeaderText="工作单号" />
+      <asp:BoundColumn DataField="sYCLBH" HeaderText="原料编号" />
+      <asp:BoundColumn DataField="sYLJC" HeaderText="原料简称" />
+      <asp:BoundColumn DataField="dlYLSL" HeaderText="领用数量" />
+      <asp:BoundColumn DataField="ZWSM" HeaderText="状态" />
+      <asp:BoundColumn DataField="sKCDW" HeaderText="单位" />
+      <asp:BoundColumn DataField="sHCBH" HeaderText="仓库" />
+      <asp:BoundColumn DataField="sLYBM" HeaderText="领用部门" />
+      <asp:BoundColumn DataField="sCCPH" HeaderText="出仓批号" />
+      <asp:BoundColumn DataField="dtCCRQ" HeaderText="出仓日期" DataFormatString="{0:d}" />
+      <asp:BoundColumn DataField="sLYRY" HeaderText="领料人员" />
+      <asp:BoundColumn DataField="sWLYMC" HeaderText="物料员" />
+    </Columns>
+  </asp:DataGrid>
+  <asp:Label id="TotalLabel" runat="server" />
+  <asp:Button id="btnDelete" runat="server" Text="删除" /> <asp:Button id="btnDC" runat="server" Text="导出" />
+  <asp:Label id="Label22" runat="server" Text="页码" /><asp:TextBox id="txtPageNo" runat="server" Text="1" Width="40" />
+  <asp:Label id="Label7" runat="server" Text="每页行数" /><asp:TextBox id="txtLines" runat="server" Text="32" Width="40" />
+  <asp:Button id="btnPrintLYB" runat="server" Text="打印领料汇总表" />
+  <asp:Label id="Label6" runat="server" /><asp:Label id="Label8" runat="server" />
+  <asp:TextBox id="TextBox1" runat="server" Visible="False" />
+  <asp:TextBox id="TextBox2" runat="server" Visible="False" />
+  <asp:TextBox id="TextBox3" runat="server" Visible="False" />
+</form>
+</body>
+</html>
