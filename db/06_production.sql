@@ -1111,3 +1111,26 @@ insert into A_MenuDictionary (MenuID, ModuleID, ParentMenuID, RootID, MenuLevel,
   (465, 7, 0, 0, 1, 4, 0, '外发收退货', ''),
   (466, 7, 465, 465, 2, 1, 460, '外发收货单', '/WebForm/prWFSHDfrm01.aspx'),
   (467, 7, 465, 465, 2, 2, 459, '外发退货单', '/WebForm/ReturnNotePage.aspx');
+
+-- For the stock issue's tries (material issue): GZS1-0001 (CP0001 × 200 from BOM 1, with its material list: YL0001 60 cut, YL0003 400 crimped,
+-- YL0004 200 assembled) and GZS1-0002 (CP0002 × 100 from BOM 2), both approved, of the W/H production department;
+-- the approved preparation note BLS1-0001 on GZS1-0002 (YL0002 60 M, YL0006 20 M); an issue of 100 YL0003 against
+-- GZS1-0001 from the raw material store, posted in February 2026.
+insert into prGZD (sGZDBH, nBOMZDID, nGZDZT, nSCSL, nSYDW, sCPBH, sDDBH, sDW, sKHJC, dtSCRQ, dtXTSJ, dtZDRQ, nDDID, nDDLB,
+    nMPSID, sGZDBZ, sKHDH, sSCBM, sYHID, sZDRY) values
+  ('GZS1-0001', 1, 1, 200, 1, 'CP0001', '', 'PCS', '', '2026-02-26', '2026-02-20', '2026-02-20', 0, 0, 0, '仓库领料试单', 'PO-S1-01',
+    'WH01', '1', '系统管理员'),
+  ('GZS1-0002', 2, 1, 100, 1, 'CP0002', '', 'PCS', '', '2026-03-03', '2026-03-02', '2026-03-02', 0, 0, 0, '仓库备料试单', 'PO-S1-02',
+    'WH01', '1', '系统管理员');
+insert into prTLD (nGZDID, nBOMLJID, sYLBH, sGXBH, dlBZYL, nSHL, dlBLSL, sDW, sYLSM, sYHID, dtXTSJ)
+  select g.nGZDID, l.nBOMLJID, l.sZJBH, l.sGXBH, l.dlDWYH, l.nSHL, round(l.dlDWYH * g.nSCSL * (1 + l.nSHL / 100.0), 4),
+    coalesce(y.sKCDW, ''), l.sYLSM, '1', '2026-02-20'
+  from prGZD g join teBOMLJ l on l.nBOMZDID = g.nBOMZDID left join teYLDA y on y.sYLBH = l.sZJBH
+  where g.sGZDBH = 'GZS1-0001';
+insert into prBLD (sBLDBH, nGZDID, sBLBM, sBLRY, dtBLRQ, sBLBZ, sYLBH, dlBLSL, dlYLSL, sBLDW, sYHID, dtXTSJ, nBLDZT)
+  select 'BLS1-0001', g.nGZDID, 'WH01', '系统管理员', '2026-03-03', '线边补料', m.code, m.qty, 0, m.unit, '1', '2026-03-03', 1
+  from prGZD g, (values ('YL0002', 60, 'M'), ('YL0006', 20, 'M')) m (code, qty, unit) where g.sGZDBH = 'GZS1-0002';
+insert into stYCLLY (sLLDBH, nTLDID, nLYLB, sGZDBH, sYCLBH, dlYLSL, sLYBM, sLYRY, sHCBH, sCCPH, dtCCRQ, sYHID, dtXTSJ, nYCLLYZT)
+  select 'LLS1-0001', t.nTLDID, 1, g.sGZDBH, t.sYLBH, 100, 'WH01', '系统管理员', 'YC01', 'S1-0226', '2026-02-26', '系统管理员',
+    '2026-02-26', 1
+  from prTLD t join prGZD g on g.nGZDID = t.nGZDID where g.sGZDBH = 'GZS1-0001' and t.sYLBH = 'YL0003';
