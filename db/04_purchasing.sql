@@ -474,6 +474,7 @@ begin
       r.sSLDW, r.sSLBZ, 6);
   delete from stYCLSL where nYCLSLID = p_nYCLSLID;
   price := coalesce((select dlCGDJ from puCGD where nCGDID = r.nCGDID), 0);
+  perform stYCLLZB_from('收料过账', r.nYCLSLID::text, r.sSLDH, r.dtSLRQ);  -- the line it leaves in the stock ledger
   insert into stYCLKC as k (sYCLBH, sHCBH, dlKCSL, dlKCDJ, dlKCJE, dtZHGXSJ)
     values (r.sYCLBH, r.sHCBH, r.nSLSL, price, r.nSLSL * price, localtimestamp)
     on conflict (sYCLBH, sHCBH) do update set dlKCSL = k.dlKCSL + excluded.dlKCSL, dlKCJE = k.dlKCJE + excluded.dlKCJE,
@@ -489,6 +490,7 @@ declare
 begin
   delete from stYCLSL01 where nYCLSLID = p_nYCLSLID returning * into r;
   if found then
+    perform stYCLLZB_from('收料删除', r.nYCLSLID::text, r.sSLDH, r.dtSLRQ);
     update stYCLKC set dlKCSL = dlKCSL - r.nSLSL,
         dlKCJE = dlKCJE - r.nSLSL * coalesce((select dlCGDJ from puCGD where nCGDID = r.nCGDID), 0), dtZHGXSJ = localtimestamp
       where sYCLBH = r.sYCLBH and sHCBH = r.sHCBH;

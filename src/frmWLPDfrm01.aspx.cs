@@ -219,7 +219,7 @@ namespace Web2004
 			}
 			if (CheckBox4.Checked)
 			{
-				sSQLText =sSQLText +" and nWLLB  ='"+SqlText(ddlClass.SelectedItem.Value)+"'";
+				sSQLText =sSQLText +" and sYLLB  ='"+SqlText(ddlClass.SelectedItem.Value)+"'";
 			}
 			if (this.ckbHCBH.Checked)
 			{
@@ -454,7 +454,7 @@ namespace Web2004
 		private void btnExport_Click(object sender, System.EventArgs e)
 		{
 			string sSQLText;
-			sSQLText = " SELECT nPDBID, sWLBH, sHCBH, sYHID, dtXTSJ, dlPDSL, dtPDRQ, nWLLB, dlKCSL,       sWLY, sSHRY, sSHRQ, sYLJC, sYLMC, sYLGG, sYLLB, sZZCS, sKCDW,       sWLYMC FROM dbo.v_stWLPDB where nWLLB=2  ";
+			sSQLText = " SELECT nPDBID, sWLBH, sHCBH, sYHID, dtXTSJ, dlPDSL, dtPDRQ, nWLLB, dlKCSL,       sWLY, sSHRY, sSHRQ, sYLJC, sYLMC, sYLGG, sYLLB, sZZCS, sKCDW,       sWLYMC FROM dbo.v_stWLPDB where nWLLB=1  ";
 
 
 			if (this.CheckBox1.Checked)
@@ -472,7 +472,7 @@ namespace Web2004
 			}
 			if (this.CheckBox4.Checked)
 			{
-				sSQLText =sSQLText +" and nWLLB  ='"+SqlText(ddlClass.SelectedItem.Value)+"'";
+				sSQLText =sSQLText +" and sYLLB  ='"+SqlText(ddlClass.SelectedItem.Value)+"'";
 			}
 			sSQLText += " order by sWLBH desc ";
 

@@ -114,6 +114,7 @@ namespace Web2004
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			this.ckbSelectAll.CheckedChanged += new System.EventHandler(this.ckbSelectAll_CheckedChanged);
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
 			this.btnClose.Click += new System.EventHandler(this.btnClose_Click);

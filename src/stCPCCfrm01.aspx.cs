@@ -81,6 +81,7 @@ namespace Web2004
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.btnSL.Click += new System.EventHandler(this.btnSL_Click);
 			this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
+			this.dgd.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}

@@ -82,6 +82,7 @@ namespace Web2004
             this.rblStatus.SelectedIndexChanged += new System.EventHandler(this.rblStatus_SelectedIndexChanged);
             this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
             this.btnCCGZ.Click += new System.EventHandler(this.btnCCGZ_Click);
+            this.dgd.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
             this.Load += new System.EventHandler(this.Page_Load);
 
         }

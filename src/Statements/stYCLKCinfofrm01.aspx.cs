@@ -51,8 +51,8 @@ namespace Web2004.Statements
         private void InitializeComponent()
         {    
             this.ResultGrid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
-            this.Button1.Click += new System.EventHandler(this.btnSearch_Click);
-            this.btnSearch.Click += new System.EventHandler(this.Button1_Click);
+            this.Button1.Click += new System.EventHandler(this.Button1_Click);
+            this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
             this.Load += new System.EventHandler(this.Page_Load);
 
         }

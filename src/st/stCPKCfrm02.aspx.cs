@@ -66,6 +66,7 @@ namespace Web2004.st
 		{    
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.btnTZ.Click += new System.EventHandler(this.btnTZ_Click);
+			this.dgd.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgd_PageIndexChanged);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
@@ -120,6 +121,11 @@ namespace Web2004.st
 		private void btnSearch_Click(object sender, System.EventArgs e)
 		{
 			myDataGridBind(0,0);
+		}
+
+		private void dgd_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
+		{
+			myDataGridBind(e.NewPageIndex,0);
 		}
 
 		private void btnTZ_Click(object sender, System.EventArgs e)

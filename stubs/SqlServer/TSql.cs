@@ -28,7 +28,7 @@ namespace SqlServerStandIn
 			// Log upkeep: the log is PostgreSQL's write-ahead log, which a checkpoint frees; shrinking a file is a vacuum.
 			s = Regex.Replace(s, @"^\s*backup\s+log\s+\w+\s+with\s+no_log\s*$", "checkpoint", I);
 			s = Regex.Replace(s, @"^\s*dbcc\s+shrinkfile\s*\([^)]*\)\s*$", "vacuum", I);
-			s = Regex.Replace(s, @"\b(datepart|dateadd|datediff)\s*\(\s*([a-z]+)\s*,", "$1('$2',", I);
+			s = Regex.Replace(s, @"\b(datepart|datename|dateadd|datediff)\s*\(\s*([a-z]+)\s*,", "$1('$2',", I);
 			s = Top(s);
 			s = Convert(s);
 			s = Aliases(s);

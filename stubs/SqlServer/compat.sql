@@ -4,6 +4,9 @@ create or replace function isnull(integer, integer) returns integer language sql
 create or replace function isnull(bigint, bigint) returns bigint language sql immutable as 'select coalesce($1, $2)';
 create or replace function isnull(numeric, numeric) returns numeric language sql immutable as 'select coalesce($1, $2)';
 create or replace function isnull(text, text) returns text language sql immutable as 'select coalesce($1, $2)';
+-- A date and a string (isnull(date, '')): the string converts to a date as T-SQL converts it, '' to 1900-01-01.
+create or replace function isnull(timestamp, text) returns timestamp language sql immutable as
+  $$ select coalesce($1, case when trim($2) = '' then timestamp '1900-01-01' else $2::timestamp end) $$;
 create or replace function isnull(timestamp, timestamp) returns timestamp language sql immutable as 'select coalesce($1, $2)';
 create or replace function getdate() returns timestamp language sql stable as 'select localtimestamp';
 
@@ -16,6 +19,10 @@ create or replace function tsql_unit(text) returns text language sql immutable a
     else lower($1) end $$;
 create or replace function datepart(text, timestamp) returns integer language sql immutable as $$
   select case when tsql_unit($1) = 'dow' then date_part('dow', $2)::int + 1 else date_part(tsql_unit($1), $2)::int end $$;
+-- datename gives the part as text: the month and the weekday by their (English) names, the other parts as numbers.
+create or replace function datename(text, timestamp) returns text language sql immutable as $$
+  select case tsql_unit($1) when 'month' then trim(to_char($2, 'FMMonth')) when 'dow' then trim(to_char($2, 'FMDay'))
+    else datepart($1, $2)::text end $$;
 create or replace function dateadd(text, integer, timestamp) returns timestamp language sql immutable as $$
   select $3 + ($2 * case tsql_unit($1) when 'quarter' then 3 else 1 end || ' ' ||
     case tsql_unit($1) when 'quarter' then 'month' when 'doy' then 'day' when 'dow' then 'day' else tsql_unit($1) end)::interval $$;
