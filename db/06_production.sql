@@ -1134,3 +1134,19 @@ insert into stYCLLY (sLLDBH, nTLDID, nLYLB, sGZDBH, sYCLBH, dlYLSL, sLYBM, sLYRY
   select 'LLS1-0001', t.nTLDID, 1, g.sGZDBH, t.sYLBH, 100, 'WH01', '系统管理员', 'YC01', 'S1-0226', '2026-02-26', '系统管理员',
     '2026-02-26', 1
   from prTLD t join prGZD g on g.nGZDID = t.nGZDID where g.sGZDBH = 'GZS1-0001' and t.sYLBH = 'YL0003';
+
+-- For the finished goods receipt's tries: an approved work order of the stock seed's own sales order line (CP0002), two QA-checked packing records of it
+-- and one not yet checked.
+insert into prGZD (sGZDBH, nBOMZDID, nGZDZT, nSCSL, nSYDW, sCPBH, sDDBH, sDW, sKHJC, dtSCRQ, dtXTSJ, dtZDRQ, nDDID, nDDLB,
+    sKHDH, sSCBM, sYHID, sZDRY)
+  select 'S2GZ0001', 0, 1, 200, 1, sCPBH, sNBDDBH, 'PCS', '', '2026-02-10', '2026-02-09', '2026-02-09', nXSDDID, 0, sKHDDBH,
+    'WH01', '1', '系统管理员'
+  from smXSDD where sNBDDBH = 'S2XS0001' and sCPBH = 'CP0002';
+insert into prSCBZ (nGZDID, sGZDH, sDDBH, sCPBH, sCPDW, nBZSL, nBZXS, nDXSL, dtBZRQ, sBZBZ, sBZRY, sBZXX, sQARY, sQARQ, nBZZT,
+    sYHID, dtXTSJ)
+  select g.nGZDID, g.sGZDBH, g.sDDBH, g.sCPBH, 'PCS', n.qty, n.boxes, 20, n.day, '', '包装甲', '纸箱', n.qa, n.qaday, n.status,
+    '1', n.day
+  from prGZD g, (values (40, 2, timestamp '2026-02-18', '品检乙', '02/18/2026', 20),
+                        (30, 2, timestamp '2026-02-19', '品检乙', '02/19/2026', 20),
+                        (20, 1, timestamp '2026-02-19', '', '', 0)) n (qty, boxes, day, qa, qaday, status)
+  where g.sGZDBH = 'S2GZ0001';

@@ -1,6 +1,6 @@
 """Stock, group S2: material stock queries, adjustment, stock by business unit and the ledger; finished-goods stock,
 receipt from packing records and dispatch against delivery notes; stock counts with their sheets and quick entry;
-warehouses. The seed of the group: clerk S2W1, materials S2YL01-03 in store S2YC, the seed products in store S2CP,
+warehouses. The seed of the group: clerk WS2, materials S2YL01-03 in store S2YC, the seed products in store S2CP,
 work order S2GZ0001 with packing records, delivery note S2SH0001 and dispatches of clerk S2分页员."""
 import datetime
 import html
@@ -99,7 +99,7 @@ def test_material_stock_is_queried_with_totals():
     page = press(s, page, "btnSearch", chkProductCode="on", TextBox1="S2YL01", ckbHCBH="on", ddlHCBH="S2YC")
     assert "1条" in page.text and [r[:6] for r in rows(page, "dgd")] == [["S2YL01", "S2蓝线", "DX", "M", "S2YC", "500.0000"]]
     assert fields(page)["TextBox4"] == "500.000" and fields(page)["Textbox3"] == "250.000"
-    page = press(s, page, "btnSearch", chkProductCode="", Checkbox3="on", ddlWLY="S2W1")
+    page = press(s, page, "btnSearch", chkProductCode="", Checkbox3="on", ddlWLY="WS2")
     amounts = [float(r[9]) for r in rows(page, "dgd")]
     assert "3条" in page.text and float(fields(page)["Textbox3"].replace(",", "")) == round(sum(amounts), 3) and len(amounts) == 3
 
@@ -245,7 +245,7 @@ def test_raw_materials_are_counted_the_sheet_printed_and_the_count_posted():
     page = press(s, page, "btnPDJS", ddlHCBH="S2YC", txtYear=TODAY)
     assert "计算完毕" in page.text
     assert material_stock(s, "S2YL02") == before - 50
-    sheet = opened(s, press(s, page, "Button1", CheckBox3="on", ddlMaterialerCode="S2W1"))
+    sheet = opened(s, press(s, page, "Button1", CheckBox3="on", ddlMaterialerCode="WS2"))
     assert sheet.headers["Content-Disposition"] == "attachment;filename=CBFX.xls"
     sheet = re.sub(r"\s+", " ", re.sub(r"<[^>]+>", " ", sheet.content.decode("gb2312")))
     assert "林物料" in sheet and re.search(r"S2YL02 S2端子 DZ 莫仕 PCS S2YC [\d.]+ [\d.]+ [\d.]+ %.4f" % (before - 50), sheet)
