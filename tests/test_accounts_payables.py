@@ -5,31 +5,13 @@ import datetime
 import html
 import re
 
-from webforms import BASE, sign_on, postback, fields, row_link
-
-BUTTONS = {b: "myUCButtonList$" + b for b in ("ibtInsert", "ibtUpdate", "ibtDelete", "ibtSave", "ibtCancel")}
-
-
-def click(s, page, button, **values):
-    return postback(s, page, **dict(fields(page), **values), **{BUTTONS[button]: "x"})
-
-
-def pick(s, page, grid, text):
-    return postback(s, page, row_link(page, grid, text), **fields(page))
-
-
-def links(page):
-    return re.findall(r">([^<>]+)</a>", page.text)
+from webforms import BASE, sign_on, postback, fields, row_link, pick, click, links, alerts
 
 
 def cells(page, text):
     """The cells' texts of the grid rows that show the text."""
     return [re.findall(r"<td>([^<]*)</td>", row) for row in re.findall(r"<tr.*?</tr>", page.text, re.S)
             if "<td>%s</td>" % text in row or ">%s</a>" % text in row]
-
-
-def alerts(page):
-    return re.findall(r"alert\('([^']*)'\)", page.text)
 
 
 def value(page, name):

@@ -2,22 +2,14 @@
 the code tables kept through WebTools, the operation log and database upkeep."""
 import re
 
-from webforms import BASE, sign_on, postback, fields, row_link
+from webforms import BASE, sign_on, postback, fields, row_link, pick, links
 
 BUTTONS = {b: "myUCButtonList$" + b for b in ("ibtInsert", "ibtUpdate", "ibtDelete", "ibtSave", "ibtCancel")}
-
-
-def links(page):
-    return re.findall(r">([^<>]+)</a>", page.text)
 
 
 def click(s, page, button, **values):
     """Posts the page back as a browser does with one of its record buttons (新增, 修改, 删除, 保存, 取消)."""
     return postback(s, page, **dict(fields(page), **values), **{BUTTONS[button]: "x"})
-
-
-def pick(s, page, grid, text):
-    return postback(s, page, row_link(page, grid, text), **fields(page))
 
 
 def test_users_are_listed_added_changed_and_deleted():

@@ -1,21 +1,7 @@
 """Engineering: product and material masters, BOM upkeep, components and substitutes, approval, queries and costing."""
 import re
 
-from webforms import BASE, sign_on, postback, fields, row_link
-
-BUTTONS = {b: "myUCButtonList$" + b for b in ("ibtInsert", "ibtUpdate", "ibtDelete", "ibtSave", "ibtCancel")}
-
-
-def links(page):
-    return re.findall(r">([^<>]+)</a>", page.text)
-
-
-def click(s, page, button, **values):
-    return postback(s, page, **dict(fields(page), **values), **{BUTTONS[button]: "x"})
-
-
-def pick(s, page, grid, text):
-    return postback(s, page, row_link(page, grid, text), **fields(page))
+from webforms import BASE, sign_on, postback, fields, row_link, pick, click, links
 
 
 def test_masters_are_listed_added_changed_and_deleted():

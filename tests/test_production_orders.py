@@ -5,22 +5,13 @@ SOP0002, their MPS lines and the work orders GZ26012000nn."""
 import re
 from urllib.parse import urljoin
 
-from webforms import BASE, sign_on, postback, fields, row_link
+from webforms import BASE, sign_on, postback, fields, row_link, pick, click
 
-BUTTONS = {b: "myUCButtonList$" + b for b in ("ibtInsert", "ibtUpdate", "ibtDelete", "ibtSave", "ibtCancel")}
 MPS_PICKER, MPS_LIST, BOM = "UCsmXSDDforprMPS1$", "UCprMPSforGZD1$", "BomControl$"
-
-
-def click(s, page, button, **values):
-    return postback(s, page, **dict(fields(page), **values), **{BUTTONS[button]: "x"})
 
 
 def press(s, page, button, **values):
     return postback(s, page, **dict(fields(page), **values), **{button: "x"})
-
-
-def pick(s, page, grid, text):
-    return postback(s, page, row_link(page, grid, text), **fields(page))
 
 
 def grid(page, name):

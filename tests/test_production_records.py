@@ -7,13 +7,7 @@ import html
 import re
 from urllib.parse import urljoin
 
-from webforms import BASE, sign_on, postback, fields, row_link
-
-BUTTONS = {b: "myUCButtonList$" + b for b in ("ibtInsert", "ibtUpdate", "ibtDelete", "ibtSave", "ibtCancel")}
-
-
-def click(s, page, button, **values):
-    return postback(s, page, **dict(fields(page), **values), **{BUTTONS[button]: "x"})
+from webforms import BASE, sign_on, postback, fields, row_link, click
 
 
 def press(s, page, name, **values):

@@ -1,25 +1,7 @@
 """Purchasing, part 1: suppliers, buyers, raw-material quotes, purchase order entry and the open lines of a material."""
 import re
 
-from webforms import BASE, sign_on, postback, fields, row_link
-
-BUTTONS = {b: "myUCButtonList$" + b for b in ("ibtInsert", "ibtUpdate", "ibtDelete", "ibtSave", "ibtCancel")}
-
-
-def links(page):
-    return re.findall(r">([^<>]+)</a>", page.text)
-
-
-def alerts(page):
-    return re.findall(r"alert\('([^']*)'\)", page.text)
-
-
-def click(s, page, button, **values):
-    return postback(s, page, **dict(fields(page), **values), **{BUTTONS[button]: "x"})
-
-
-def pick(s, page, grid, text):
-    return postback(s, page, row_link(page, grid, text), **fields(page))
+from webforms import BASE, sign_on, postback, fields, row_link, pick, click, links, alerts
 
 
 def test_suppliers_are_kept_printed_and_exported():

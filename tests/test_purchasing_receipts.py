@@ -2,21 +2,11 @@
 orders, goods receipt to stock, and the purchasing reports."""
 import re
 
-from webforms import BASE, sign_on, postback, fields, row_link
-
-BUTTONS = {b: "myUCButtonList$" + b for b in ("ibtUpdate", "ibtDelete", "ibtSave")}
+from webforms import BASE, sign_on, postback, fields, row_link, pick, click
 
 
 def text(page):
     return re.sub(r"\s+", " ", re.sub(r"<[^>]+>", " ", page.text))
-
-
-def click(s, page, button, **values):
-    return postback(s, page, **dict(fields(page), **values), **{BUTTONS[button]: "x"})
-
-
-def pick(s, page, grid, text):
-    return postback(s, page, row_link(page, grid, text), **fields(page))
 
 
 def search(s, url, button="btnSearch", drop=(), **values):

@@ -1,21 +1,7 @@
 """Sales, group A: customers (upkeep, export, printout, the customer picker), customer quotations and product quotations."""
 import re
 
-from webforms import BASE, sign_on, postback, fields, row_link
-
-BUTTONS = {b: "myUCButtonList$" + b for b in ("ibtInsert", "ibtUpdate", "ibtDelete", "ibtSave", "ibtCancel")}
-
-
-def links(page):
-    return re.findall(r">([^<>]+)</a>", page.text)
-
-
-def click(s, page, button, **values):
-    return postback(s, page, **dict(fields(page), **values), **{BUTTONS[button]: "x"})
-
-
-def pick(s, page, grid, text):
-    return postback(s, page, row_link(page, grid, text), **fields(page))
+from webforms import BASE, sign_on, postback, fields, row_link, pick, click, links
 
 
 def texts(page):

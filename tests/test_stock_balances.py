@@ -7,18 +7,13 @@ import html
 import random
 import re
 
-from webforms import BASE, sign_on, postback, fields, row_link
+from webforms import BASE, sign_on, postback, fields, row_link, click
 
-BUTTONS = {b: "myUCButtonList$" + b for b in ("ibtInsert", "ibtUpdate", "ibtDelete", "ibtSave", "ibtCancel")}
 TODAY = datetime.date.today().strftime("%m/%d/%Y")
 
 
 def text(page):
     return re.sub(r"\s+", " ", re.sub(r"<[^>]+>", " ", page.text))
-
-
-def click(s, page, button, **values):
-    return postback(s, page, **dict(fields(page), **values), **{BUTTONS[button]: "x"})
 
 
 def pick(s, page, grid, text, **values):

@@ -6,22 +6,13 @@ stock it moved and the documents it made back as they were."""
 import re
 import time
 
-from webforms import BASE, sign_on, postback, fields, row_link
+from webforms import BASE, sign_on, postback, fields, row_link, click, alerts
 
-BUTTONS = {b: "myUCButtonList$" + b for b in ("ibtInsert", "ibtUpdate", "ibtDelete", "ibtSave", "ibtCancel")}
 TLD, BLD = "UCprTLDforLY1$", "UCprBLDforLY1$"
 
 
 def text(page):
     return re.sub(r"\s+", " ", re.sub(r"<[^>]+>", " ", page.text))
-
-
-def alerts(page):
-    return re.findall(r"alert\('([^']*)'\)", page.text)
-
-
-def click(s, page, button, **values):
-    return postback(s, page, **dict(fields(page), **values), **{BUTTONS[button]: "x"})
 
 
 def press(s, page, button, **values):

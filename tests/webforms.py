@@ -64,3 +64,20 @@ def row_link(page, grid, text, column=0):
         found = re.findall(r"__doPostBack\(&#39;(%s\$ctl\d+\$ctl\d+)&#39;" % grid, row)
         if found and ("<td>%s</td>" % text in row or ">%s</a>" % text in row):
             return found[column]
+
+
+def click(s, page, button, **values):
+    """A button of the page's UCButtonList (ibtInsert, ibtUpdate, ibtDelete, ibtSave ...) pressed with the values."""
+    return postback(s, page, **dict(fields(page), **values), **{"myUCButtonList$" + button: "x"})
+
+
+def pick(s, page, grid, text):
+    return postback(s, page, row_link(page, grid, text), **fields(page))
+
+
+def links(page):
+    return re.findall(r">([^<>]+)</a>", page.text)
+
+
+def alerts(page):
+    return re.findall(r"alert\('([^']*)'\)", page.text)
