@@ -1,6 +1,5 @@
 namespace Web2004
 {
-	using Microsoft.VisualBasic.CompilerServices;
 	using System;
 	using System.Data;
 	using System.Drawing;

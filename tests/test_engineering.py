@@ -190,4 +190,7 @@ def test_quotation_cost_analysis_queries_prints_and_exports():
     exported = postback(s, page, **fields(page), btnDCExcel="导出")
     url = re.search(r"window.open \('(rptCPCBFXtoExcel.aspx\?[^']+)'", exported.text).group(1)
     sheet = s.get(BASE + "/WebForm/" + url)
-    assert "attachment" in sheet.headers["Content-Disposition"]
+    assert "attachment" in sheet.headers["Content-Disposition"] and "电源线束" in sheet.content.decode("gbk")
+    exported = postback(s, page, **dict(fields(page), ExportStatusList="1"), btnDCExcel="导出")  # 繁体
+    url = re.search(r"window.open \('(rptCPCBFXtoExcel.aspx\?[^']+)'", exported.text).group(1)
+    assert "電源線束" in s.get(BASE + "/WebForm/" + url).content.decode("gbk")  # GB2312, as Windows has it: GBK

@@ -10,18 +10,19 @@ def test_suppliers_are_kept_printed_and_exported():
     page = s.get(url)
     assert "供应商档案--列表" in page.text and "GYS002" in links(page)
     page = click(s, click(s, page, "ibtInsert"), "ibtSave", sGYSBH="GYS009", sGYSJC="测试五金", sGYSMC="测试五金厂",
-                 sSKBZ="USD", nJSFS="2")
+                 sSKBZ="USD", nJSFS="2", sGYSDZ="示例路 9 号")
     assert "GYS009" in links(page)
     page = click(s, pick(s, page, "dgd", "GYS009"), "ibtUpdate")
     assert fields(page)["sSKBZ"] == "USD" and fields(page)["sYHID"] == "1"
     page = click(s, page, "ibtSave", sGYSJC="测试五金2")
     assert "<td>测试五金2</td>" in page.text
     page = click(s, pick(s, page, "dgd", "GYS009"), "ibtUpdate")
+    assert fields(page)["sGYSDZ"] == "示例路 9 号"  # the multi-line address, saved untouched, is as typed
     assert alerts(click(s, page, "ibtSave", nJSFS=""))[0].startswith("操作数据库错误")
     page = s.get(url)
     printed = postback(s, page, **dict(fields(page), txtsGYSBH="GYS00"), btnDY="打印")
     report = s.get(BASE + "/WebForm/" + re.search(r"window.open \('(rptVendor.aspx\?[^']+)'", printed.text).group(1)).text
-    assert "示例住友电线代理有限公司<br>示例市示例区电线路 1 号" in report and "<td>GYS009</td><td>测试五金厂<br></td>" in report
+    assert "示例住友电线代理有限公司<br>示例市示例区电线路 1 号" in report and "<td>GYS009</td><td>测试五金厂<br>示例路 9 号</td>" in report
     assert "<td>USD</td><td>月结30天</td>" in report
     sheet = postback(s, page, **fields(page), btnDC="导出")
     assert "attachment" in sheet.headers["Content-Disposition"] and "测试五金2" in sheet.content.decode("utf-16")

@@ -49,8 +49,9 @@ def fields(page):
             continue
         if kind.group(1) == "text" or (kind.group(1) in ("checkbox", "radio") and "checked" in tag):
             data[name.group(1)] = html.unescape(value.group(1)) if value else ("on" if kind.group(1) == "checkbox" else "")
-    for name, body in re.findall(r'<textarea name="([^"]+)"[^>]*>(.*?)</textarea>', page.text, re.S):
-        data[name] = html.unescape(body).lstrip("\r\n")
+    for attrs, body in re.findall(r"<textarea ([^>]*)>(.*?)</textarea>", page.text, re.S):
+        if "disabled" not in attrs:  # a browser drops only the newline that follows the tag
+            data[re.search(r'name="([^"]+)"', attrs).group(1)] = re.sub(r"\A\r?\n", "", html.unescape(body))
     for name, body in re.findall(r'<select name="([^"]+)"[^>]*>(.*?)</select>', page.text, re.S):
         chosen = re.search(r'<option selected="selected" value="([^"]*)"', body) or re.search(r'<option value="([^"]*)"', body)
         if chosen:
