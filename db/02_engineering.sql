@@ -315,7 +315,7 @@ select setval(pg_get_serial_sequence('teBOMZB', 'nbomzdid'), 2);
 
 insert into DataDictionary (ParentName, ObjectType, ObjectName, ObjectDataType, ObjectCaptionCn, ObjectLength, ObjectDisplayWidth,
     ObjectIndex, IsKeyField, IsVisible, IsReadOnly, IsSearchField, ControlType, LookupTable, LookupViewField, LookupReturnField, ModuleCode) values
-  ('', 'table', 'teBOMZB', '', 'BOM单', 0, 0, 0, 0, 1, 0, 0, 0, '', '', '', 'te'),
+  ('', 'table', 'teBOMZB', '', 'BOM单', 0, 0, 0, 0, 1, 0, 0, 0, 'v_teBOMZB', '', '', 'te'),  -- the list, searched by sCPJC
   ('teBOMZB', 'field', 'nBOMZDID', 'int', '编号', 4, 60, 1, 1, 0, 0, 0, 0, '', '', '', 'te'),
   ('teBOMZB', 'field', 'sCPBH', 'varchar', '成品编号', 20, 100, 2, 0, 1, 0, 1, 0, '', '', '', 'te'),
   ('teBOMZB', 'field', 'sBBH', 'varchar', '版本号', 20, 60, 3, 0, 1, 0, 0, 0, '', '', '', 'te'),

@@ -877,11 +877,11 @@ create function spTR_SOSendStatistics(p_from timestamp, p_to timestamp)
 -- SOD0003 an advance order (先行订单) of KH003, 100 of it allocated to SOD0001; SOD0004 of unit 2 not delivered.
 insert into smXSDD01 (nXSDDID, sNBDDBH, sKHDDBH, dtDDRQ, sYWYBH, sKHBH, nDDHH, sCPBH, nDGSL, dlDGDJ, dlDDJE, dtJHRQ, sDDBZ,
     nBJDID, sYHID, dtXTSJ, nDDZT, nSYDW, sDDLB, sSHDZ) values
-  (9001, 'SOD0001', 'PO-HD-01', date '2025-11-02', '销售甲', 'KH001', 1, 'CP0001', 100, 1.2, 120, date '2025-11-20', '', 1, 'admin', now(), 1, 1, '正式订单', '深圳市宝安区'),
-  (9002, 'SOD0001', 'PO-HD-01', date '2025-11-02', '销售甲', 'KH001', 2, 'CP0002', 50, 2, 100, date '2025-11-25', '', 0, 'admin', now(), 1, 1, '正式订单', '深圳市宝安区'),
-  (9003, 'SOD0002', 'PO-DM-07', date '2025-11-05', '销售甲', 'KH002', 1, 'CP0003', 200, 0.5, 100, date '2025-11-28', '客户取消', 0, 'admin', now(), 3, 1, '正式订单', '东莞市长安镇'),
+  (9001, 'SOD0001', 'PO-HD-01', date '2025-11-02', '销售甲', 'KH001', 1, 'CP0001', 100, 1.2, 120, date '2025-11-20', '', 1, 'admin', now(), 1, 1, '正常订单', '深圳市宝安区'),
+  (9002, 'SOD0001', 'PO-HD-01', date '2025-11-02', '销售甲', 'KH001', 2, 'CP0002', 50, 2, 100, date '2025-11-25', '', 0, 'admin', now(), 1, 1, '正常订单', '深圳市宝安区'),
+  (9003, 'SOD0002', 'PO-DM-07', date '2025-11-05', '销售甲', 'KH002', 1, 'CP0003', 200, 0.5, 100, date '2025-11-28', '客户取消', 0, 'admin', now(), 3, 1, '正常订单', '东莞市长安镇'),
   (9004, 'SOD0003', 'FC-YH-01', date '2025-11-06', '销售甲', 'KH003', 1, 'CP0001', 300, 1.5, 450, date '2025-12-30', '', 0, 'admin', now(), 1, 1, '先行订单', '香港九龙'),
-  (9005, 'SOD0004', 'PO-DM-08', date '2025-11-08', '销售甲', 'KH002', 1, 'CP0002', 80, 3, 240, date '2025-11-18', '', 0, 'admin', now(), 1, 2, '正式订单', '东莞市长安镇');
+  (9005, 'SOD0004', 'PO-DM-08', date '2025-11-08', '销售甲', 'KH002', 1, 'CP0002', 80, 3, 240, date '2025-11-18', '', 0, 'admin', now(), 1, 2, '正常订单', '东莞市长安镇');
 insert into smSHD01 (nSHDID, sSHDBH, dtSHRQ, sKHBH, sSHDZ, nXSDDID, sCPBH, nSHSL, nSHDZT, sYHID, dtXTSJ, nSFYKFP, sYSFS) values
   (9001, 'SHD-SOD01', date '2025-11-10', 'KH001', '深圳市宝安区', 9001, 'CP0001', 40, 1, 'admin', now(), 17, '货车'),
   (9002, 'SHD-SOD02', date '2025-11-12', 'KH001', '深圳市宝安区', 9002, 'CP0002', 50, 1, 'admin', now(), 17, '货车');

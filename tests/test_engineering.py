@@ -83,6 +83,20 @@ def test_bom_header_is_saved_copied_and_given_a_drawing():
     assert "BOM单--列表" in s.get(BASE + "/WebForm/teBOMfrm01.aspx").text
 
 
+def test_bom_headers_are_searched_by_product_and_customer_and_kept_on_the_dictionary_page():
+    s, _ = sign_on("admin")
+    url = "/WebForm/teBOMfrm01.aspx"
+    boms = lambda **filters: [l for l in links(bom_list(s, url, **filters)) if l.startswith(("CP", "WF"))]
+    assert boms(ckb4="on", txt4="CP0001") == ["CP0001"] and boms(ckb4="on", txt4="马达线束") == ["CP0101", "CP0101"]
+    assert "CP0001" in boms() and "WFCP002" in boms()
+    page = click(s, click(s, s.get(BASE + url), "ibtInsert"), "ibtSave", sCPBH="CP0002", sBBH="T9", sKHJC="东明")
+    assert boms(ckb3="on", txt3="东明") == ["CP0002"]
+    page = click(s, click(s, pick(s, bom_list(s, url, ckb3="on", txt3="东明"), "dgd", "CP0002"), "ibtUpdate"), "ibtSave", sBBH="T8")
+    assert "<td>T8</td>" in page.text
+    click(s, pick(s, bom_list(s, url, ckb3="on", txt3="东明"), "dgd", "CP0002"), "ibtDelete")
+    assert boms(ckb3="on", txt3="东明") == []
+
+
 def row_input(page, grid, text, name):
     """The name of a control of the grid row that shows the text."""
     for cell in re.finditer("<td>%s</td>" % text, page.text):

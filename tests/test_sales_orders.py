@@ -40,12 +40,12 @@ def search(s, url, **filters):
     return postback(s, page, **dict(form, **filters), btnSearch="查找")
 
 
-def new_order(s, customer, lines, kind="正常订单"):
+def new_order(s, customer, lines, kind="正常订单", **values):
     """Enters an order of the given (product, quantity) lines on the entry page; returns its number."""
     page = click(s, s.get(BASE + "/WebForm/smXSDDfrm01.aspx"), "ibtInsert")
     number = ""
     for i, (product, qty) in enumerate(lines):
-        header = {} if i else dict(sKHBH=customer, sKHDDBH="PO-T%d" % (time.time() * 1000), sDDLB=kind)
+        header = {} if i else dict(sKHBH=customer, sKHDDBH="PO-T%d" % (time.time() * 1000), sDDLB=kind, **values)
         if i:
             page = click(s, page, "ibtInsert")
         page = click(s, page, "ibtSave", sCPBH=product, nDGSL=str(qty), nDDHH=str(i + 1), **header)
@@ -96,6 +96,18 @@ def test_order_approval_and_its_cancel():
     assert grid(page, "MasterGrid") == []
     page = search(s, "/WebForm/smXSDDfrm03.aspx", OrderNoCheck="on", OrderNoText="XS2603050001")
     assert grid(page, "dgdDetail")[0][10] == "未审核"
+
+
+def test_an_open_order_past_its_date_is_a_delayed_order_of_its_class():
+    s, _ = sign_on("admin")
+    number = new_order(s, "KH002", [("CP0002", 30)], dtJHRQ="2025-10-15")
+    audit(s, number)
+    launcher = s.get(BASE + "/Report/xSOReport.aspx")
+    dates = dict(TextBox6="2025-10-01", TextBox5="2025-10-31", TextBox13="KH002")
+    for kind, listed in (("正常订单", True), ("先行订单", False)):
+        pressed = postback(s, launcher, **dict(fields(launcher), ddlClass=kind, **dates), **{"ImageButton3.x": "1", "ImageButton3.y": "1"})
+        report = urljoin(pressed.url, re.search(r"window.open \('([^']+)'", pressed.text).group(1))
+        assert "sClass=" + kind in report and (number in s.get(report).text) == listed
 
 
 def test_advance_order_is_allocated_to_a_normal_order_and_the_allocation_deleted():

@@ -92,6 +92,9 @@ def test_code_generator_writes_classes_and_scripts_and_runs_sql():
     assert "sp_acJSFS_Insert" in code(postback(s, page, **form, btnStoreProc_Ins="x"))
     assert "结算方式" in code(postback(s, page, **dict(form, txtTableName="acJSFS"), Button1="x"))
     assert "dict_manage" in code(postback(s, page, **form, btnGetSysOpData="x"))
+    system = code(postback(s, page, **form, btnSysdata="x"))  # the dictionary, then each table of the list
+    assert all("insert into %s (" % t in system for t in ("A_Modules", "A_MenuDictionary", "A_SystemOperate",
+                                                          "A_ErrorInformations", "syBMGZB", "A_RunTimeParameter"))
     postback(s, page, **dict(form, txtCode="update acJSFS set nJSTS=61 where sJSFSMC='月结60天'"), btnExec="x")
     assert "61" in sql(s, "select nJSTS from acJSFS where sJSFSMC='月结60天'")
 

@@ -44,13 +44,16 @@ namespace DataAccess.DB
 			return Rows<DataDictionaryDetail>(RunSql(Fields + "IsVisible desc, ObjectIndex, dictID", sTableName)) ?? new DataDictionaryDetail[0];
 		}
 
-		/// <summary>select of the table's dictionary fields in their order, followed by the caller's tail (where / order by).</summary>
+		/// <summary>select of the table's dictionary fields in their order, followed by the caller's tail (where / order by);
+		/// from the view that the table's entry names as LookupTable (where the tail filters on looked-up columns), else the table.</summary>
 		public string GetSelectSQL(string sTableName, string sTail)
 		{
 			string sql = "";
 			foreach (DataDictionaryDetail d in GetFieldListByIndex(sTableName))
 				sql += (sql == "" ? "" : ",") + d.sObjectName.Trim();
-			return "select " + (sql == "" ? "*" : sql) + " from " + sTableName + " " + sTail;
+			DataDictionaryDetail table = GetTableInfo(sTableName);
+			string sFrom = table == null || table.sLookupTable.Trim() == "" ? sTableName : table.sLookupTable.Trim();
+			return "select " + (sql == "" ? "*" : sql) + " from " + sFrom + " " + sTail;
 		}
 
 		public int nInsertDataDictionary(DataDictionaryDetail rDetail)

@@ -18,7 +18,7 @@
   <asp:TextBox id="txtTableName" runat="server" /> <asp:Button id="Button1" runat="server" Text="字典数据" />
   <asp:Button id="btnGetMenuData" runat="server" Text="菜单数据" />
   <asp:Button id="btnGetSysOpData" runat="server" Text="功能数据" /><br>
-  <asp:ListBox id="lstTable" runat="server" Rows="4"><asp:ListItem>A_Modules</asp:ListItem><asp:ListItem>A_MenuDictionary</asp:ListItem><asp:ListItem>A_SystemOperate</asp:ListItem><asp:ListItem>A_ErrorInformations</asp:ListItem><asp:ListItem>A_CodingRule</asp:ListItem><asp:ListItem>A_RunTimeParameter</asp:ListItem></asp:ListBox>
+  <asp:ListBox id="lstTable" runat="server" Rows="4"><asp:ListItem>A_Modules</asp:ListItem><asp:ListItem>A_MenuDictionary</asp:ListItem><asp:ListItem>A_SystemOperate</asp:ListItem><asp:ListItem>A_ErrorInformations</asp:ListItem><asp:ListItem>syBMGZB</asp:ListItem><asp:ListItem>A_RunTimeParameter</asp:ListItem></asp:ListBox>
   <asp:Button id="btnSysdata" runat="server" Text="系统数据" />
   <asp:TextBox id="TextBox2" runat="server" /> <asp:Button id="Button2" runat="server" Text="表数据" />
   <asp:TextBox id="TextBox1" runat="server" Visible="False" /><br>

@@ -26,7 +26,7 @@
     <asp:Label id="Label40" runat="server" Text="订单类别" />
     <asp:DropDownList id="ddlClass" runat="server">
       <asp:ListItem Value="ALL">所有类别</asp:ListItem>
-      <asp:ListItem Value="正式订单">正式订单</asp:ListItem>
+      <asp:ListItem Value="正常订单">正常订单</asp:ListItem>
       <asp:ListItem Value="先行订单">先行订单</asp:ListItem>
     </asp:DropDownList>
     <asp:ImageButton id="ImageButton3" runat="server" AlternateText="报表" />
