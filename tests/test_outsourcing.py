@@ -12,18 +12,9 @@ BUTTONS = {b: "myUCButtonList$" + b for b in ("ibtInsert", "ibtUpdate", "ibtDele
 BOM = "UCprWFGZDBL1$"
 
 
-def form(page):
-    """What a browser posts of a form (fields), with the text areas Mono renders with their name after other attributes."""
-    data = fields(page)
-    for attrs, body in re.findall(r"<textarea ([^>]*)>(.*?)</textarea>", page.text, re.S):
-        if "disabled" not in attrs:
-            data[re.search(r'name="([^"]+)"', attrs).group(1)] = html.unescape(body).lstrip("\r\n")
-    return data
-
-
 def posted(page, values):
     """The form with the given values; None unchecks a box (leaves it out)."""
-    return {k: v for k, v in dict(form(page), **values).items() if v is not None}
+    return {k: v for k, v in dict(fields(page), **values).items() if v is not None}
 
 
 def press(s, page, button, **values):

@@ -9,21 +9,12 @@ NOTE = "UCsmXSDDforprSHD1$"
 INVOICE = "UCsmSHDforprFP1$"
 
 
-def form(page):
-    """What a browser posts of a form (fields), with the text areas Mono renders with their name after other attributes."""
-    data = fields(page)
-    for attrs, body in re.findall(r"<textarea ([^>]*)>(.*?)</textarea>", page.text, re.S):
-        if "disabled" not in attrs:
-            data[re.search(r'name="([^"]+)"', attrs).group(1)] = html.unescape(body).lstrip("\r\n")
-    return data
-
-
 def press(s, page, button, **values):
-    return postback(s, page, **dict(form(page), **values), **{button: "x"})
+    return postback(s, page, **dict(fields(page), **values), **{button: "x"})
 
 
 def pick(s, page, grid, text, column=0):
-    return postback(s, page, row_link(page, grid, text, column), **form(page))
+    return postback(s, page, row_link(page, grid, text, column), **fields(page))
 
 
 def grid(page, name):
@@ -50,7 +41,7 @@ def row_input(page, grid_name, text, name):
 def search(s, url, **filters):
     """A list page searched with the given filters and without its default date filter."""
     page = s.get(BASE + url)
-    data = {k: v for k, v in form(page).items() if k not in ("ckb2", "ByDateCheck", "ckbDateFilter")}
+    data = {k: v for k, v in fields(page).items() if k not in ("ckb2", "ByDateCheck", "ckbDateFilter")}
     return postback(s, page, **dict(data, **filters), btnSearch="查找")
 
 
@@ -58,9 +49,9 @@ def enter_note(s, order, product, qty, **packing):
     """A new delivery note from an approved order line through the entry page and its order-line picker: the entry
     page once the picker is closed, and the note's number."""
     page = press(s, s.get(BASE + "/WebForm/smSHDfrm01.aspx"), "btnAdd")
-    page = postback(s, page, "lbtnKHDA", **form(page))
+    page = postback(s, page, "lbtnKHDA", **fields(page))
     page = pick(s, page, r"UCacKHDA1\$ResultGrid", "KH001")
-    assert form(page)["sKHBH"] == "KH001" and "深圳市宝安区" in form(page)["sSHDZ"]
+    assert fields(page)["sKHBH"] == "KH001" and "深圳市宝安区" in fields(page)["sSHDZ"]
     page = press(s, page, "btnAddDetail", dtSHRQ="04/01/2026", sYSFS="空运")
     page = press(s, page, NOTE + "btnSearch", **{NOTE + "OrderNoFilter": order})
     lines = NOTE + "ResultGrid"
@@ -151,15 +142,15 @@ def test_invoice_status_of_approved_lines_is_written_off():
 def test_invoice_is_entered_from_delivery_notes_changed_and_deleted():
     s, _ = sign_on("admin")
     page = press(s, s.get(BASE + "/WebForm/SalesInvoiceEditPage.aspx"), "btnAdd")
-    page = postback(s, page, "lbtnKHBH", **form(page))
+    page = postback(s, page, "lbtnKHBH", **fields(page))
     page = pick(s, page, r"CustomerSearchControl\$ResultGrid", "KH001")
-    assert form(page)["sKHMC"].startswith("华电科技有限公司") and form(page)["sFPLXR"] == "" and form(page)["sBZ"] == "HKD"
+    assert fields(page)["sKHMC"].startswith("华电科技有限公司") and fields(page)["sFPLXR"] == "" and fields(page)["sBZ"] == "HKD"
     page = press(s, page, "btnAddDetail", dtFPRQ="04/02/2026", dtJHRQ="04/10/2026", sLoading="Shenzhen", sVessel="Truck 9")
     page = press(s, page, INVOICE + "btnSearch", **{INVOICE + "txtSHDBH": "SHC0002"})
     lines = INVOICE + "dgd"
     assert [(r[7], r[10], r[12], r[17]) for r in grid(page, lines.replace("$", "_"))] == [
         ("CP0001", "300", "1.2000", "0"), ("CP0002", "100", "2.5000", "0")]
-    assert form(page)[row_input(page, lines, "CP0001", "txtFPSL")] == "300"
+    assert fields(page)[row_input(page, lines, "CP0001", "txtFPSL")] == "300"
     page = press(s, page, INVOICE + "btnOK", **{row_input(page, lines, "CP0001", "chkSelect"): "on",
                                                  row_input(page, lines, "CP0001", "txtDJ"): "1.3"})
     assert [r[7] for r in grid(page, lines.replace("$", "_"))] == ["CP0002"]
