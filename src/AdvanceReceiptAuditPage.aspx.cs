@@ -126,7 +126,9 @@ namespace Web2004
 				strSQL=strSQL+" and sKHDDBH like '%"+ClientCodeTextBox.Text.Replace("'","''")+"%'";
 
 		if(ReceiptDateTextBox.Text.Trim().Length>0)
-			strSQL=strSQL+ " and dtYSRQ >= '"+ReceiptDateTextBox.Text.Replace("'","''")+"' and  dtYSRQ <= '"+ReceiptDateEndTextBox.Text.Replace("'","''")+"' ";
+			strSQL=strSQL+ " and dtYSRQ >= '"+ReceiptDateTextBox.Text.Replace("'","''")+"' ";
+		if(ReceiptDateEndTextBox.Text.Trim().Length>0)
+			strSQL=strSQL+ " and  dtYSRQ <= '"+ReceiptDateEndTextBox.Text.Replace("'","''")+"' ";
 
 			strSQL=strSQL+ " order by  sSKDXBH,sCPJC,dtYSRQ ";
 
