@@ -202,6 +202,8 @@ namespace Web2004
                 int nID = int.Parse(((TableRow)dgd.SelectedItem).Cells[0].Text);
 			    rGetDetail(nID);
 			}
+			else
+				dgd.SelectedIndex = -1;
 			ddlZT.Visible = true ;
 
 			int intZT =0;
@@ -251,7 +253,7 @@ namespace Web2004
 		/// <param name="e"></param>
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (dgd.Items.Count == 0)
+			if (dgd.Items.Count == 0 || dgd.SelectedItem == null)
 				return;
 
 			int nID = int.Parse(((TableRow)dgd.SelectedItem).Cells[0].Text );
@@ -481,6 +483,11 @@ namespace Web2004
                         //获取文件后缀名
                         int num2 = sFileName.LastIndexOf("."); 
                         string sFileType = num2 >= 0 ? sFileName.Substring(num2) : ""; 
+                        if (Array.IndexOf(new string[] { ".jpg", ".jpeg", ".gif", ".png", ".bmp", ".tif", ".tiff", ".svg" }, sFileType.ToLowerInvariant()) < 0)
+                        {
+                            new MainProc().ShowMessage(this, "上传文件类型无效！");
+                            return;
+                        }
                         string sInputFileName = Session["nUserID"].ToString() +  System.DateTime.Now.ToFileTime();
                         myFile.PostedFile.SaveAs(sRealPhotoPath + "/" + sInputFileName + sFileType);
                         sCPJGT.Text = sInputFileName + sFileType;
