@@ -231,8 +231,11 @@ namespace Web2004
 						new teYLDYDB().InsertRecord(el);
 					}
 				}
-				catch
+				catch (Exception E)
 				{
+					string S = "<scri" + "pt language= javascript>alert('" + "操作数据库错误：" + E.Message.ToString() + "');</scri"+"pt>";
+					Response.Write(S); 
+					break ;
 				}
 			}
 			// Rebinds from page 0 so the newly added components are shown.
