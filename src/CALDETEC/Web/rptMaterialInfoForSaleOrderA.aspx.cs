@@ -211,7 +211,7 @@ namespace CALDETEC.Web
                             {
                                 appointAmount = decimal.Parse(dtOld2.Rows[m]["dlYFPSL"].ToString().Trim()).ToString("n0");
                             }
-                            catch { }
+                            catch { appointAmount = dtOld2.Rows[m]["dlYFPSL"].ToString().Trim(); }
 
                             countAmount    = dtOld2.Rows[m]["dlQLSL"].ToString().Trim();
                             varUnit        = dtOld2.Rows[m]["sKCDW"].ToString().Trim();
