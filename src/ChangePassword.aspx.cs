@@ -27,7 +27,8 @@ namespace Web2004
 			{
 				new LanguageChange().WriteControlText(this);
 				new LanguageChange().ReadControlText(this);
-				TextBox1.Text=Request.UrlReferrer.ToString() ;
+				if (Request.UrlReferrer != null)
+					TextBox1.Text=Request.UrlReferrer.ToString() ;
 			}
 		}
 		#region Web 窗体设计器生成的代码
