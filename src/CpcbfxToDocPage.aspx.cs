@@ -77,7 +77,8 @@ namespace Web2004
 					"      dlKCDJ, dlYLCB FROM v_smCPBJYLQD where nCPBJID =" + sCPBJID + " order by sYLBH ";
 				dscp=new DataAccess.DB.PublicAccess().PublicSearchDataTable(sqlcp);
 				dgdDetail.DataSource = dscp;
-				dgdDetail.PageSize=nLineNumber;
+				if (nLineNumber > 0)
+					dgdDetail.PageSize=nLineNumber;
 				dgdDetail.CurrentPageIndex=nPageNo-1;
 				dgdDetail.DataBind();
 				// The first column is overwritten with a running number. For example, page 3 at 20
