@@ -82,6 +82,8 @@ namespace Web2004
 				}
 				if (Request.Params["nLineNumber"] != null)
 					nLineNumber = int.Parse(Request.Params["nLineNumber"].ToString());
+				else
+					nLineNumber = dgdDetail.PageSize;
 				int nLen = (nPageNo-1)* nLineNumber;
 
 				// Each material name gets its label prefix inside the query itself.
@@ -125,6 +127,8 @@ namespace Web2004
 				int iPages=iRecords/nLineNumber;
 				if(iRecords%nLineNumber>0)
 					iPages++;
+				if(iPages==0)
+					iPages=1;
 				this.lblPages.Text="页码： " + nPageNo.ToString() + "/" + iPages.ToString();
 				// The process list and the totals appear only on the last page.
 				if(nPageNo!=iPages)
