@@ -194,9 +194,9 @@ public class ExportExcel
 			
 				foreach (TableCell cell in listItem.Cells) {
 
-					// Cells are paired with grid columns by position, so an item must not have
-					// more cells than the grid has columns, or the lookup throws.
-					if(list.Columns[indexOfColumn].Visible){
+					// Cells are paired with grid columns by position; cells beyond the declared
+					// columns (such as automatically generated ones) are always written.
+					if(indexOfColumn >= list.Columns.Count || list.Columns[indexOfColumn].Visible){
 						
 						templete=cell.Text.Replace("&nbsp;"," ");
 						// A cell holding a LinkButton renders no text of its own, so its caption
