@@ -152,6 +152,8 @@ namespace Web2004
 				dgd.SelectedIndex=nRowIndex;
 				nID=int.Parse(dgd.SelectedItem.Cells[0].Text);
 			}
+			else
+				dgd.SelectedIndex=-1;
 			
 			rGetDetail(nID);
 			SetEnabled(false);
@@ -180,7 +182,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if(dgd.Items.Count==0)
+			if(dgd.Items.Count==0 || dgd.SelectedItem==null)
 				return;
 			int id=int.Parse(this.dgd.SelectedItem.Cells[0].Text);
 				
@@ -232,7 +234,8 @@ namespace Web2004
 					myUCButtonList.ibtListSaveAndCancel();
 			}
 
-			myDataGridBind(int.Parse(this.txtPageIndex.Text),int.Parse(this.txtItemIndex.Text));
+			if(nRetVal!=-1)
+				myDataGridBind(int.Parse(this.txtPageIndex.Text),int.Parse(this.txtItemIndex.Text));
 		}
 
 		private void ibtCancel_Click(object sender, System.EventArgs e)
