@@ -221,8 +221,8 @@ namespace Web2004
                 nResult = new DataAccess.DB.stWLPDBDB().InsertRecord(WLPDB);
                 if (int.Parse(txtID.Text) == 1)
                 {
-                    decimal dlKCDJ = decimal.Parse(Textbox2.Text);
-                    if (dlKCDJ > 0)
+                    decimal dlKCDJ;
+                    if (decimal.TryParse(Textbox2.Text, out dlKCDJ) && dlKCDJ > 0)
                     {
                         sql = " update stYLDA set dlKCDJ =" + dlKCDJ.ToString(System.Globalization.CultureInfo.InvariantCulture) + " where sYLBH ='" + SqlQuote(TextBox1.Text) + "' ";
                         new PublicAccess().SQLExecute(sql);
