@@ -245,9 +245,9 @@ namespace Web2004
             myDetail2.nWLLB =int.Parse(txtID.Text);
             myDetail2.dtXTSJ = DateTime.Now; 
             issOK = myDB2.InsertRecord(myDetail2);
-            if(int.Parse(txtID.Text) ==1 && decimal.Parse(Textbox2.Text)>0)
+            decimal dlKCDJ;
+            if(int.Parse(txtID.Text) ==1 && decimal.TryParse(Textbox2.Text, out dlKCDJ) && dlKCDJ>0)
             {
-                decimal dlKCDJ = decimal.Parse(Textbox2.Text);
                 ssql =" update stYLDA set dlKCDJ =" +dlKCDJ.ToString(CultureInfo.InvariantCulture) +" where sYLBH ='"+TextBox1.Text.Replace("'","''")+"' ";
                 PA.SQLExecute(ssql); 
             }
