@@ -172,7 +172,7 @@ namespace Web2004
 			string sControlID="";
 			string tempFileName="";
 
-			System.IO.StreamReader objReader=new StreamReader(sFileName,System.Text.Encoding.GetEncoding("gb2312"));
+			System.IO.StreamReader objReader=new StreamReader(sFileName,System.Text.Encoding.UTF8);
             objReader.BaseStream.Seek(0, SeekOrigin.Begin);
 			while (objReader.Peek() >-1)
 			{
@@ -255,7 +255,7 @@ namespace Web2004
 			if( tempControl==null)
 			{
 				//继续往下走
-				for(int i=0;i<Sender.Controls.Count-1;i++)
+				for(int i=0;i<Sender.Controls.Count;i++)
 				{
 					if(Sender.Controls[i].Controls.Count > 0){
 						if(tempControl == null)
