@@ -107,6 +107,8 @@ namespace Web2004
 		private void InitializeComponent()
 		{
 			this.LoginButton.Click += new System.Web.UI.ImageClickEventHandler(this.LoginButton_Click);
+			this.ImageButton1.Click += new System.Web.UI.ImageClickEventHandler(this.ImageButton1_Click);
+			this.ImageButton2.Click += new System.Web.UI.ImageClickEventHandler(this.ImageButton2_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
