@@ -88,7 +88,7 @@ namespace Web2004
         public void OpenNewForm(Page page, string Code, string Url, int Width, int Height, int Top, int Left)
         {// 打开一个新窗口
             page.RegisterStartupScript(Code, "<script>if(window.open('" + Url + "','','toolbar=no,menubar=no,top=" + Top.ToString() + ",left=" + Left.ToString() + ",width=" + Width
-                + ",height=" + Height.ToString() + "'))</script>");
+                + ",height=" + Height.ToString() + "')){}</script>");
 
         }
 
@@ -102,7 +102,7 @@ namespace Web2004
         // 打开一个全屏窗口
         public void OpenNewFullForm(Page page, string Code, string Url)
         {// 打开一个全屏窗口
-            page.RegisterStartupScript(Code, "<script>if(window.open('" + Url + "','','fullscreen=yes,scroll=yes,toolbar=no,menubar=no'))</script>");
+            page.RegisterStartupScript(Code, "<script>if(window.open('" + Url + "','','fullscreen=yes,scroll=yes,toolbar=no,menubar=no')){}</script>");
         }
 
         // 打开一个新窗口
@@ -146,7 +146,7 @@ namespace Web2004
         {// 装入功能窗口
             if (FunctionCode == "")
                 FunctionCode = "Function";
-            page.RegisterStartupScript(FunctionCode, "<script>if(window.open('" + FormPathName + "','MainFrame',''))</script>");
+            page.RegisterStartupScript(FunctionCode, "<script>if(window.open('" + FormPathName + "','MainFrame','')){}</script>");
         }
 
         // 装入功能窗口
@@ -154,7 +154,7 @@ namespace Web2004
         {// 装入功能窗口
             if (FunctionCode == "")
                 FunctionCode = "Function";
-            page.RegisterStartupScript(FunctionCode, "<script>if(window.open('" + FormPathName + "','" + FrameName + "',''))</script>");
+            page.RegisterStartupScript(FunctionCode, "<script>if(window.open('" + FormPathName + "','" + FrameName + "','')){}</script>");
         }
 
         // 获取一个对象的成员
@@ -555,13 +555,13 @@ namespace Web2004
         // 产品原料信息
         public void OpenCPYLXXData(Page page, string sCPBH, int nSCSL)
         {
-            string strUrl = "../Dict/wFmCPYLXX.aspx?sCPBH=" + sCPBH.ToString() + "&nSCSL=" + nSCSL.ToString();
+            string strUrl = "../Dict/wFmCPYLXX.aspx?sCPBH=" + System.Web.HttpUtility.UrlEncode(sCPBH).Replace("'", "%27") + "&nSCSL=" + nSCSL.ToString();
             this.OpenNewForm(page, "CPYLXXData", strUrl, 760, 500);
         }
         // 物料需求准备
         public void OpenWLXQZBData(Page page, string sYLBH, string sYLJC)
         {
-            string strUrl = "../Dict/wFmWLXQZB.aspx?sYLBH=" + sYLBH.ToString() + "&sYLJC=" + sYLJC.ToString();
+            string strUrl = "../Dict/wFmWLXQZB.aspx?sYLBH=" + System.Web.HttpUtility.UrlEncode(sYLBH).Replace("'", "%27") + "&sYLJC=" + System.Web.HttpUtility.UrlEncode(sYLJC).Replace("'", "%27");
             this.OpenNewForm(page, "CPYLXXData", strUrl, 760, 500);
         }
 
