@@ -308,14 +308,14 @@ namespace Web2004
 			DataAccess.DB.DataDictionaryDB db = new DataAccess.DB.DataDictionaryDB();
 			db.nDeleteDataDictionary(int.Parse(e.Item.Cells[1].Text)) ;
 
-			dgDataBind(0);
+			dgDataBind(this.DataGrid2.CurrentPageIndex);
 		}
 		private void btnInsert_Click(object sender, System.EventArgs e)
 		{
 			DataAccess.Stru.DataDictionaryDetail dataDictionaryDetail = this.getDataDictionaryDetail();
 			DataAccess.DB.DataDictionaryDB db = new DataAccess.DB.DataDictionaryDB();
 			db.nInsertDataDictionary(dataDictionaryDetail );
-			dgDataBind(0);
+			dgDataBind(this.DataGrid2.CurrentPageIndex);
 		}
 
 
@@ -324,7 +324,7 @@ namespace Web2004
 			DataAccess.Stru.DataDictionaryDetail dataDictionaryDetail = this.getDataDictionaryDetail();
 			DataAccess.DB.DataDictionaryDB db = new DataAccess.DB.DataDictionaryDB();
 			db.nUpdateDataDictionary(dataDictionaryDetail );
-			dgDataBind(0);
+			dgDataBind(this.DataGrid2.CurrentPageIndex);
 		}
 
 		private void btnSearch_Click(object sender, System.EventArgs e)
@@ -337,7 +337,7 @@ namespace Web2004
 		private void DataGrid1_PageIndexChanged(object source, DataGridPageChangedEventArgs e)
 		{
 			this.DataGrid1.CurrentPageIndex = e.NewPageIndex;
-			dgDataBind(0);
+			dgDataBind(this.DataGrid2.CurrentPageIndex);
 		}
 
 		private void DataGrid2_SelectedIndexChanged(object sender, System.EventArgs e)
