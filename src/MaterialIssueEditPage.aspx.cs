@@ -302,12 +302,14 @@ namespace Web2004
 					
 					try
 					{
-						// A blank or invalid entry leaves the quantity at 0, so a checked row with
-						// bad input posts zero.
+						// A blank or invalid entry stops processing with a message; rows handled
+						// earlier in this loop stay posted.
 						ncDQKCSL = decimal.Parse(txtYL.Text);
 					}
 					catch
 					{
+						Response.Write("<script language= javascript>alert('数量输入有误，过帐不成功!');</script>");
+						return;
 					}
 
 					SQLCmd = " SELECT nYCLLYID, sYCLBH,dlYLSL,sLYBM,sHCBH,sCCPH " + 
