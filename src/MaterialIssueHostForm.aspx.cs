@@ -255,7 +255,7 @@ namespace Web2004
 			}
 			catch
 			{
-				string stOut="<script language= javascript>alert('Invalid PageNO："+this.txtPageNo .Text +"');</script>";
+				string stOut="<script language= javascript>alert('Invalid PageNO："+JsEncode(this.txtPageNo .Text) +"');</script>";
 				Response.Write(stOut);
 				return;
 			}
@@ -267,31 +267,37 @@ namespace Web2004
 			}
 			catch
 			{
-				string stOut="<script language= javascript>alert('Invalid Lines："+this.txtLines.Text  +"');</script>";
+				string stOut="<script language= javascript>alert('Invalid Lines："+JsEncode(this.txtLines.Text)  +"');</script>";
 				Response.Write(stOut);
 				return;
 			}
 			if (pageNo <1)
 			{
-				string stOut="<script language= javascript>alert('Invalid PageNO："+this.txtPageNo .Text +"');</script>";
+				string stOut="<script language= javascript>alert('Invalid PageNO："+JsEncode(this.txtPageNo .Text) +"');</script>";
 				Response.Write(stOut);
 				return;
 			}
 
 			string stClass="";
 			/////打印
-			string stParameter="?dtDate="+this.txtCCRQ .Text+"&sMaterialerCode="+this.ddlWLY .SelectedItem.Value  .Trim() ;				
-			stParameter=stParameter+ "&lblClass="+stClass+"&nPageNo="+pageNo.ToString ()+"&nLineNumber="+lines.ToString ()+"&sREF_NO="+this.txtCCPH .Text ;
+			string stParameter="?dtDate="+HttpUtility.UrlEncode(this.txtCCRQ .Text)+"&sMaterialerCode="+this.ddlWLY .SelectedItem.Value  .Trim() ;				
+			stParameter=stParameter+ "&lblClass="+stClass+"&nPageNo="+pageNo.ToString ()+"&nLineNumber="+lines.ToString ()+"&sREF_NO="+HttpUtility.UrlEncode(this.txtCCPH .Text) ;
 			stParameter=stParameter+	 "&sDept="+this.ddlSCBM .SelectedItem .Value.Trim();
 			stParameter=stParameter+	 "&sMaterialer="+this.ddlWLY .SelectedItem .Text .Trim();
 			
 			
 			string stOut2="<script language='JavaScript'>";
-			stOut2=stOut2+"	window.open ('rptStockOutSum.aspx"+stParameter+"', 'report') </script>";
+			stOut2=stOut2+"	window.open ('rptStockOutSum.aspx"+JsEncode(stParameter)+"', 'report') </script>";
 			Response.Write(stOut2);
 		}
 
         
+		private static string JsEncode(string s)
+		{
+			if (s == null) return "";
+			return s.Replace("\\","\\\\").Replace("'","\\'").Replace("\"","\\\"").Replace("<","\\x3c").Replace(">","\\x3e").Replace("\r","\\r").Replace("\n","\\n");
+		}
+
 		private void btnBTDLY_Click(object sender, System.EventArgs e)
 		{
 		 
