@@ -221,12 +221,12 @@ namespace Web2004
 		}
 
 		/// <summary>
-		/// Unlike the module panel, the menu ID box follows the flag and becomes editable on
-		/// Update.
+		/// Like the module panel, the menu ID box is always disabled, whatever the flag, so the
+		/// key of the row being edited cannot change.
 		/// </summary>
 		private void SetMenuStatus(bool DisplayFlag)
 		{
-			txtnMenuID.Enabled=DisplayFlag;
+			txtnMenuID.Enabled=false;
 			txtsMenuName.Enabled=DisplayFlag;
 			txtMenusModuleID.Enabled=DisplayFlag;
 			txtMenusModuleName.Enabled=DisplayFlag;
