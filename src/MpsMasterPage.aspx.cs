@@ -129,6 +129,7 @@ namespace Web2004
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
 			if(this.ResultGrid.Items.Count== 0) return;	//无记录
+			if(this.ResultGrid.SelectedIndex < 0 || this.ResultGrid.SelectedIndex >= this.ResultGrid.Items.Count) return;
 			int nID=int.Parse(this.ResultGrid.SelectedItem.Cells[0].Text);
 			new DataAccess.DB.DataDictionaryDB().WriteLog(Session["nUserID"].ToString(), this.txtTableName.Text,nID.ToString(),"删除前的值"); 
 			WebTools myWebTools = new WebTools(this.txtTableName.Text ,this); //并不加载	
@@ -168,7 +169,8 @@ namespace Web2004
 				flag=myWebTools.InvokeDBMethod("InsertRecord"); // 带出Key
 				if(flag==-1)myUCButtonList.ibtListSaveAndCancel();
 			}
-			myDataGridBind(int.Parse(this.txtPageIndex.Text),int.Parse(this.txtItemIndex.Text));
+			if(flag!=-1)
+				myDataGridBind(int.Parse(this.txtPageIndex.Text),int.Parse(this.txtItemIndex.Text));
 		}
 
 		private void ibtCancel_Click(object sender, System.EventArgs e) 
