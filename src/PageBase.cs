@@ -84,7 +84,7 @@ namespace Web2004
 					cl=null;}
 			if(cl==null)
 			{
-				for(int i=0;i<Sender.Controls.Count-1;i++)
+				for(int i=0;i<Sender.Controls.Count;i++)
 				{
 					if(Sender.Controls[i].Controls.Count>0)
 					{
@@ -138,17 +138,17 @@ namespace Web2004
 			}
 			catch(Exception)
 			{}						
+			int TempPageRight=0;
+			TempPageRight =new RightDB().nGetFunctionRightByUserID(rOperatorDetail.nOperatorID.ToString(),sCurrentPageCode,sCurrentPageCode);	
+			if( TempPageRight==0 )
+			{
+				Response.Write("对不起，您没有访问本页面的权限！"
+					+ rOperatorDetail.nOperatorID +"--" + rOperatorDetail.nRoleID.ToString() +"--" + rOperatorDetail.nSystemOperateID.ToString() +"--"+ sCurrentPageCode+"--"+"<br>");
+				Response.Write("<a href=\"javascript:history.back();\" >请点击此处返回前页</a>");
+				Response.End();;
+			}
 			if(!Page.IsPostBack)
 			{
-				int TempPageRight=0;
-				TempPageRight =new RightDB().nGetFunctionRightByUserID(rOperatorDetail.nOperatorID.ToString(),sCurrentPageCode,sCurrentPageCode);	
-				if( TempPageRight==0 )
-				{
-					Response.Write("对不起，您没有访问本页面的权限！"
-						+ rOperatorDetail.nOperatorID +"--" + rOperatorDetail.nRoleID.ToString() +"--" + rOperatorDetail.nSystemOperateID.ToString() +"--"+ sCurrentPageCode+"--"+"<br>");
-					Response.Write("<a href=\"javascript:history.back();\" >请点击此处返回前页</a>");
-					Response.End();;
-				}
 
 				RightDetailNew[] rightArr=null;
 				rightArr =new RightDB().nGetPageRight(rOperatorDetail.nOperatorID.ToString(),sCurrentPageCode);
@@ -169,6 +169,7 @@ namespace Web2004
 								{
 									case "System.Web.UI.WebControls.ImageButton":
 										((ImageButton)cl).Attributes["OnClick"]="javascript:alert('对不起，无此权限！');return false;";
+										((ImageButton)cl).Enabled =false;
 										break;
 									case "System.Web.UI.WebControls.Button":
 										((Button)cl).Attributes["OnClick"]="javascript:alert('对不起，无此权限！');return false;";
@@ -176,6 +177,7 @@ namespace Web2004
 										break;
 									case "System.Web.UI.WebControls.LinkButton":
 										((LinkButton)cl).Attributes["OnClick"]="javascript:alert('对不起，无此权限！');return false;";
+										((LinkButton)cl).Enabled =false;
 										break;
 									case "System.Web.UI.WebControls.HyperLink":
 										((HyperLink)cl).NavigateUrl="";
