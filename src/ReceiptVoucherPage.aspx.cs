@@ -158,6 +158,8 @@ namespace Web2004
         dgd.SelectedIndex = nRowIndex;
         nID = int.Parse(dgd.SelectedItem.Cells[0].Text);
       }
+      else
+        dgd.SelectedIndex = -1;
       rGetDetail(nID);
       SetEnabled(false);
       nFKFSID.Visible = true;
@@ -190,6 +192,8 @@ namespace Web2004
       if (dgd.Items.Count == 0)
         return;
       int nRet;
+      if (dgd.SelectedItem == null)
+        return;
       nRet = int.Parse(dgd.SelectedItem.Cells[0].Text);
       (new DataDictionaryDB()).WriteLog(Session["nUserID"].ToString(),txtTableName.Text, nRet.ToString(),"删除前的值");
       WebTools tool = new WebTools(txtTableName.Text, this);
@@ -243,7 +247,8 @@ namespace Web2004
         if (nRet == -1)
           myUCButtonList.ibtListSaveAndCancel();
       }
-      myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
+      if (nRet != -1)
+        myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
     }
 
     private void ibtCancel_Click(object sender, System.EventArgs e)
@@ -281,6 +286,7 @@ namespace Web2004
      
       
       DataAccess.Stru.acKHDADetail KHDADetail = new DataAccess.DB.CustomerDataAccess().GetacKHDAInfoBysKHBH(sResult);
+      sSKDXMC.Text = KHDADetail.sKHJC;
       if (KHDADetail.sSKBZ.Trim().Length > 0)
       {
         try
