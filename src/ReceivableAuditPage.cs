@@ -169,6 +169,7 @@ namespace Web2004
         private void btnAudit_Click(object sender, System.EventArgs e)
         {
             int nID = 0;
+            bool bFailed = false;
             string sql="";
             CheckBox chk = null;
             for (int i = 0; i < ResultGrid.Items.Count; i++)
@@ -186,13 +187,17 @@ namespace Web2004
                 }
                 catch
                 {
+                    bFailed = true;
                 }
             }
             myDataGridBind(0, 0);
+            if (bFailed)
+                this.RegisterStartupScript("AuditFailed", "<script>alert('" + (int.Parse(ConfigurationSettings.AppSettings["LangaueVer"].ToString()) == 2 ? "Operation failed." : "操作失败。") + "');</script>");
         }
         private void btnUnAudit_Click(object sender, System.EventArgs e)
         {
             int nID = 0;
+            bool bFailed = false;
             string sql = "";
             CheckBox chk = null;
             for (int i = 0; i < ResultGrid.Items.Count; i++)
@@ -210,9 +215,12 @@ namespace Web2004
                 }
                 catch
                 {
+                    bFailed = true;
                 }
             }
             myDataGridBind(0, 0);
+            if (bFailed)
+                this.RegisterStartupScript("UnAuditFailed", "<script>alert('" + (int.Parse(ConfigurationSettings.AppSettings["LangaueVer"].ToString()) == 2 ? "Operation failed." : "操作失败。") + "');</script>");
         }
         private void ckbSelectAll_CheckedChanged(object sender, System.EventArgs e) 
 		{
