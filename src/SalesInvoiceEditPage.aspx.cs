@@ -149,11 +149,13 @@ namespace Web2004
                 this.ItemsGrid.DataBind();
             }
             int nSelID=0;
-            if (ItemsGrid.Items.Count>nRowIndex)
+            if (nRowIndex>=0 && ItemsGrid.Items.Count>nRowIndex)
             {
                 ItemsGrid.SelectedIndex=nRowIndex;
                 nSelID=int.Parse(ItemsGrid.SelectedItem.Cells[0].Text);
             }
+            else
+                ItemsGrid.SelectedIndex=-1;
         
             rGetDetail(nSelID);
             SetEnabled(false);
@@ -182,7 +184,7 @@ namespace Web2004
         private void ibtDelete_Click(object sender,System.EventArgs e)
         {
             //先找到该行
-            if (this.ItemsGrid.Items.Count==0) return;
+            if (this.ItemsGrid.Items.Count==0 || this.ItemsGrid.SelectedItem==null) return;
             int nID=int.Parse(ItemsGrid.SelectedItem.Cells[0].Text);
             DataAccess.DB.DataDictionaryDB pDataDictionaryDB=new DataAccess.DB.DataDictionaryDB();
             pDataDictionaryDB.WriteLog(Session["nUserID"].ToString(),this.txtTableName.Text,nID.ToString(),"删除前的值");
