@@ -87,7 +87,8 @@ namespace Web2004.Statements
 
 				DataTable dsdelayso=new DataAccess.DB.PublicAccess().PublicSearchDataTable(sql);
 				dgdDetail.DataSource = dsdelayso;
-				dgdDetail.PageSize = nLineNumber;
+				if(nLineNumber > 0)
+					dgdDetail.PageSize = nLineNumber;
 				dgdDetail.CurrentPageIndex = nPageNo - 1;
 				// Any binding error, such as a page index beyond the result, is swallowed and the
 				// page still renders.
