@@ -253,8 +253,11 @@ namespace Web2004
 						pPayYFZkDb.InsertRecord(paYFZK);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    string script = "<script language= javascript>alert('操作数据库错误：" + ex.Message.ToString() + "');</script>";
+                    this.Response.Write(script);
+                    break;
                 }
             }
 			this.myDataGridBind(this.dgd.CurrentPageIndex,this.dgd.SelectedIndex);
