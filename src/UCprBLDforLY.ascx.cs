@@ -249,8 +249,12 @@ namespace Web2004
 									new stYCLLYDB().InsertRecord(stru);
 							}
 					}
-					catch
+					catch(System.Exception ex)
 					{
+						this.myDataGridBind(this.ItemGrid.CurrentPageIndex, this.ItemGrid.SelectedIndex, this.txtBLDBH.Text);
+						string script = "<script language= javascript>alert('操作数据库错误：" + ex.Message.ToString().Replace("'", "\\'") + "');</script>";
+						System.Web.HttpContext.Current.Response.Write(script);
+						return;
 					
 					}
 				}
