@@ -281,8 +281,8 @@ namespace Web2004
 			for(int i=0;i< this.DetailGrid.Items.Count;i++)
 			{
                
-				// Any failure on one row, including the insert, is swallowed, and the loop goes on
-				// with the next row. Rows saved before a failure stay saved.
+				// Any failure on one row, including the insert, stops the issue and shows a
+				// message. Rows saved before a failure stay saved.
 				try
 				{
 					chk = (CheckBox) this.DetailGrid.Items[i].Cells[1].FindControl("chkSelect");
@@ -342,9 +342,12 @@ namespace Web2004
 							new stYCLLYDB().InsertRecord(m_Detail);
 						}
 				}
-				catch
+				catch(Exception ex)
 				{
-
+					this.myDataGridBind(this.DetailGrid.CurrentPageIndex,this.DetailGrid.SelectedIndex,int.Parse(this.txtGZDID.Text));
+					string sRet = "<script language= javascript>alert('操作数据库错误：" + ex.Message.Replace("'", "\\'").Replace("\r", " ").Replace("\n", " ") + "');</script>";
+					Response.Write(sRet);
+					return;
 				}
 			}
 			// The grid is rebound so that the saved issues show up in column 6 and the remaining
