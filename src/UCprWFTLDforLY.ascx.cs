@@ -301,7 +301,12 @@ namespace Web2004 {
                         new stYCLLYDB().InsertRecord(detail1);
                     }
                 }
-                catch {
+                catch (Exception exception2) {
+                    this.myDataGridBind(this.MaterialLotGrid.CurrentPageIndex, this.MaterialLotGrid.SelectedIndex, int.Parse(this.WorkOrderIdBox.Text));
+                    script5 = "<script language= javascript>alert('操作数据库错误：" +
+                        exception2.Message.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", " ").Replace("\n", " ") + "');</script>";
+                    this.Response.Write(script5);
+                    return;
                 }
             }
             this.myDataGridBind(this.MaterialLotGrid.CurrentPageIndex, this.MaterialLotGrid.SelectedIndex, int.Parse(this.WorkOrderIdBox.Text));
