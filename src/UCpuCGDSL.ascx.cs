@@ -164,7 +164,13 @@ public abstract class UCpuCGDSL : System.Web.UI.UserControl {
     }    
     YCLSLDetail.sHCBH = ddlHCBH.SelectedItem.Value.Trim();
     YCLSLDetail.sGYSSHDH = txtGYSSHDH.Text;
-    YCLSLDetail.dtSLRQ = DateTime.Parse(txtSLRQ.Text);
+    try {
+        YCLSLDetail.dtSLRQ = DateTime.Parse(txtSLRQ.Text);
+    } catch (Exception ep) {
+        string msg = "<script language= javascript>alert('收料日期错误：" + ep.Message.ToString() + "');</script>";
+        Response.Write(msg);
+        return;
+    }
 
     for (int j = 0; j < dgd.Items.Count; j++) {
         try {
@@ -188,7 +194,10 @@ public abstract class UCpuCGDSL : System.Web.UI.UserControl {
                 stYCLSLDB stYCLSLDB = new stYCLSLDB();
                 stYCLSLDB.InsertRecord(YCLSLDetail);
             }
-        } catch {
+        } catch (Exception ep) {
+            string msg = "<script language= javascript>alert('操作数据库错误：" + ep.Message.ToString() + "');</script>";
+            Response.Write(msg);
+            break;
         }
     }
     myDataGridBind(dgd.CurrentPageIndex, dgd.SelectedIndex);
