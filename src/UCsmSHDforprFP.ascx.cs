@@ -248,7 +248,10 @@ public abstract class UCsmSHDforprFP : System.Web.UI.UserControl {
                 smXSFPDetail xx = smXSFPdb.GetsmXSFPInfo(I);
                 txtFPBH.Text = xx.sFPBH; 
             } 
-        } catch {
+        } catch (Exception ep) {
+            string msg = "<script language= javascript>alert('操作数据库错误：" + ep.Message.ToString().Replace("'", "\\'") + "');</script>";
+            Response.Write(msg);
+            break;
         }
     }
     myDataGridBind(dgd.CurrentPageIndex, dgd.SelectedIndex);
