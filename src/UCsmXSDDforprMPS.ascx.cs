@@ -260,8 +260,12 @@ namespace Web2004
 						}
 					}
 				}
-				catch
-				{}
+				catch (Exception ee)
+				{
+					strScript = "<script language= javascript>alert('" +
+						"操作数据库错误：" + ee.Message.ToString() + "');</script>";
+					Response.Write(strScript);
+				}
 			}
 			myDataGridBind(dgd.CurrentPageIndex, dgd.SelectedIndex);
 		}
