@@ -162,6 +162,8 @@ namespace Web2004
 					PWhereValues[0] = "like '" + TextBox1.Text.Replace("'", "''") +"%'";
 					PWhereFields[1] = "sName" ;
 					PWhereValues[1] = "like '" + TextBox2.Text.Replace("'", "''") +"%'";
+					if (dgdCompany.SelectedIndex == -1 || dgdCompany.SelectedIndex >= dgdCompany.Items.Count)
+						dgdCompany.SelectedIndex = 0;
 					int CompanyID = int.Parse(dgdCompany.SelectedItem.Cells[0].Text);
 
 					PWhereFields[2] = "nCompanyID" ;
@@ -272,7 +274,7 @@ namespace Web2004
 		#endregion
 		private void SetUserStatus(bool DisplayFlag)
 		{
-			txtnUserID.Enabled = DisplayFlag;
+			txtnUserID.Enabled = false;
 			txtsUserCode.Enabled = DisplayFlag;
 			txtsName.Enabled = DisplayFlag;
 			ddlsCompanyName.Enabled = DisplayFlag;
