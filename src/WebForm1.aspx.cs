@@ -79,7 +79,7 @@ namespace Web2004
 				ListBox3.Items.Clear() ;
 				if(drClassList.Items[drClassList.SelectedIndex].Text.IndexOf("Mng")>0)
 				{
-					cl.InstanceClass("CALDETEC.BusinessRules."+drClassList.Items[drClassList.SelectedIndex].Text) ;
+					cl.InstanceClass("DataAccess.DB."+drClassList.Items[drClassList.SelectedIndex].Text) ;
 				}
 				else
 					cl.InstanceClass("DataAccess.DB."+drClassList.Items[drClassList.SelectedIndex].Text) ;
@@ -112,7 +112,7 @@ namespace Web2004
 				{
 					if(drClassList.Items[drClassList.SelectedIndex].Text.IndexOf("Mng")>0)
 					{
-						cl.InstanceClass("CALDETEC.BusinessRules."+drClassList.Items[drClassList.SelectedIndex].Text) ;
+						cl.InstanceClass("DataAccess.DB."+drClassList.Items[drClassList.SelectedIndex].Text) ;
 					}
 					else
 						cl.InstanceClass("DataAccess.DB."+drClassList.Items[drClassList.SelectedIndex].Text) ;
@@ -173,6 +173,8 @@ namespace Web2004
 			//
 			//  here to get the text from Textbox2 and call the function 
 			//
+			if(ListBox3.SelectedIndex<0)
+				return ;
 			string [] sparam = new string[ListBox2.Items.Count] ;
 			for(int ii=0;ii<ListBox2.Items.Count;ii++)
 				sparam[ii] = ListBox2.Items[ii].ToString();
@@ -189,7 +191,7 @@ namespace Web2004
 
 			Type assT ;
 			if(drClassList.Items[drClassList.SelectedIndex].Text.IndexOf("Mng")>0)
-				assT = ass.GetType("dllpath."+drClassList.Items[drClassList.SelectedIndex].ToString());
+				assT = ass.GetType("DataAccess.DB."+drClassList.Items[drClassList.SelectedIndex].ToString());
 			else
 				assT = ass.GetType("DataAccess.DB."+drClassList.Items[drClassList.SelectedIndex].ToString());
 
@@ -221,6 +223,8 @@ namespace Web2004
 					if(result.GetType().Name.IndexOf("[]")>0)
 					{
 						object[] obb = (object []) mi[ii].Invoke(ob1,value) ;
+						if(obb == null || obb.Length == 0)
+							break ;
 						DataTable dt = Web2004.ArraryToDataTable.rConvertArraryToDataTable(obb,obb[0].GetType()) ;
 
 						DataGrid1.DataSource = dt ;
@@ -308,7 +312,7 @@ namespace Web2004
 						rresult = Activator.CreateInstance(t) ;
 						for(int ii=0;ii<v.Length;ii++)
 							if(v[ii].IndexOf(pname)>=0)
-								rresult = v[ii].Substring(v[ii].IndexOf("=")+1,v[ii].Length-v[ii].IndexOf("=")-1) ;
+								rresult = Convert.ChangeType(v[ii].Substring(v[ii].IndexOf("=")+1,v[ii].Length-v[ii].IndexOf("=")-1).Trim(),t) ;
 					}
 				}
 				else if(t.IsArray)
@@ -330,6 +334,9 @@ namespace Web2004
 							tmpcount ++ ;
 							startpos = kk ;
 						}
+
+						if((tmpcount>0) && (v[kk].Trim()==""))
+							break ;
 
 						if((tmpcount>0) && (v[kk].IndexOf("=")<0) )
 							tmpcount ++ ;
