@@ -108,6 +108,11 @@ namespace Web2004
 					MyControl = new System.Web.UI.WebControls.CheckBox();
 					break;
 				case 4:
+					MyControl = new System.Web.UI.WebControls.ListBox();
+					((System.Web.UI.WebControls.ListBox)MyControl).DataTextField=rDetail.sLookupViewField;
+					((System.Web.UI.WebControls.ListBox)MyControl).DataValueField=rDetail.sLookupReturnField;
+					((System.Web.UI.WebControls.ListBox)MyControl).DataSource=dt;
+					((System.Web.UI.WebControls.ListBox)MyControl).DataBind();
 					break;
 			}
 			MyControl.ID=rDetail.sObjectName;
@@ -353,10 +358,10 @@ namespace Web2004
 					sValue=((System.Web.UI.WebControls.DropDownList)MyControl).SelectedItem.Value;
 					break;
 					case ("System.Web.UI.WebControls.RadioButtonList"):
-					sValue=((System.Web.UI.WebControls.RadioButtonList)MyControl).SelectedItem.Value;
+					sValue=((System.Web.UI.WebControls.RadioButtonList)MyControl).SelectedValue;
 					break;
 					case ("System.Web.UI.WebControls.ListBox"):
-					sValue=((System.Web.UI.WebControls.ListBox)MyControl).SelectedItem.Value;
+					sValue=((System.Web.UI.WebControls.ListBox)MyControl).SelectedValue;
 					break;
 				case ("System.Web.UI.WebControls.CheckBox"):
 					if (((System.Web.UI.WebControls.CheckBox)MyControl).Checked==true)
@@ -434,7 +439,7 @@ namespace Web2004
 			  if (tp.HasElementType==false)
 			  {
 				  if (tp.Name.IndexOf("String")>=0)
-				      oParams[i]=nZJ;
+				      oParams[i]=nZJ.ToString();
 				  else
 				  {
 					oParams[i]=Activator.CreateInstance(tp);
