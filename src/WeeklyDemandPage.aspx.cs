@@ -83,7 +83,14 @@ namespace Web2004 {
                 }
             }
             //设置表头
-            DateTime dt0 = DateTime.Parse(this.txtCalcDate.Text);
+            DateTime dt0;
+            try{
+                dt0 = DateTime.Parse(this.txtCalcDate.Text);
+            }
+            catch{
+                new MainProc().ShowMessage(this,"请输入有效的计算日期！");
+                return;
+            }
             for (int i = 8; i <= 22; i++){
                 this.ResultGrid.Columns[i].HeaderText = dt0.Month.ToString() + "月" + dt0.Day.ToString() + "日";
                 dt0 = dt0.AddDays(7);
@@ -143,6 +150,13 @@ namespace Web2004 {
         }
 
         private void btnDC_Click(object sender, System.EventArgs e){
+            try{
+                DateTime.Parse(this.txtCalcDate.Text);
+            }
+            catch{
+                new MainProc().ShowMessage(this,"请输入有效的计算日期！");
+                return;
+            }
             this.ResultGrid.AllowPaging = false;
             myDataGridBind(0,0);
             if (ResultGrid.Items.Count == 0)return;
