@@ -136,9 +136,9 @@ namespace Web2004
 				if (MasterGrid.SelectedItem==null) txtMasterCode.Text="0";
 				else txtMasterCode.Text=MasterGrid.SelectedItem.Cells[0].Text;
 	
-			myDataGridBindTLD(0,0,int.Parse(txtMasterCode.Text));
-			btnPrintTLD.Enabled= rblStatus.SelectedIndex==1;
 			myddlBind(int.Parse(txtMasterCode.Text));
+			btnPrintTLD.Enabled= rblStatus.SelectedIndex==1;
+			myDataGridBindTLD(0,0,int.Parse(txtMasterCode.Text));
 		}
 		private void myddlBind(int nWFGZDID)
 		{
@@ -204,6 +204,7 @@ namespace Web2004
 		private void dgd_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			txtMasterCode.Text  = MasterGrid.SelectedItem.Cells[0].Text;
+			myddlBind(int.Parse(txtMasterCode.Text));
 			myDataGridBindTLD(0,0,int.Parse(txtMasterCode.Text));
 			myddlBind(int.Parse(txtMasterCode.Text));
 		}
