@@ -192,6 +192,7 @@ namespace Web2004
 			// 判断每一行的cell是否被选中
 			System.Web.UI.WebControls.CheckBox aCheck  = null ;
 			string sSql = "" ;
+			bool bFailed = false ;
 			for(int i=0; i < OrderGrid.Items.Count ; i++)
 			{
 				try
@@ -211,9 +212,18 @@ namespace Web2004
 					}
 				}
 				catch
-				{}
+				{
+					bFailed = true ;
+				}
 			}
 			myDataGridBind(this.OrderGrid.CurrentPageIndex, this.OrderGrid.SelectedIndex);	
+			if (bFailed)
+			{
+				if (int.Parse(System.Configuration.ConfigurationSettings.AppSettings["LangaueVer"].ToString()) == 2)
+					this.RegisterStartupScript("WriteOffFailed", "<script language='javascript'>alert('Write-off failed.');</script>");
+				else
+					this.RegisterStartupScript("WriteOffFailed", "<script language='javascript'>alert('核消失败！');</script>");
+			}
 		}
 
 
