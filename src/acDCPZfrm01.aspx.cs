@@ -186,6 +186,8 @@ namespace Web2004
                 //取控制条件
                 i=int.Parse(dgd.SelectedItem.Cells[0].Text);
                 }
+            else
+                dgd.SelectedIndex=-1;
             //取详细信息
             rGetDetail(i);
 
@@ -224,7 +226,7 @@ namespace Web2004
        //删除
         private void ibtDelete_Click(object sender, System.EventArgs e)
         {
-            if (dgd.Items.Count==0) return;
+            if (dgd.Items.Count==0 || dgd.SelectedItem==null) return;
             int nID=int.Parse(dgd.SelectedItem.Cells[0].Text);
             //写入日志
             new DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),txtTableName.Text,nID.ToString(),"删除前的值");
@@ -289,7 +291,8 @@ namespace Web2004
                    if (bb==-1) myUCButtonList.ibtListSaveAndCancel();
                   }
               //最后的刷新页面
-              myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));             
+              if (bb!=-1)
+                myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));             
               
         }
 
@@ -335,6 +338,7 @@ namespace Web2004
         {
             sFKDXBH.Text=sResult;
             acGYSDADetail myDetail=new SupplierArchiveDB().GetacGYSDAInfoBysGYSBH(sResult);
+            sFKDXMC.Text=myDetail.sGYSJC;
 			 if(myDetail.sSKBZ.Trim().Length>0)
 			 {
 			 try 
@@ -396,6 +400,7 @@ namespace Web2004
             sSKDXBH.Text=sResult;
 
             acKHDADetail myDetail=new CustomerDataAccess().GetacKHDAInfoBysKHBH(sResult);
+            sSKDXMC.Text=myDetail.sKHJC;
             if(myDetail.sSKBZ.Trim().Length>0)
             {
             try 
