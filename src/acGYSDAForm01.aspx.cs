@@ -159,7 +159,7 @@ namespace Web2004
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
 			// Nothing to delete without a row.
-			if(dgd.Items.Count == 0 ) return;
+			if(dgd.Items.Count == 0 || dgd.SelectedIndex < 0 || dgd.SelectedIndex >= dgd.Items.Count) return;
 			int nID=int.Parse(dgd.SelectedItem.Cells[0].Text);
 
 			// 写删除前的实体历史记录
@@ -211,7 +211,8 @@ namespace Web2004
 				if(nID == -1) myUCButtonList.ibtListSaveAndCancel();//退出	
 			}
 
-			myDataGridBind(int.Parse(this.txtPageIndex.Text ),int.Parse(this.txtItemIndex.Text )); //再次显示列表	
+			if(nID != -1)
+				myDataGridBind(int.Parse(this.txtPageIndex.Text ),int.Parse(this.txtItemIndex.Text )); //再次显示列表	
 		}
 
 		private void ibtCancel_Click(object sender, System.EventArgs e)
