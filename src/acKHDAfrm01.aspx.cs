@@ -128,7 +128,7 @@ namespace Web2004
 
     private void ibtDelete_Click(object sender, System.EventArgs e)
     {
-      if (dgd.Items.Count == 0)
+      if (dgd.Items.Count == 0 || dgd.SelectedIndex < 0 || dgd.SelectedIndex >= dgd.Items.Count)
         return;
       int nRet;
       nRet = int.Parse(dgd.SelectedItem.Cells[0].Text);
@@ -187,7 +187,8 @@ namespace Web2004
         if (nRet == -1)
           myUCButtonList.ibtListSaveAndCancel();
       }
-      myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
+      if (nRet != -1)
+        myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
     }
 
     private void ibtCancel_Click(object sender, System.EventArgs e)
