@@ -228,8 +228,12 @@ namespace Web2004
 												  new DataAccess.DB.ReceivableDatabase().InsertRecord(yszk);
 										}
 							}
-							catch
-							{}
+							catch(Exception ex)
+							{
+								this.myDataGridBind(ResultGrid.CurrentPageIndex, ResultGrid.SelectedIndex);
+								new MainProc().ShowMessage(this.Page, "操作数据库错误：" + ex.Message);
+								return;
+							}
 			}
 
 			
