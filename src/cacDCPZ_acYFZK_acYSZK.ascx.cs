@@ -246,6 +246,7 @@ namespace Web2004
 				}
 				catch
 				{
+					new MainProc().ShowMessage(this.Page,"保存失败！");
 				}
 			}
 			this.myDataGridBind_YFZK(dgd.CurrentPageIndex,dgd.SelectedIndex);
@@ -279,6 +280,7 @@ namespace Web2004
 				}
 				catch
 				{
+					new MainProc().ShowMessage(this.Page,"保存失败！");
 				}
 			}
 
