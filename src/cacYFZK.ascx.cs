@@ -170,6 +170,9 @@ namespace Web2004
 				}
 				catch
 				{
+					new MainProc().ShowMessage(this.Page,"保存失败！");
+					this.myDataGridBind(dgd.CurrentPageIndex,dgd.SelectedIndex);
+					return ;
 				}
 			}
 
