@@ -272,7 +272,12 @@ namespace Web2004
 						new WorkOrderDb().InsertRecord(prGZDInfo);
 					}
 				}
-				catch{}
+				catch(Exception procE)
+				{
+					string scriptString = "<script language= javascript>alert('操作数据库错误：" + procE.Message.ToString() + "');</script>";
+					Response.Write(scriptString);
+					return;
+				}
 			}
 			myDataGridBind(MpsGrid.CurrentPageIndex, MpsGrid.SelectedIndex);
 
