@@ -178,7 +178,7 @@ namespace Web2004
 
 			dtSource = new PublicAccess().PublicSearchDataTable(sSql);
 			dgd.DataSource = dtSource ;
-			if(dgd.PageCount > nPageIndex)
+			if((dtSource.Rows.Count+dgd.PageSize-1)/dgd.PageSize > nPageIndex)
 				dgd.CurrentPageIndex = nPageIndex ;
 			else
 				dgd.CurrentPageIndex = 0 ;	
@@ -451,7 +451,8 @@ namespace Web2004
 		{
 			string sSql;
 			sSql =		" SELECT sGZDH,sCPBH, sCPJC,dtBZRQ, nBZSL,nBZXS, nDXSL, sBZXX,"
-				+		"    sQARY, sQARQ, sPKG_1, sPKG_2, sPKG_3, sKHJC FROM v_prSCBZ where 1=1";
+				+		"    sQARY, sQARQ, sPKG_1, sPKG_2, sPKG_3, sKHJC FROM v_prSCBZ where 1=1"
+				+		" and sGZDH in (select sGZDBH from prGZD01 where ( nSYDW =" + Session["nLeaderID"].ToString() + " or "  + Session["nLeaderID"].ToString() + " = 0 )) ";
 
 			if(chkAll.Checked == false)
 			{
