@@ -213,6 +213,8 @@ namespace Web2004
 				// from that column.
 				nID =System.Int32.Parse(this.dgd.SelectedItem.Cells[0].Text);
 			}
+			else
+				this.dgd.SelectedIndex=-1;
 
 			this.rGetDetail(nID);
 			this.SetEnabled(false);
@@ -247,7 +249,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if(dgd.Items.Count==0)
+			if(dgd.Items.Count==0 || dgd.SelectedItem==null)
 				return;
 
 			int nID = int.Parse(this.dgd.SelectedItem.Cells[0].Text);
@@ -394,6 +396,8 @@ namespace Web2004
 			this.sCPBH.Text = prGZD.sCPBH;
 			this.sDDBH.Text = prGZD.sDDBH;
 			this.nBOMZDID.Text = prGZD.nBOMZDID.ToString();
+			// nDDID follows the work order's sales order, the one whose number sDDBH now shows.
+			this.nDDID.Text = prGZD.nDDID.ToString();
 
 		}
 
