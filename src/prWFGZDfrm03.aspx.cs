@@ -180,14 +180,13 @@ namespace Web2004
 					this.txtMasterCode.Text =this.dgd.SelectedItem.Cells[0].Text;
 
 
+			this.myddlBind(int.Parse(this.txtMasterCode.Text));
 			this.myDataGridBindTLD(0,0,int.Parse(this.txtMasterCode.Text));
 			// Approve is offered only on status 0. Withdraw and print are offered only on status
 			// 1.
 			this.btnCheck.Enabled =(this.rblStatus.SelectedIndex  == 0) ;
 			this.btnCancel.Enabled = (this.rblStatus.SelectedIndex  == 1) ;
 			this.btnPrintTLD.Enabled = (this.rblStatus.SelectedIndex  == 1) ;
-
-			this.myddlBind(int.Parse(this.txtMasterCode.Text));
 		}
 
 
@@ -280,6 +279,7 @@ namespace Web2004
 		private void dgd_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			this.txtMasterCode.Text =this.dgd.SelectedItem.Cells[0].Text;
+			this.myddlBind(int.Parse(this.txtMasterCode.Text));
 			this.myDataGridBindTLD(0,0,int.Parse(this.txtMasterCode.Text));
 			this.myddlBind(int.Parse(this.txtMasterCode.Text));
 		}
