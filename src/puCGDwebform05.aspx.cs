@@ -158,6 +158,7 @@ namespace Web2004
 				dgd.SelectedIndex = nRowIndex ;
 				nID  = int.Parse(dgd.SelectedItem.Cells[0].Text);
 			}
+			else dgd.SelectedIndex = -1;
 
 			//取出当前记录
 			this.rGetDetail(nID);
@@ -227,7 +228,7 @@ namespace Web2004
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
 			//记录写入日志
-			if (dgd.Items.Count==0) return;
+			if (dgd.Items.Count==0 || dgd.SelectedItem == null) return;
 			int nID      = int.Parse(dgd.SelectedItem.Cells[0].Text);
 			new DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),txtTableName.Text, nID.ToString(), "采购单取消");
 
