@@ -226,6 +226,7 @@ namespace Web2004
 			int nCGDID=0;
 			System.Web.UI.WebControls.TextBox txtDH =null;
 			string sDH ="";
+			bool bFailed = false;
 			for ( int N = 0; N < OrderGrid.Items.Count; N++)
 			{
 				try
@@ -247,8 +248,11 @@ namespace Web2004
 				}
 				catch
 				{
+					bFailed = true;
 				}
 			}
+			if ( bFailed )
+				Response.Write( "<script language= javascript>alert('Update failed');</script>" );
 			this.myDataGridBind( OrderGrid.CurrentPageIndex , 0 ) ; 
 		}
 
