@@ -115,6 +115,8 @@ namespace Web2004
 				ArchiveGrid.SelectedIndex = nRowIndex; 
 				nID = int.Parse( ArchiveGrid.SelectedItem.Cells[0].Text ) ;
 			}
+			else
+				ArchiveGrid.SelectedIndex = -1;
 
 			rGetDetail( nID ) ;
 
@@ -145,7 +147,7 @@ namespace Web2004
 		#region ibtDelete_Click 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if ( this.ArchiveGrid.Items.Count == 0 )
+			if ( this.ArchiveGrid.Items.Count == 0 || this.ArchiveGrid.SelectedItem == null )
 				return ;
 			int nID = int.Parse( ArchiveGrid.SelectedItem.Cells[0].Text ) ; 
 
@@ -201,7 +203,8 @@ namespace Web2004
 					myUCButtonList.ibtListSaveAndCancel( );
 			}
 
-			myDataGridBind(int.Parse(txtPageIndex.Text) , int.Parse(txtItemIndex.Text) ) ; 
+			if (nResult != -1)
+				myDataGridBind(int.Parse(txtPageIndex.Text) , int.Parse(txtItemIndex.Text) ) ; 
 		}
 
 		#endregion 
