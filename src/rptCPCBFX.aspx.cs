@@ -48,7 +48,7 @@ namespace Web2004
 				return;
 			Label3.Text="日期："+DateTime.Today.ToString("D");
 			int	nPageNo			= int.Parse(Request.Params["nPageNo"].ToString());			// 记录起始页码(%1)
-			int nLinesPerPage	= 0;			// 记录每页行数(%0)
+			int nLinesPerPage	= dgdDetail.PageSize;			// 记录每页行数(%0)
 			string sLLCLF="0";
 			string sLLGGF="0";
 			string sLLHJ="0";
@@ -113,6 +113,8 @@ namespace Web2004
 			int nPages=(nTotal)/nLinesPerPage;
 			if(nTotal%nLinesPerPage>0)
 				nPages++;
+			if(nPages==0)
+				nPages=1;
 			lblPages.Text = "页码： " + nPageNo.ToString() + "/" +  nPages.ToString() ;
 			if(nPageNo!=nPages)			// 非最后一页，隐藏统计数据
 			{
