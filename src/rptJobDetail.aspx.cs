@@ -119,6 +119,10 @@ namespace Web2004
                     {
                         nCurrentPage = int.Parse(base.Request.Params["nLineNumber"].ToString());
                     }
+                    if (nCurrentPage < 1)
+                    {
+                        nCurrentPage = 12;
+                    }
                     int nStartRow = (pageNumber - 1) * nCurrentPage;
                     strSQL = " select     PinPai =sZZCS , sYLBH MaterialCode ,sYLMC MaterialName ,dlBLSL Qty , sDW Unit ,dlBZYL BomQty,sGXBH , sGXMC  ,sSFHB from v_prTLD01    where  nGZDID = " + nGZDID.ToString() + " and sGXBH='" + sGXBH + "'   order by  sYLBH ";
                     dtb = new PublicAccess().PublicSearchDataTable(strSQL);
@@ -136,7 +140,7 @@ namespace Web2004
                     {
                         this.lblGC.Text = dtb.Rows[0]["sGXMC"].ToString();
                     }
-                    strSQL = " select count(nTLDID ) from v_prTLD01 where nGZDID = " + nGZDID.ToString();
+                    strSQL = " select count(nTLDID ) from v_prTLD01 where nGZDID = " + nGZDID.ToString() + " and sGXBH='" + sGXBH + "' ";
                     dtb = new PublicAccess().PublicSearchDataTable(strSQL);
                     nTotalRows = int.Parse(dtb.Rows[0][0].ToString());
                     nPageCount = nTotalRows / nCurrentPage;
