@@ -172,7 +172,8 @@ namespace Web2004
 							+" nYSZKZT =1 and dlYSJY <> 0"
 							+" and datepart(year,dtYSRQ) =datepart(year,'"+ sSqlEndDate
 							+ "') and datepart(month,dtYSRQ) =datepart(month,'"+ sSqlEndDate
-							+ "') and sSKDXBH='"+sSqlCustomerCode+"'"
+							+ "') and dtYSRQ <='"+ sSqlEndDate
+							+ "' and sSKDXBH='"+sSqlCustomerCode+"'"
 							;
 						dtMain = objPublicAccess.PublicSearchDataTable(sql);
 						lbl30.Text	="1-30 DAYS<br>"+decimal.Parse(dtMain.Rows[0]["myBalance"].ToString()).ToString("n2");			
