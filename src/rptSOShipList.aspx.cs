@@ -43,7 +43,7 @@ namespace Web2004
 
 				System.String sDateFM = Request.Params["sDateFM"].ToString();
 				System.String sDateTO = Request.Params["sDateTO"].ToString();
-				lblPrintDate.Text = "落单日期：  " + sDateFM + " 至 " + sDateTO;
+				lblPrintDate.Text = "落单日期：  " + HttpUtility.HtmlEncode(sDateFM) + " 至 " + HttpUtility.HtmlEncode(sDateTO);
 			
 				int nPageNo = int.Parse(Request.Params["nPageNo"].ToString());
 				int nLineNumber = 0;
@@ -133,13 +133,13 @@ namespace Web2004
 							"					<TD>注残</TD>"+
 							"				</TR>"+
 							"				<TR>"+
-							"					<TD width=\"80\">"+sKHJC+"</TD>"+
+							"					<TD width=\"80\">"+HttpUtility.HtmlEncode(sKHJC)+"</TD>"+
 							"					<TD width=\"60\">"+sDDRQ+"</TD>"+
 							"					<TD width=\"40\">"+sDGDJ+"</TD>"+
 							"					<TD width=\"60\">"+sDDJE+"</TD>"+
 							"					<TD width=\"60\">"+sSHJE+"</TD>"+
-							"					<TD width=\"160\">"+sCPBH+"</TD>"+
-							"					<TD width=\"140\">"+sBJY+"</TD>"+
+							"					<TD width=\"160\">"+HttpUtility.HtmlEncode(sCPBH)+"</TD>"+
+							"					<TD width=\"140\">"+HttpUtility.HtmlEncode(sBJY)+"</TD>"+
 							"					<TD width=\"60\">"+sJHRQ+"</TD>"+
 							"					<TD width=\"60\">"+sDGSL+"</TD>"+
 							"					<TD width=\"60\">"+sSHSL+"</TD>"+
