@@ -50,12 +50,13 @@ namespace Web2004
                 if(iYear<10)
                     sMon = "0"+iYear.ToString();
                 lblAdjustDate.Text = sYear + "-"+sMon;
-                lblAdjuestman.Text =Request.Params["sMaterialer"].ToString();
+                string sMaterialer = Request.Params["sMaterialer"].ToString();
+                lblAdjuestman.Text =HttpUtility.HtmlEncode(sMaterialer);
                 string ssql="exec sp_stWLPDB_Init "+sYear+" ,"+sMon+", '"+ sMaterialerCode.Replace("'","''") +"'";
                 PublicAccess PA1 = new PublicAccess();
                 PA1.SQLExecute(ssql);
                 ssql = " select sYCLBH, sYLJC, sYLLB , sZZCS  ,  sKCDW  , dlDWZHL , dlSYKC, dlBYRK,  dlBYCK , dlKCSL , sHCBH ,dlKCDJ ,dlKCJE , sWLYMC , sWLYBH ,nPDLF, nPDYF from stWLPDB_Temp  where nPDLF ="
-                    + sYear + " and nPDYF="+sMon + "   and sWLYMC='"+lblAdjuestman.Text.Replace("'","''")+"'  order by sZZCS, sYLJC,sHCBH " ;
+                    + sYear + " and nPDYF="+sMon + "   and sWLYMC='"+sMaterialer.Replace("'","''")+"'  order by sZZCS, sYLJC,sHCBH " ;
                 PA1 = new PublicAccess();
                 DataTable vDS = PA1.PublicSearchDataTable(ssql) ;
                 dgdDetail.DataSource = vDS;
