@@ -47,10 +47,10 @@ namespace Web2004
             {
                 string sHCBH = Request.Params["sHCBH"].ToString();
                 
-                lblMaterialer.Text =Request.Params["sMaterialer"].ToString();
+                lblMaterialer.Text =HttpUtility.HtmlEncode(Request.Params["sMaterialer"].ToString());
                 string sMaterialerCode = Request.Params["sMaterialerCode"].ToString();
                 int myPageNo = int.Parse(Request.Params["nPageNo"].ToString());
-                int myLineNumber = 0 ;
+                int myLineNumber = dgdDetail.PageSize ;
                 if(Request.Params["nLineNumber"]!=null)
                     myLineNumber = int.Parse(Request.Params["nLineNumber"].ToString());
                 int nItemStart = (myPageNo-1)*myLineNumber;
