@@ -51,12 +51,13 @@ namespace Web2004
             {
                 this.lblPrint.Text = "打印时间：" + DateTime.Now.ToString();
                 string dtDate = Request.Params["dtDate"].ToString();
-                lbldate.Text = dtDate;
+                lbldate.Text = HttpUtility.HtmlEncode(dtDate);
                 int myPageNo = int.Parse(Request.Params["nPageNo"].ToString());
                 string sHCBH = Request.Params["sDept"].ToString();
                 
-                lblDept.Text = sHCBH;
-                lblMaterialerCode.Text = Request.Params["sMaterialerCode"].ToString();
+                lblDept.Text = HttpUtility.HtmlEncode(sHCBH);
+                string sMaterialerCode = Request.Params["sMaterialerCode"].ToString();
+                lblMaterialerCode.Text = HttpUtility.HtmlEncode(sMaterialerCode);
 
                 int myLineNumber = 32 ;
                 string  sREF_NO="";
@@ -65,7 +66,7 @@ namespace Web2004
                 if(Request.Params["nLineNumber"]!=null)
                     myLineNumber = int.Parse(Request.Params["nLineNumber"].ToString());
                 int nItemStart = (myPageNo-1)*myLineNumber;
-                lblPI.Text = sREF_NO;
+                lblPI.Text = HttpUtility.HtmlEncode(sREF_NO);
 
 
                 string ssql="";
@@ -73,7 +74,7 @@ namespace Web2004
                  ssql=" select  sYCLBH , rtrim(sYLJC)+'('+rtrim(sYCLBH)+')' as partname ,sSFHB,  sLYBM ,sHCBH,  stockqty =isnull((select sum(dlKCSL) from stYCLKC where  stYCLKC.sYCLBH =v_stTLDYL.sYCLBH and stYCLKC.sHCBH= v_stTLDYL.sHCBH ),0) ,  sum(dlYLSL) as tran_qty , isnull((select sum(nslsl) from styclsl where styclsl.syclbh=v_stTLDYL.syclbh and styclsl.shcbh = v_stTLDYL.shcbh ),0) as dlIQC   from v_stTLDYL    where dtCCRQ = '"+ dtDate.Replace("'","''")+"'  and  sLYBM ='" + sHCBH.Replace("'","''")+ "' ";
                     if(sREF_NO.Trim().Length>0)
                         ssql += " and sCCPH='"+sREF_NO.Replace("'","''")+"'";
-                ssql+=" and sWLY ='"+ lblMaterialerCode.Text.Replace("'","''")+"'  group by sYCLBH,rtrim(sYLJC)+'('+rtrim(sYCLBH)+')',sHCBH,sSFHB,sLYBM order by  sYCLBH " ;
+                ssql+=" and sWLY ='"+ sMaterialerCode.Replace("'","''")+"'  group by sYCLBH,rtrim(sYLJC)+'('+rtrim(sYCLBH)+')',sHCBH,sSFHB,sLYBM order by  sYCLBH " ;
                 PublicAccess PA = new PublicAccess();
                 vDS = PA.PublicSearchDataTable(ssql) ;
                 int nItemCount = vDS.Rows.Count;
@@ -99,7 +100,7 @@ namespace Web2004
                 lblTotalNO.Text = "共  "+nTotalPage.ToString()+"  页";
                 lblJobCodeList.Visible = myPageNo==nTotalPage ;
                 ssql=" select   distinct sCCPH  from v_stTLDYL    where dtCCRQ = '" + dtDate.Replace("'","''") +"'   ";
-                ssql+=" and sWLY ='"+ lblMaterialerCode.Text.Replace("'","''")+"'   order by  sCCPH " ;
+                ssql+=" and sWLY ='"+ sMaterialerCode.Replace("'","''")+"'   order by  sCCPH " ;
 
                 vDS = PA.PublicSearchDataTable(ssql) ;
                        
@@ -120,7 +121,7 @@ namespace Web2004
                 ssql=" select  distinct sGZDBH  from v_stTLDYL   where dtCCRQ = '" + dtDate.Replace("'","''") +"'  and  sLYBM ='" + sHCBH.Replace("'","''")+ "' ";
                 if(sREF_NO.Trim().Length>0)
                     ssql += " and sCCPH='"+sREF_NO.Replace("'","''")+"'";
-                ssql+=" and sWLY ='"+ lblMaterialerCode.Text.Replace("'","''")+"' ";
+                ssql+=" and sWLY ='"+ sMaterialerCode.Replace("'","''")+"' ";
 
                 vDS = PA.PublicSearchDataTable(ssql) ;
                 this.lblJobCodeList.Text ="相关工作单号：";
@@ -136,7 +137,7 @@ namespace Web2004
                 if(Request.Params["sMaterialer"]!=null)
                 {
                     //仓管员
-                    ssql = " select sWLYMC   from stwly where sWLYBH  ='"+lblMaterialerCode.Text.Replace("'","''")+"' ";
+                    ssql = " select sWLYMC   from stwly where sWLYBH  ='"+sMaterialerCode.Replace("'","''")+"' ";
                     PA = new PublicAccess();
                     vDS = PA.PublicSearchDataTable(ssql) ;
                     if(vDS.Rows.Count >0)
