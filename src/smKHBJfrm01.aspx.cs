@@ -174,6 +174,8 @@ namespace Web2004
 				BomGrid.SelectedIndex = nRowIndex ;
 				nID = int.Parse(BomGrid.SelectedItem.Cells[0].Text);
 			}
+			else
+				BomGrid.SelectedIndex=-1;
 			
 			rGetDetail(nID);
 			SetEnabled(false);
@@ -200,7 +202,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (BomGrid.Items.Count == 0) return;
+			if (BomGrid.Items.Count == 0 || BomGrid.SelectedItem == null) return;
 			int nID ;
 			DataDictionaryDB dd;
 			nID = int.Parse(BomGrid.SelectedItem.Cells[0].Text);
