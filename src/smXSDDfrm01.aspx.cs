@@ -165,6 +165,8 @@ namespace Web2004
 				dgd.SelectedIndex = nRowIndex;
 				i = int.Parse(dgd.SelectedItem.Cells[0].Text);
 			}
+			else
+				dgd.SelectedIndex=-1;
 			rGetDetail(i);
 			SetEnabled(false);
 		}
@@ -237,7 +239,7 @@ namespace Web2004
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
 			// With no rows there is no selected item to read an ID from.
-			if (dgd.Items.Count==0) return;
+			if (dgd.Items.Count==0 || dgd.SelectedItem==null) return;
 			int myID=int.Parse(dgd.SelectedItem.Cells[0].Text);
 			// Log the record before it is deleted, while its old values can still be read.
 			new DataAccess.DB.DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),txtTableName.Text,myID.ToString(),"删除前的值");
