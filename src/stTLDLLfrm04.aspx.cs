@@ -285,7 +285,11 @@ namespace Web2004
 						dlZCSL=decimal.Parse(txt.Text);
 					}
 					catch
-					{}
+					{
+						string ss="<script language= javascript>alert('"+ "请输入有效的数量!" +"');</script>";
+						Response.Write(ss);	
+						return;
+					}
 		
 					sql=" select sHCBH from stHCDA where nHCZT=1 and   sSSBMBH = '" +SqlText(ssSCBM)+ "' " ;
 					dtLYSL=new PublicAccess().PublicSearchDataTable(sql);
@@ -360,7 +364,11 @@ namespace Web2004
 				}
                 }
                 catch
-                {}
+                {
+					string ss="<script language= javascript>alert('"+ "过帐失败!" +"');</script>";
+					Response.Write(ss);	
+					return;
+				}
 			}
 			myDataGridBind(0,0);
 		}
