@@ -148,6 +148,8 @@ namespace Web2004
 				ResultGrid.SelectedIndex = nRowIndex;
 				ndocid = Int32.Parse(ResultGrid.SelectedItem.Cells[0].Text);
 			}
+			else
+				ResultGrid.SelectedIndex = -1;
 			
 			rGetDetail(ndocid);
 			SetEnabled(false);
@@ -178,7 +180,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if(ResultGrid.Items.Count == 0)
+			if(ResultGrid.Items.Count == 0 || ResultGrid.SelectedItem == null)
 				return;
 
 	        int nDCID=Int32.Parse(ResultGrid.SelectedItem.Cells[0].Text);
@@ -241,7 +243,8 @@ namespace Web2004
 				}
 			}
 
-			myDataGridBind(Int32.Parse(txtPageIndex.Text),Int32.Parse(txtItemIndex.Text));
+			if (i != -1)
+				myDataGridBind(Int32.Parse(txtPageIndex.Text),Int32.Parse(txtItemIndex.Text));
         
 		}
 		private void ibtCancel_Click(object sender, System.EventArgs e)
