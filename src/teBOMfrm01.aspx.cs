@@ -145,6 +145,12 @@ namespace Web2004
 				dgd.SelectedIndex = nRowIndex;
 				nID = int.Parse(dgd.SelectedItem.Cells[0].Text);
 			}
+			else
+			{
+				dgd.SelectedIndex = dgd.Items.Count - 1;
+				if (dgd.SelectedItem != null)
+					nID = int.Parse(dgd.SelectedItem.Cells[0].Text);
+			}
 			//根据选择的DataGrid列取明细
 			this.rGetDetail(nID);
 			
@@ -262,7 +268,8 @@ namespace Web2004
 
 			}
 
-			myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
+			if (myreturn != -1)
+				myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
 
 		}
 		//取消操作
