@@ -342,11 +342,10 @@ namespace Web2004
 				 if(ckbYLBH.Checked)	strSelect=strSelect+" and ( sYLBH like '%"+SqlText(txtLJ.Text) +"%' or  sYLJC like '%"+SqlText(txtLJ.Text) +"%'  or  sYLMC like '"+SqlText(txtLJ.Text)+"%') ";
 			  }
 
-			// The customer filter here matches exactly, while the grid search uses a contains
-			// match, so exported rows can differ from what is shown.
-			if(ckb3.Checked)	strSelect=strSelect+" and sKHJC = '"+SqlText(txt3.Text)+"'";
+			// The customer filter here uses the same contains match as the grid search.
+			if(ckb3.Checked)	strSelect=strSelect+" and sKHJC like '%"+SqlText(txt3.Text)+"%'";
 			if(ckb4.Checked)	strSelect+=" and ( sCPBH like '"+SqlText(txt4.Text) +"%' or  sCPJC like '"+SqlText(txt4.Text) +"%' )";
-			if(ckbLJ.Checked)	strSelect+=" and nBOMZDID in (select nBOMZDID from v_teBOMLJ where sZJBH like '%"+SqlText(txtLJ.Text)+"%' or  sYLJC like '%"+SqlText(txtLJ.Text)+"%' or  sYLMC like '"+SqlText(txtLJ.Text)+"%') ";
+			if(ckbLJ.Checked)	strSelect+=" and nBOMZDID in (select nBOMZDID from v_teBOMLJ where sZJBH like '"+SqlText(txtLJ.Text)+"%' or  sYLJC like '"+SqlText(txtLJ.Text)+"%' or  sYLMC like '"+SqlText(txtLJ.Text)+"%') ";
 
 
 			switch(rblStatus.SelectedIndex)
