@@ -102,6 +102,8 @@ namespace Web2004
                 this.dgd.SelectedIndex = nRowIndex;
                 nID = int.Parse(((TableRow)this.dgd.SelectedItem).Cells[0].Text);
             }
+            else
+                this.dgd.SelectedIndex=-1;
             this.rGetDetail(nID);
             this.SetEnabled(false);
         }
@@ -126,7 +128,7 @@ namespace Web2004
         }
         private void ibtDelete_Click(object sender, EventArgs e)
         {
-            if (this.dgd.Items.Count == 0)
+            if (this.dgd.Items.Count == 0 || this.dgd.SelectedItem == null)
             {
                 return;
             }
@@ -233,7 +235,7 @@ namespace Web2004
                 string str2 = "<script language= javascript>alert('编号或名称重复!');</script>";
                 Response.Write(str2);
             }
-            else
+            else if (num1 != -1)
             {
                 this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
             }
