@@ -134,7 +134,18 @@ namespace Web2004
 			{
 				dgd.SelectedIndex = nRowIndex;
 				nID=int.Parse(dgd.SelectedItem.Cells[0].Text);
-			}	
+			}
+			else if(dgd.Items.Count > 0)
+			{
+				dgd.SelectedIndex = dgd.Items.Count - 1;
+				txtItemIndex.Text = dgd.SelectedIndex.ToString();
+				nID=int.Parse(dgd.SelectedItem.Cells[0].Text);
+			}
+			else
+			{
+				dgd.SelectedIndex = -1;
+				txtItemIndex.Text = "0";
+			}
 			rGetDetail(nID);
 			
 			SetEnabled(false);			
@@ -212,7 +223,8 @@ namespace Web2004
 				nReturnValue=myWebTools.InvokeDBMethod("InsertRecord");
 				if (nReturnValue==-1) myUCButtonList.ibtListSaveAndCancel();
 			}					
-			myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
+			if (nReturnValue!=-1)
+				myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
 			
 		}
 
