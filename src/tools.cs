@@ -232,9 +232,11 @@ namespace Web2004
 
                 switch(sSQLType)
                 {
-                    case "varchar" :  sResult = sResult + "\t\t\tdetail." + dt[i].sObjectName + "= myTable.Rows[0][\"" + dt[i].sObjectName + "\"].ToString().Trim();\n"; break;
+                    case "varchar" : case "nvarchar" : case "char" :  sResult = sResult + "\t\t\tdetail." + dt[i].sObjectName + "= myTable.Rows[0][\"" + dt[i].sObjectName + "\"].ToString().Trim();\n"; break;
                     case "int" :  sResult = sResult + "\t\t\tdetail." + dt[i].sObjectName + "= int.Parse(myTable.Rows[0][\"" + dt[i].sObjectName + "\"].ToString().Trim());\n"; break;
-                    case "float" :  sResult = sResult + "\t\t\tdetail." + dt[i].sObjectName + "= Decimal.Parse(myTable.Rows[0][\"" + dt[i].sObjectName + "\"].ToString().Trim());\n"; break;
+                    case "bigint" :  sResult = sResult + "\t\t\tdetail." + dt[i].sObjectName + "= long.Parse(myTable.Rows[0][\"" + dt[i].sObjectName + "\"].ToString().Trim());\n"; break;
+                    case "bit" :  sResult = sResult + "\t\t\tdetail." + dt[i].sObjectName + "= bool.Parse(myTable.Rows[0][\"" + dt[i].sObjectName + "\"].ToString().Trim());\n"; break;
+                    case "float" : case "decimal" : case "numeric" :  sResult = sResult + "\t\t\tdetail." + dt[i].sObjectName + "= Decimal.Parse(myTable.Rows[0][\"" + dt[i].sObjectName + "\"].ToString().Trim());\n"; break;
                     case "datetime" :  sResult = sResult + "\t\t\tdetail." + dt[i].sObjectName + "= DateTime.Parse(myTable.Rows[0][\"" + dt[i].sObjectName + "\"].ToString().Trim());\n"; break;
                     default: continue;
                 }
@@ -350,7 +352,8 @@ namespace Web2004
             sResult = sResult + "\t\t\tstring sTableName = \"" + tableName + "\";\n";
             sResult = sResult + "\t\t\tstring sUserID = \"\";\n";
             sResult = sResult + "\t\t\tstring sKeyFieldValue = \"\";\n";
-            sResult = sResult + "\t\t\ttry {sUserID=detail.sYHID;}catch{}\n";
+            for(int i=0; i <= dt.Length-1; i++)
+                if(dt[i].sObjectName == "sYHID") sResult = sResult + "\t\t\ttry {sUserID=detail.sYHID;}catch{}\n";
             sResult = sResult + "\t\t\t//创建参数\n";
             sResult = sResult + "\t\t\tSqlParameter[] sqlparam = new SqlParameter[" +((int)(dt.Length+1)).ToString()+ "];\n\n";
             sResult = sResult + getRParamReturnValue();
@@ -391,7 +394,7 @@ namespace Web2004
             else if(sType == "binary")
                 return "int";
             else if(sType == "bit")
-                return "boolean";
+                return "bool";
             else if(sType == "char")
                 return "string";
             else if(sType == "datetime")
@@ -411,7 +414,7 @@ namespace Web2004
             else if(sType == "ntext")
                 return "string";
             else if(sType == "numeric")
-                return "numeric";
+                return "decimal";
             else if(sType == "nvarchar")
                 return "string";
             else if(sType == "real")
@@ -431,7 +434,7 @@ namespace Web2004
             else if(sType == "tinyint")
                 return "int";
             else if(sType == "uniqueidentifier")
-                return "uniqueidentifier";
+                return "Guid";
             else if(sType == "varbinary")
                 return "int";
             else if(sType == "varchar")
@@ -492,6 +495,10 @@ namespace Web2004
                 return "0";
             else if(sType == "decimal")
                 return "0.0m";
+            else if(sType == "Guid")
+                return "Guid.Empty";
+            else if((sType == "long" || sType == "bool") && (sDefaultValue == null || sDefaultValue.Trim() == ""))
+                return sType == "long" ? "0" : "false";
             else
                 return sDefaultValue;
         }
