@@ -34,9 +34,9 @@ namespace Web2004
                 return;
 
             lblDetailCaption.Text = "按产品进行材料状况评估   产品编号："
-                                + txtCPBH.Text
+                                + HttpUtility.HtmlEncode(txtCPBH.Text)
                                 + "   模拟生产数量："
-                                + txtSCSL.Text
+                                + HttpUtility.HtmlEncode(txtSCSL.Text)
                                 ;
 
             if (!this.Page.IsPostBack)
