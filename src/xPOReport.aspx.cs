@@ -535,7 +535,7 @@ namespace Web2004
 				sCode = sCode + " and sCGY='" + SqlText(sBuyerCode) + "'";
 			}
 
-			if(this.txtPoNO.Text.Trim().Length > 0)
+			if(this.chkPoNO.Checked && this.txtPoNO.Text.Trim().Length > 0)
 			{
 				sCode = sCode + " and sCGDH='" + SqlText(this.txtPoNO.Text) + "'";
 			}
@@ -730,8 +730,22 @@ namespace Web2004
 
 		private void btnCX_Click(object sender, System.EventArgs e)
 		{
+			int nSCSL = 0;
+			try
+			{
+				nSCSL = int.Parse(this.txtSCSL.Text);
+			}
+			catch
+			{
+				string sQty;
+				sQty = "<script language= javascript>alert('Invalid Qty：" + JsText(this.txtSCSL.Text) + "');</script>";
+				this.Response.Write(sQty);
+
+				return;
+			}
+
 			MainProc myProc = new MainProc();
-			myProc.OpenCPYLXXData(this, this.txtCPBH.Text, int.Parse(this.txtSCSL.Text));
+			myProc.OpenCPYLXXData(this, this.txtCPBH.Text, nSCSL);
 		}
 
 		private void Button1_Click(object sender, System.EventArgs e)
