@@ -128,6 +128,22 @@ namespace Web2004
 		private void myBindDdlCurrency()
 		{
 		}
+		private static string JsText(string s)
+		{
+			System.Text.StringBuilder sb=new System.Text.StringBuilder();
+			foreach(char c in s)
+			{
+				if(char.IsLetterOrDigit(c))
+					sb.Append(c);
+				else
+					sb.Append("\\u").Append(((int)c).ToString("x4"));
+			}
+			return sb.ToString();
+		}
+		private static string UrlPara(string s)
+		{
+			return HttpUtility.UrlEncode(s).Replace("'","%27");
+		}
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e)
 		{
@@ -173,7 +189,7 @@ namespace Web2004
 			}
 			catch
 			{
-				string errorMsg="<script language= javascript>alert('Invalid PageNO："  + txtPageNo.Text  + "');</script>"; 
+				string errorMsg="<script language= javascript>alert('Invalid PageNO："  + JsText(txtPageNo.Text)  + "');</script>"; 
 				Response.Write(errorMsg);
 				return;
 			}
@@ -184,7 +200,7 @@ namespace Web2004
 			}
 			catch
 			{
-				string errorMsg="<script language= javascript>alert('Invalid Lines："  + txtLines.Text   + "');</script>";
+				string errorMsg="<script language= javascript>alert('Invalid Lines："  + JsText(txtLines.Text)   + "');</script>";
 				Response.Write(errorMsg);
 				return;
 			}
@@ -203,7 +219,7 @@ namespace Web2004
 			}
 
 			//弹出报表
-			string sMyPara="?sDateFM="  + TextBox10.Text + "&sDateTO=" + TextBox9.Text.Trim() + "&sCustomerCode=" + TextBox11.Text + "&sSaleOrderCode=" + TextBox12.Text
+			string sMyPara="?sDateFM="  + TextBox10.Text + "&sDateTO=" + TextBox9.Text.Trim() + "&sCustomerCode=" + UrlPara(TextBox11.Text) + "&sSaleOrderCode=" + UrlPara(TextBox12.Text)
 				+ "&nPageNo=" + txtPageNo.Text+ "&nLineNumber=" + txtLines.Text ;
 			string script="<script language='JavaScript'>";
 			script=script + "\twindow.open ('rptSOShipList.aspx" + sMyPara
@@ -220,7 +236,7 @@ namespace Web2004
 			}
 			catch
 			{
-				string errorMsg="<script language= javascript>alert('Invalid PageNO："  + txtPageNo.Text  + "');</script>"; 
+				string errorMsg="<script language= javascript>alert('Invalid PageNO："  + JsText(txtPageNo.Text)  + "');</script>"; 
 				Response.Write(errorMsg);
 				return;
 			}
@@ -231,7 +247,7 @@ namespace Web2004
 			}
 			catch
 			{
-				string errorMsg="<script language= javascript>alert('Invalid Lines："  + txtLines.Text   + "');</script>";
+				string errorMsg="<script language= javascript>alert('Invalid Lines："  + JsText(txtLines.Text)   + "');</script>";
 				Response.Write(errorMsg);
 				return;
 			}
@@ -269,7 +285,7 @@ namespace Web2004
 			}
 			catch
 			{
-				string errorMsg="<script language= javascript>alert('Invalid PageNO："  + txtPageNo.Text  + "');</script>"; 
+				string errorMsg="<script language= javascript>alert('Invalid PageNO："  + JsText(txtPageNo.Text)  + "');</script>"; 
 				Response.Write(errorMsg);
 				return;
 			}
@@ -280,7 +296,7 @@ namespace Web2004
 			}
 			catch
 			{
-				string errorMsg="<script language= javascript>alert('Invalid Lines："  + txtLines.Text   + "');</script>";
+				string errorMsg="<script language= javascript>alert('Invalid Lines："  + JsText(txtLines.Text)   + "');</script>";
 				Response.Write(errorMsg);
 				return;
 			}
@@ -299,8 +315,8 @@ namespace Web2004
 			}
 
 			//弹出报表
-			string sMyPara="?sDateFM="  + TextBox6.Text + "&sDateTO=" + TextBox5.Text.Trim() + "&sProductCode=" + Textbox16.Text
-				+ "&nPageNo=" + txtPageNo.Text+ "&nLineNumber=" + txtLines.Text  + "&sCustomerCode=" + TextBox13.Text.Trim()
+			string sMyPara="?sDateFM="  + TextBox6.Text + "&sDateTO=" + TextBox5.Text.Trim() + "&sProductCode=" + UrlPara(Textbox16.Text)
+				+ "&nPageNo=" + txtPageNo.Text+ "&nLineNumber=" + txtLines.Text  + "&sCustomerCode=" + UrlPara(TextBox13.Text.Trim())
 				+ "&sClass=" + ddlClass.SelectedItem.Value ;
 			string script="<script language='JavaScript'>";
 			script=script + "\twindow.open ('rptDelaySO.aspx" + sMyPara
@@ -317,7 +333,7 @@ namespace Web2004
 			}
 			catch
 			{
-				string errorMsg="<script language= javascript>alert('Invalid PageNO："  + txtPageNo.Text  + "');</script>"; 
+				string errorMsg="<script language= javascript>alert('Invalid PageNO："  + JsText(txtPageNo.Text)  + "');</script>"; 
 				Response.Write(errorMsg);
 				return;
 			}
@@ -328,7 +344,7 @@ namespace Web2004
 			}
 			catch
 			{
-				string errorMsg="<script language= javascript>alert('Invalid Lines："  + txtLines.Text   + "');</script>";
+				string errorMsg="<script language= javascript>alert('Invalid Lines："  + JsText(txtLines.Text)   + "');</script>";
 				Response.Write(errorMsg);
 				return;
 			}
@@ -353,8 +369,8 @@ namespace Web2004
 			string nFGSID=DropDownList1.SelectedItem.Value;
 
 			//弹出报表
-			string sMyPara="?sDeliveryFM="+sDeliveryFM+"&sDeliveryTO="+sDeliveryTO+"&sPartNO="+sPartNO
-				+"&sCustomerCode="+sCustomerCode+"&sCustomerPO="+sCustomerPO+"&nFGSID="+nFGSID
+			string sMyPara="?sDeliveryFM="+sDeliveryFM+"&sDeliveryTO="+sDeliveryTO+"&sPartNO="+UrlPara(sPartNO)
+				+"&sCustomerCode="+UrlPara(sCustomerCode)+"&sCustomerPO="+UrlPara(sCustomerPO)+"&nFGSID="+nFGSID
 				+ "&nPageNo=" + txtPageNo.Text + "&nLineNumber=" + txtLines.Text ;
 			string script="<script language='JavaScript'>";
 			script=script + "\twindow.open ('rptShipmentDetail.aspx" + sMyPara
@@ -527,7 +543,7 @@ namespace Web2004
 
 			//弹出报表
             string sMyPara="?sDateFM="  + dt1  + "&sDateTO=" + dt2 
-							+ "&sCustomerCode=" + htbh +"&nTypeID=" +rbtnlstType.SelectedIndex.ToString()
+							+ "&sCustomerCode=" + UrlPara(htbh) +"&nTypeID=" +rbtnlstType.SelectedIndex.ToString()
 						;
 			string script="<script language='JavaScript'>";
 			script=script + "\twindow.open ('rptGetSaleAmountByGoodCustType.aspx" + sMyPara
@@ -539,7 +555,7 @@ namespace Web2004
 		private void Imagebutton13_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
             //Para
-            string sKHBH=this.Textbox1.Text;
+            string sKHBH=UrlPara(this.Textbox1.Text);
             string sFGSID=this.SalesUnitDropDown.SelectedItem.Value.Trim();
             string dt1="";
             string dt2="";
@@ -589,7 +605,7 @@ namespace Web2004
 
 			//弹出报表
             string sMyPara="?sDateFM="  + dt1  + "&sDateTO=" + dt2 
-							+ "&sCustomerCode=" + htbh +"&nTypeID=" +rbtnlstType.SelectedIndex.ToString()
+							+ "&sCustomerCode=" + UrlPara(htbh) +"&nTypeID=" +rbtnlstType.SelectedIndex.ToString()
 							+"&nDC=1"
 						;
 			string script="<script language='JavaScript'>";
@@ -601,7 +617,7 @@ namespace Web2004
 		private void Imagebutton11_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			//Para
-			string sKHBH=this.Textbox14.Text;
+			string sKHBH=UrlPara(this.Textbox14.Text);
 			string dt1="";
 			string dt2="";
 			//验证日期参数
@@ -644,10 +660,10 @@ namespace Web2004
 		
 			//生成查询参数
 			string sqlMyQuery="?sDateFM=" + txtDateFM.Text + "&sDateTO=" + txtDateTO.Text.Trim() 
-				+ "&sFCPO=" + Textbox19.Text;
+				+ "&sFCPO=" + UrlPara(Textbox19.Text);
 			sqlMyQuery =sqlMyQuery 
-				+ "&sCustomerCode=" + txtCustomerCode.Text.Trim() 
-				+ "&sPartNo=" + Textbox20.Text.Trim()
+				+ "&sCustomerCode=" + UrlPara(txtCustomerCode.Text.Trim()) 
+				+ "&sPartNo=" + UrlPara(Textbox20.Text.Trim())
 				+ "&nZT="+RadioButtonList1.SelectedIndex.ToString();
 			string script="<script language='JavaScript'>";
 			script=script + "\twindow.open ('rptForecastSOInfo.aspx" + sqlMyQuery
@@ -672,8 +688,8 @@ namespace Web2004
 
 
 			//弹出报表
-			string sMyPara="?sDateFM="  + TextBox10.Text + "&sDateTO=" + TextBox9.Text.Trim() + "&sCustomerCode=" + TextBox11.Text + "&sSaleOrderCode=" + TextBox12.Text
-				+ "&nPageNo=" + txtPageNo.Text+ "&nLineNumber=" + txtLines.Text ;
+			string sMyPara="?sDateFM="  + TextBox10.Text + "&sDateTO=" + TextBox9.Text.Trim() + "&sCustomerCode=" + UrlPara(TextBox11.Text) + "&sSaleOrderCode=" + UrlPara(TextBox12.Text)
+				+ "&nPageNo=" + UrlPara(txtPageNo.Text)+ "&nLineNumber=" + UrlPara(txtLines.Text) ;
 			string script="<script language='JavaScript'>";
 			script=script + "\twindow.open ('rptsmXSDDJEBB.aspx" + sMyPara
 				+ "', 'report') </script>";
