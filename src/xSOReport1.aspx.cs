@@ -154,7 +154,7 @@ namespace Web2004
                 return;
             }
 
-            string sParam = "?sDateFM=" + sStart + "&sDateTO=" + sEnd + "&sCustomerCode=" + sCustomerCode + "&nTypeID=1";
+            string sParam = "?sDateFM=" + sStart + "&sDateTO=" + sEnd + "&sCustomerCode=" + Server.UrlEncode(sCustomerCode).Replace("'", "%27") + "&nTypeID=1";
 
             string strScript = "<script language='JavaScript'>";
             strScript = strScript + "\twindow.open ('../Report/rptGetSaleAmountByGoodCustType.aspx" + sParam + "', 'report') </script>";
