@@ -178,6 +178,8 @@ namespace Web2004
 				// Cell 0 of each grid row must hold the integer nBLDID.
 				nID=int.Parse(ItemGrid.SelectedItem.Cells[0].Text);
 			}
+			else
+				ItemGrid.SelectedIndex=-1;
 			rGetDetail(nID);
 			SetEnabled(false);			
 		}
@@ -244,7 +246,7 @@ namespace Web2004
 		
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (ItemGrid.Items.Count==0) return;
+			if (ItemGrid.Items.Count==0 || ItemGrid.SelectedItem==null) return;
 			int nID=int.Parse(ItemGrid.SelectedItem.Cells[0].Text);
 			DataDictionaryDB myDataDictionaryDB =new DataDictionaryDB();
 			// Writes the log first, while the record still exists to be logged.

@@ -134,6 +134,8 @@ namespace Web2004
                 int iID = int.Parse(ResultGrid.SelectedItem.Cells[0].Text);
                 rGetDetail(iID);
             }
+            else
+                ResultGrid.SelectedIndex=-1;
 
 	    
             SetEnabled(false);
@@ -162,7 +164,7 @@ namespace Web2004
 
         private void ibtDelete_Click(object sender, System.EventArgs e)
         {
-            if(ResultGrid.Items.Count==0)
+            if(ResultGrid.Items.Count==0 || ResultGrid.SelectedItem==null)
                 return;
             int id=int.Parse(ResultGrid.SelectedItem.Cells[0].Text);
             new DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),
@@ -212,7 +214,8 @@ namespace Web2004
                     myUCButtonList.ibtListSaveAndCancel();
                 }
             }
-            myDataGridBind(int.Parse(txtPageIndex.Text), int.Parse(txtItemIndex.Text));		
+            if (i != -1)
+                myDataGridBind(int.Parse(txtPageIndex.Text), int.Parse(txtItemIndex.Text));		
         }
 
         private void ibtCancel_Click(object sender, System.EventArgs e)

@@ -115,6 +115,8 @@ namespace Web2004
 				dgd.SelectedIndex = nRowIndex;
 				nID =Int32.Parse(dgd.SelectedItem.Cells[0].Text);
 			}
+			else
+				dgd.SelectedIndex=-1;
 			rGetDetail(nID); //解绑定DETAIL的内容
 			SetEnabled(false);
 		}
@@ -159,7 +161,7 @@ namespace Web2004
 		/// <param name="e"></param>
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (dgd.Items.Count==0) return;
+			if (dgd.Items.Count==0 || dgd.SelectedItem==null) return;
 			int nID = Int32.Parse(dgd.SelectedItem.Cells[0].Text);
 			DataDictionaryDB dbTools = new DataDictionaryDB();
 			dbTools.WriteLog(Session["nUserID"].ToString(),txtTableName.Text,nID.ToString(),"删除前的值");
@@ -217,7 +219,8 @@ namespace Web2004
 				iResult=TheTools.InvokeDBMethod("InsertRecord");
 				if (iResult==-1) myUCButtonList.ibtListSaveAndCancel();
 			}
-			myDataGridBind(Int32.Parse(txtPageIndex.Text),Int32.Parse(txtItemIndex.Text));
+			if (iResult != -1)
+				myDataGridBind(Int32.Parse(txtPageIndex.Text),Int32.Parse(txtItemIndex.Text));
 
 		}
 

@@ -159,6 +159,8 @@ namespace Web2004
 				dgd.SelectedIndex=nRowIndex;
 				nID = int.Parse(dgd.SelectedItem.Cells[0].Text);
 			}
+			else
+				dgd.SelectedIndex=-1;
 			
 			this.rGetDetail(nID);
 			this.SetEnabled(false);
@@ -185,7 +187,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (dgd.Items.Count == 0) return;
+			if (dgd.Items.Count == 0 || dgd.SelectedItem == null) return;
 			int nID = int.Parse(dgd.SelectedItem.Cells[0].Text);
             new DataAccess.DB.DataDictionaryDB().WriteLog(Session["nUserID"].ToString(), this.txtTableName.Text, nID.ToString(), "删除前的值");
 			new WebTools(this.txtTableName.Text,this).InvokeDBDelete(nID);
@@ -260,6 +262,7 @@ namespace Web2004
 
 		private void btnDelete_Click(object sender, System.EventArgs e)
 		{
+			if (dgd.Items.Count == 0 || dgd.SelectedItem == null) return;
 			int nID = int.Parse(dgd.SelectedItem.Cells[0].Text);
 			new DataAccess.DB.smSHD01DB().DeleteRecord(nID);
 

@@ -211,9 +211,10 @@ namespace Web2004
 					}
 
 				}
-				catch
+				catch (Exception ee)
 				{
-
+					Response.Write("<script language= javascript>alert('操作数据库错误：" + ee.Message.ToString() + "');</script>");
+					break;
 				}
 
 			}

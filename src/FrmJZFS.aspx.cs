@@ -110,6 +110,8 @@ namespace Web2004 {
 				dgd.SelectedIndex = nRowIndex;
 				nID = int.Parse(dgd.SelectedItem.Cells[0].Text);
 			}
+			else
+				dgd.SelectedIndex=-1;
 			
 			rGetDetail(nID);
 			SetEnabled(false);
@@ -135,7 +137,7 @@ namespace Web2004 {
 		}
 
 		private void ibtDelete_Click(object sender, System.EventArgs e) {
-			if (dgd.Items.Count == 0) return;
+			if (dgd.Items.Count == 0 || dgd.SelectedItem == null) return;
 			int nid=int.Parse(dgd.SelectedItem.Cells[0].Text);
 
 			new DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),txtTableName.Text,nid.ToString(),"删除前的值");
@@ -186,7 +188,8 @@ namespace Web2004 {
 					myUCButtonList.ibtListSaveAndCancel();
 			}
 
-			myDataGridBind(int.Parse(txtPageIndex.Text), int.Parse(txtItemIndex.Text));
+			if (RetVal != -1)
+				myDataGridBind(int.Parse(txtPageIndex.Text), int.Parse(txtItemIndex.Text));
 		}
 
 		private void ibtCancel_Click(object sender, System.EventArgs e) {

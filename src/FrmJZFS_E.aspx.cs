@@ -116,6 +116,8 @@ namespace Web2004
 				id = int.Parse(MasterGrid.SelectedItem.Cells[0].Text);
 
 			}
+			else
+				MasterGrid.SelectedIndex=-1;
 			rGetDetail(id);
 			nFKFSID.Visible=true;
 			sFKBZ.Visible=true;
@@ -151,7 +153,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (MasterGrid.Items.Count == 0) return;
+			if (MasterGrid.Items.Count == 0 || MasterGrid.SelectedItem == null) return;
 			int nid=int.Parse(MasterGrid.SelectedItem.Cells[0].Text);
 			new DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),txtTableName.Text,nid.ToString(),"删除前的值");
 
@@ -206,7 +208,8 @@ namespace Web2004
 					myUCButtonList.ibtListSaveAndCancel();
 			}
 
-			myDataGridBind(int.Parse(txtPageIndex.Text), int.Parse(txtItemIndex.Text));
+			if (RetVal != -1)
+				myDataGridBind(int.Parse(txtPageIndex.Text), int.Parse(txtItemIndex.Text));
 		}
 
 		private void ibtCancel_Click(object sender, System.EventArgs e)
@@ -245,6 +248,7 @@ namespace Web2004
 		{
 			this.sFKDXBH.Text=sResult;
 			DataAccess.Stru.acGYSDADetail info=new SupplierArchiveDB().GetacGYSDAInfoBysGYSBH(sResult);
+			this.sFKDXMC.Text =info.sGYSJC;
 			if (info.sSKBZ.Trim().Length > 0)
 			{
 				try

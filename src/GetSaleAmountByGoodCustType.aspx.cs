@@ -92,12 +92,12 @@ namespace Web2004
 				{
 					if(nTypeID == 0)
 					{
-						lblCustomerName.Text ="(预计销售金额表)客户名称： " + dtm.Rows[i]["sKHJC"].ToString().Trim()+
+						lblCustomerName.Text ="(预计销售金额表)客户名称： " + Server.HtmlEncode(dtm.Rows[i]["sKHJC"].ToString().Trim())+
 							"<br>纳期:从" + Server.HtmlEncode(sDateFM) + "  至:" + Server.HtmlEncode(sDateTO) ;
 					}
 					if(nTypeID == 1)
 					{
-						lblCustomerName.Text ="(销售金额表)客户名称： " + dtm.Rows[i]["sKHJC"].ToString().Trim()+
+						lblCustomerName.Text ="(销售金额表)客户名称： " + Server.HtmlEncode(dtm.Rows[i]["sKHJC"].ToString().Trim())+
 							"<br>送货日期:从" + Server.HtmlEncode(sDateFM) + "  至:" + Server.HtmlEncode(sDateTO) ;
 					}
 					so = dtm.Rows[i]["sNBDDBH"].ToString().Trim();
@@ -113,7 +113,7 @@ namespace Web2004
 					// The narrow empty cell is a spacer between the two currencies.
 					sd = sd +
 						"\t\t\t\t<TR>" +
-						"\t\t\t\t\t<TD align=\"middle\">" + so + "</TD>" +
+						"\t\t\t\t\t<TD align=\"middle\">" + Server.HtmlEncode(so) + "</TD>" +
 						"\t\t\t\t\t<TD align=\"middle\">$" + hkText +"</TD>" +
 						"\t\t\t\t\t<TD   width=\"10\">&nbsp;</TD>" +
 						"\t\t\t\t\t<TD align=\"middle\">￥" + jpText +"</TD>" +

@@ -55,6 +55,8 @@ namespace Web2004
 					int nLineNumber =12;
 					if((object)Request.Params["nLineNumber"]!=null)
 					nLineNumber = int.Parse(Request.Params["nLineNumber"].ToString());
+					if(nLineNumber<1)
+					nLineNumber =12;
 
                     str = " select     PinPai =sZZCS , sYLBH MaterialCode ,sYLJC MaterialName ,dlBLSL Qty , sBLDW Unit,sSFHB  from v_prBLD01    where sBLDBH= '"+ sBLDBH.ToString() +"' order by  sYLBH " ;
 					dt = new PublicAccess().PublicSearchDataTable (str);

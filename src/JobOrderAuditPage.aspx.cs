@@ -170,12 +170,11 @@ namespace Web2004
 				else
 					txtMasterCode.Text=JobOrderGrid.SelectedItem.Cells[0].Text;
 
+			myddlBind(int.Parse(txtMasterCode.Text));
 			myDataGridBindTLD(0,0,int.Parse(txtMasterCode.Text));
 			this.btnCheck.Enabled=this.rblStatus.SelectedIndex==0;
 			this.btnCancel.Enabled=this.rblStatus.SelectedIndex==1;
 			this.btnPrintTLD.Enabled=this.rblStatus.SelectedIndex==1;
-
-			myddlBind(int.Parse(txtMasterCode.Text));
 
 		}
 

@@ -158,6 +158,8 @@ namespace Web2004
                 RecordGrid.SelectedIndex = nRowIndex;
                 nID = Int32.Parse(RecordGrid.SelectedItem.Cells[0].Text);
             }
+            else
+                RecordGrid.SelectedIndex=-1;
 
             rGetDetail(nID);
             SetEnabled(false);
@@ -212,7 +214,7 @@ namespace Web2004
 
         private void ibtDelete_Click(object sender, System.EventArgs e)
         {
-            if (RecordGrid.Items.Count == 0) return;	//如果列表文件为空，则退出
+            if (RecordGrid.Items.Count == 0 || RecordGrid.SelectedItem == null) return;	//如果列表文件为空，则退出
 
             int nID = Convert.ToInt32(RecordGrid.SelectedItem.Cells[0].Text);
 

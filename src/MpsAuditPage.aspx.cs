@@ -193,7 +193,11 @@ namespace Web2004
 						}
 					}
 				}
-				catch{}
+				catch(Exception ee)
+				{
+					Response.Write("<script language= javascript>alert('操作数据库错误：" + ee.Message.ToString() + "');</script>");
+					break;
+				}
 			}
 			// 绑定dataGrid和明细值
 			this.myDataGridBind(this.ResultGrid.CurrentPageIndex,0);

@@ -277,7 +277,11 @@ namespace Web2004
 						new PublicAccess().SQLExecute(sSQL);					
 					}
 				}
-				catch {}
+				catch (Exception ee)
+				{
+					Response.Write("<script language= javascript>alert('操作数据库错误：" + ee.Message.ToString() + "');</script>");
+					break;
+				}
 			}
 			myDataGridBind(ResultGrid.CurrentPageIndex, ResultGrid.SelectedIndex);
 		}

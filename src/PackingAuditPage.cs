@@ -172,6 +172,7 @@ namespace Web2004
 			string sEmployeeName =Session["sUserName"].ToString() ;
 			string sDate = DateTime.Today.ToString("d");
 			int nStockBARPre =0;
+			bool bFailed = false;
 			CheckBox ckSelect =null;
 
 			Control	myControl;
@@ -192,9 +193,12 @@ namespace Web2004
 				}
 				catch
 				{
+					bFailed = true;
 				}
 			}
 			myDataGridBind(0,0);
+			if (bFailed)
+				this.RegisterStartupScript("AuditFailed", "<script>alert('" + (int.Parse(System.Configuration.ConfigurationSettings.AppSettings["LangaueVer"].ToString()) == 2 ? "Operation failed." : "操作失败。") + "');</script>");
 		}
 
 	}

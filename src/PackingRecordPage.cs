@@ -114,6 +114,8 @@ namespace Web2004
 				RecordGrid.SelectedIndex = nRowIndex;
 				nCurrenId =int.Parse(RecordGrid.SelectedItem.Cells[0].Text) ;
 			}
+			else
+				RecordGrid.SelectedIndex=-1;
 
 			//主表
 			rGetDetail(nCurrenId);
@@ -148,7 +150,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (RecordGrid.Items.Count ==0)
+			if (RecordGrid.Items.Count ==0 || RecordGrid.SelectedItem ==null)
 			{
 				return;
 			}
@@ -201,7 +203,8 @@ namespace Web2004
 				if (nRes ==-1)
 					myUCButtonList.ibtListSaveAndCancel();
 			}
-			myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
+			if (nRes !=-1)
+				myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
 		}
 
 		private void ibtCancel_Click(object sender, System.EventArgs e)

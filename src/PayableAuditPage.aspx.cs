@@ -173,6 +173,7 @@ public class PayableAuditPage : PageBase
     private void btnUnAudit_Click(object sender, EventArgs e)
     {
         int nYFZKID = 0;
+        bool bFailed = false;
         string sqlUnAudit = "";
         System.Web.UI.WebControls.CheckBox chkSelect = null;
         for (int i = 0; i < dgd.Items.Count; i++)
@@ -189,10 +190,12 @@ public class PayableAuditPage : PageBase
             }
             catch
             {
-
+                bFailed = true;
             }
         }
         this.myDataGridBind(0, 0);
+        if (bFailed)
+            this.RegisterStartupScript("UnAuditFailed", "<script>alert('" + (int.Parse(ConfigurationSettings.AppSettings["LangaueVer"].ToString()) == 2 ? "Operation failed." : "操作失败。") + "');</script>");
     }
     private void rblStatus_SelectedIndexChanged(object sender, EventArgs e)
     {
@@ -201,6 +204,7 @@ public class PayableAuditPage : PageBase
     private void btnAudit_Click(object sender, EventArgs e)
     {
         int nYFZKID = 0;
+        bool bFailed = false;
         string sqlAudit = "";
         System.Web.UI.WebControls.CheckBox chkSelect = null;
         for (int i = 0; i < dgd.Items.Count; i++)
@@ -217,10 +221,12 @@ public class PayableAuditPage : PageBase
             }
             catch
             {
-
+                bFailed = true;
             }
         }
         this.myDataGridBind(0, 0);
+        if (bFailed)
+            this.RegisterStartupScript("AuditFailed", "<script>alert('" + (int.Parse(ConfigurationSettings.AppSettings["LangaueVer"].ToString()) == 2 ? "Operation failed." : "操作失败。") + "');</script>");
     }
     private void ckbSelectAll_CheckedChanged(object sender, EventArgs e)
     {

@@ -183,6 +183,8 @@ namespace Web2004
 				PayableGrid.SelectedIndex=nRowIndex;
 				nID=int.Parse(PayableGrid.SelectedItem.Cells[0].Text);
 			}
+			else
+				PayableGrid.SelectedIndex=-1;
             #endregion 
 
             //绑定明细
@@ -223,7 +225,7 @@ namespace Web2004
 		#region 删除
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if(PayableGrid.Items.Count == 0)  return;
+			if(PayableGrid.Items.Count == 0 || PayableGrid.SelectedItem == null)  return;
 			int nID=int.Parse(PayableGrid.SelectedItem.Cells[0].Text);
 			new DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),txtTableName.Text,nID.ToString(),"删除前的值");
 			new WebTools(txtTableName.Text,this).InvokeDBDelete(nID);
@@ -293,7 +295,8 @@ namespace Web2004
 
 			}
 			
-			myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
+			if (nReturnCode!=-1)
+				myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
 		}
 
 		#endregion 
@@ -334,6 +337,7 @@ namespace Web2004
 			SupplierArchiveDB udDB=new SupplierArchiveDB();
 			
 			udDetail=udDB.GetacGYSDAInfoBysGYSBH(sResult);
+			sFKDXMC.Text = udDetail.sGYSJC;
 			if (udDetail.sSKBZ.Trim().Length>0)
 			{
 				try

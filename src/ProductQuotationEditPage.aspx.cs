@@ -156,6 +156,8 @@ namespace Web2004
 				ResultGrid.SelectedIndex =nRowIndex ;
 				nKeyValue=int.Parse(ResultGrid.SelectedItem.Cells[0].Text );
 			}
+			else
+				ResultGrid.SelectedIndex=-1;
 			
 			rGetDetail(nKeyValue);
 			SetEnabled(false);
@@ -196,7 +198,7 @@ namespace Web2004
 		
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if(ResultGrid.Items.Count==0)return;
+			if(ResultGrid.Items.Count==0 || ResultGrid.SelectedItem==null)return;
 			int nKeyValue=int.Parse(ResultGrid.SelectedItem.Cells[0].Text );
 			//查询删除的记录
 			DataDictionaryDB DataD =new DataDictionaryDB();

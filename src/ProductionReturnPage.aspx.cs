@@ -124,6 +124,8 @@ namespace Web2004
 				MasterGrid.SelectedIndex=nRowIndex;
 				nID=int.Parse(MasterGrid.SelectedItem.Cells[0].Text);
 			}
+			else
+				MasterGrid.SelectedIndex=-1;
 			rGetDetail(nID);
 			this.SetEnabled(false);
 		}
@@ -160,7 +162,7 @@ namespace Web2004
 		}
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if(MasterGrid.Items.Count == 0 ) return;
+			if(MasterGrid.Items.Count == 0 || MasterGrid.SelectedItem == null ) return;
 			int nID=int.Parse(MasterGrid.SelectedItem.Cells[0].Text);
 			//=========Delete到日志======================
 			new DataAccess.DB.DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),this.txtTableName.Text,nID.ToString(),"删除前的值");

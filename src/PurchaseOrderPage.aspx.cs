@@ -182,6 +182,8 @@ namespace Web2004
 				nID = int.Parse(dgd.SelectedItem.Cells[0].Text);
 	
 			}
+			else
+				dgd.SelectedIndex=-1;
 			
 			rGetDetail(nID);
 
@@ -277,7 +279,7 @@ namespace Web2004
 		/// <param name="e"></param>
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if(dgd.Items.Count == 0 ) return ;
+			if(dgd.Items.Count == 0 || dgd.SelectedItem == null ) return ;
 			
 			int nID = int.Parse(dgd.SelectedItem.Cells[0].Text);
 			

@@ -146,6 +146,8 @@ namespace Web2004
 				ResultGrid.SelectedIndex=nRowIndex;
 				nID=int.Parse(ResultGrid.SelectedItem.Cells[0].Text);
 			}
+			else
+				ResultGrid.SelectedIndex=-1;
 			rGetDetail(nID);
 			SetEnabled(false);				
 		}  
@@ -176,7 +178,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if(ResultGrid.Items.Count==0) return;
+			if(ResultGrid.Items.Count==0 || ResultGrid.SelectedItem==null) return;
 			int nID =int.Parse(ResultGrid.SelectedItem.Cells[0].Text);
 			new DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),txtTableName.Text,nID.ToString(),"删除前的值");
 			WebTools l_WebTools= new WebTools(txtTableName.Text,this);
@@ -238,7 +240,8 @@ namespace Web2004
 				nValue=new WebTools(txtTableName.Text,this).InvokeDBMethod("InsertRecord");
 				if(nValue==(-1)) myUCButtonList.ibtListSaveAndCancel();
 			}
-			myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
+			if(nValue!=(-1))
+				myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
 		}
 
 		private void ibtCancel_Click(object sender, System.EventArgs e)
@@ -272,6 +275,7 @@ namespace Web2004
         {
             sSKDXBH.Text = sResult;
             acKHDADetail myacKHDADetail = new DataAccess.DB.CustomerDataAccess().GetacKHDAInfoBysKHBH(sSKDXBH.Text);
+            sSKDXMC.Text = myacKHDADetail.sKHJC;
             if (myacKHDADetail.sSKBZ.Trim().Length > 0)
             {
                 try

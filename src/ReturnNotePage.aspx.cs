@@ -142,6 +142,8 @@ namespace Web2004
 				ItemGrid.SelectedIndex=nRowIndex;
 				nID= int.Parse(ItemGrid.SelectedItem.Cells[0].Text);
 			}
+			else
+				this.ItemGrid.SelectedIndex=-1;
 			
 			rGetDetail(nID);
 			
@@ -207,7 +209,7 @@ namespace Web2004
 		/// <param name="e">触发事件</param>
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (ItemGrid.Items.Count == 0)
+			if (ItemGrid.Items.Count == 0 || ItemGrid.SelectedItem == null)
 				return;
 			int nID = int.Parse (this.ItemGrid.SelectedItem.Cells[0].Text);
 			new DataDictionaryDB ().WriteLog (Session ["nUserID"].ToString(), this.txtTableName.Text, nID.ToString(), "删除前的值" );

@@ -321,8 +321,12 @@ namespace Web2004
 		                this.DeliveryNoTextBox.Text = smshdD.sSHDBH;
 	                }
                 }
-                catch
-                {}
+                catch (Exception ee)
+                {
+	                string myScript ="<script language= javascript>alert('"+"操作数据库错误："+ee.Message.ToString()+"');</script>";
+	                Response.Write(myScript);
+	                break;
+                }
             }
             
 

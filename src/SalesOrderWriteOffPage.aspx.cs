@@ -209,8 +209,8 @@ namespace Web2004
   }
   /// <summary>
   /// Sets the status of each checked order to 23. Each row is its own statement. A row whose id
-  /// does not parse or whose update fails is skipped without notice, and the remaining rows are
-  /// still processed.
+  /// does not parse or whose update fails stops the loop with a message; the rows before it stay
+  /// updated.
   /// </summary>
   private void btnHX_Click(object sender, System.EventArgs e)
   {   
@@ -229,8 +229,10 @@ namespace Web2004
       mySQL =" update smXSDD01 set nDDZT = 23 where  nXSDDID=" + nNumber.ToString();
       new DataAccess.DB.PublicAccess().SQLExecute(mySQL);
      }
-    }catch
+    }catch(Exception ee)
     {
+     Response.Write("<script language= javascript>alert('操作数据库错误：" + ee.Message.ToString() + "');</script>");
+     break;
     }
    }     
    // Rebinds on the current page and row, so rows whose new status no longer matches the status
@@ -258,8 +260,10 @@ namespace Web2004
       mySQL =" update smXSDD01 set nDDZT = 3 where  nXSDDID=" + nNumber.ToString();
       new DataAccess.DB.PublicAccess().SQLExecute(mySQL);
      }
-    }catch
+    }catch(Exception ee)
     {
+     Response.Write("<script language= javascript>alert('操作数据库错误：" + ee.Message.ToString() + "');</script>");
+     break;
     }
    }     
    myDataGridBind(OrderGrid.CurrentPageIndex,OrderGrid.SelectedIndex);

@@ -92,6 +92,8 @@ namespace Web2004
         dgd.SelectedIndex = nRowIndex;
         nID = int.Parse(dgd.SelectedItem.Cells[0].Text);
       }
+      else
+        dgd.SelectedIndex = -1;
       rGetDetail(nID);
       SetEnabled(false);
     }
@@ -117,7 +119,7 @@ namespace Web2004
 
     private void ibtDelete_Click(object sender, System.EventArgs e)
     {
-      if (dgd.Items.Count == 0)
+      if (dgd.Items.Count == 0 || dgd.SelectedItem == null)
         return;
       int nRet;
       nRet = int.Parse(dgd.SelectedItem.Cells[0].Text);
@@ -173,7 +175,8 @@ namespace Web2004
         if (nRet == -1)
           myUCButtonList.ibtListSaveAndCancel();
       }
-      myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
+      if (nRet != -1)
+        myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
     }
 
     private void ibtCancel_Click(object sender, System.EventArgs e)

@@ -199,7 +199,7 @@ namespace Web2004
 			PublicAccess da = new PublicAccess();
 			DataTable dt = da.PublicSearchDataTable(sql);
 			dgd.DataSource = dt;
-			if (dgd.PageCount > nPageIndex) dgd.CurrentPageIndex = nPageIndex;
+			if ((dt.Rows.Count+dgd.PageSize-1)/dgd.PageSize > nPageIndex) dgd.CurrentPageIndex = nPageIndex;
 			else dgd.CurrentPageIndex = 0;
 			dgd.DataBind();
 

@@ -111,6 +111,8 @@ namespace Web2004
     // The first grid cell must hold the integer record id.
     nID =int.Parse(MasterGrid.SelectedItem.Cells[0].Text);
    }
+   else
+    MasterGrid.SelectedIndex =-1;
    rGetDetail(nID);
    // Every rebind leaves the detail panel read-only.
    SetEnabled(false);
@@ -135,7 +137,7 @@ namespace Web2004
 
   private void ibtDelete_Click(object sender, System.EventArgs e)
   {
-   if (MasterGrid.Items.Count ==0)
+   if (MasterGrid.Items.Count ==0 || MasterGrid.SelectedItem ==null)
     return; //--------------------------->
 
     int nID =int.Parse(MasterGrid.SelectedItem.Cells[0].Text);
@@ -193,7 +195,8 @@ namespace Web2004
     if (nRet==-1)
      myUCButtonList.ibtListSaveAndCancel();
    }
-   myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
+   if (nRet!=-1)
+    myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
   }
 
   private void ibtCancel_Click(object sender, System.EventArgs e)

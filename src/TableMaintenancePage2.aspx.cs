@@ -102,6 +102,8 @@ namespace Web2004
 				 nID=int.Parse(this.dgd.SelectedItem.Cells[0].Text);
 
 			}
+			else
+				this.dgd.SelectedIndex=-1;
 			rGetDetail(nID);
 
 			this.SetEnabled(false);
@@ -132,7 +134,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (this.dgd.Items.Count==0) return;
+			if (this.dgd.Items.Count==0 || this.dgd.SelectedItem==null) return;
 			int nID=int.Parse(this.dgd.SelectedItem.Cells[0].Text);
 			new DataAccess.DB.DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),this.txtTableName.Text,nID.ToString(),"删除前的值");
 			//删除管理表的信息，
@@ -186,6 +188,8 @@ namespace Web2004
 				string strScript="<script language= javascript>alert('供应商编号或物料编号不正确!');</script>";
 				this.Response.Write(strScript);	;
 			}
+			else if(MoveState==-1)
+				myUCButtonList.ibtListSaveAndCancel();
 			else
 			{
 				this.myDataGridBind(int.Parse(this.txtPageIndex.Text),int.Parse(this.txtItemIndex.Text));

@@ -147,7 +147,10 @@ private void Page_Load(object sender, System.EventArgs e) {
                 stSHDCCDB stSHDCCDB = new stSHDCCDB();            
                 stSHDCCDB.InsertRecord(stSHDCCDetail);
             } 
-        } catch {
+        } catch (Exception ep) {
+            string msg = "<script language= javascript>alert('操作数据库错误：" + ep.Message.ToString() + "');</script>";
+            Response.Write(msg);
+            break;
         }
 
     }

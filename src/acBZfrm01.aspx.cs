@@ -101,6 +101,8 @@ namespace Web2004
 				dgd.SelectedIndex =nRowIndex;
 				nID=int.Parse(dgd.SelectedItem.Cells[0].Text );
 			}
+			else
+				dgd.SelectedIndex=-1;
 			rGetDetail(nID);
 			SetEnabled(false);
 		}
@@ -128,7 +130,7 @@ namespace Web2004
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
 	
-			if(dgd.Items.Count==0)return;
+			if(dgd.Items.Count==0 || dgd.SelectedItem==null)return;
 			int nID=int.Parse(dgd.SelectedItem.Cells[0].Text );
 			new DataDictionaryDB().WriteLog(Session["nUserID"].ToString() ,txtTableName.Text ,nID.ToString ()
 				,"删除前的值");
@@ -181,7 +183,8 @@ namespace Web2004
 				if(ID==-1)
 					myUCButtonList.ibtListSaveAndCancel();
 			}
-			myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
+			if(ID!=-1)
+				myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
 		}
 		//取消
 		private void ibtCancel_Click(object sender, System.EventArgs e)

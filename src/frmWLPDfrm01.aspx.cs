@@ -232,7 +232,7 @@ namespace Web2004
 
 			//设定自动刷新页
 			dgd.DataSource = dt;
-			if(dgd.PageCount > nPageIndex)
+			if((dt.Rows.Count+dgd.PageSize-1)/dgd.PageSize > nPageIndex)
 				dgd.CurrentPageIndex = nPageIndex;
 			else
 				dgd.CurrentPageIndex = 0;			

@@ -154,10 +154,9 @@ namespace Web2004
 					txtMasterCode.Text = "0";
 				else
 					txtMasterCode.Text = MasterGrid.SelectedItem.Cells[0].Text ;
+			myddlBind(int.Parse(txtMasterCode.Text));
 			myDataGridBindTLD(0,0,int.Parse(txtMasterCode.Text));
 			btnPrintTLD.Enabled = (rblStatus.SelectedIndex == 1);
-
-			myddlBind(int.Parse(txtMasterCode.Text));
 
 		}
 		private void myddlBind(int nGZDID)

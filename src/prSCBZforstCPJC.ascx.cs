@@ -168,7 +168,12 @@ namespace Web2004
 						new stCPJCDB().InsertRecord(sInfo);
 					}
 				}
-				catch{}
+				catch(Exception procE)
+				{
+					string scriptString = "<script language= javascript>alert('操作数据库错误：" + procE.Message.ToString() + "');</script>";
+					Response.Write(scriptString);
+					break;
+				}
 			}
 			myDataGridBind(BatchItemGrid.CurrentPageIndex, BatchItemGrid.SelectedIndex);
 

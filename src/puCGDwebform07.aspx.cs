@@ -407,8 +407,12 @@ namespace Web2004
 							}
 						}
 				}
-				catch
-				{}
+				catch(Exception err)
+				{
+					string sMessage="<script language= javascript>alert('操作数据库错误："+ err.Message.ToString()+"');</script>";
+					Response.Write (sMessage);
+					break;
+				}
 			}		
 			myDataGridBind(dgd.CurrentPageIndex,dgd.SelectedIndex);		
 

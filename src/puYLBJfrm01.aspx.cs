@@ -156,6 +156,8 @@
                 dgd.SelectedIndex=nRowIndex;
                 myKeyValue=int.Parse(dgd.SelectedItem.Cells[0].Text);
             }
+            else
+                dgd.SelectedIndex=-1;
             rGetDetail(myKeyValue);
             SetEnabled(false);
         }
@@ -193,7 +195,7 @@
         }
         private void ibtDelete_Click(object sender, EventArgs e)
         {
-            if (dgd.Items.Count==0) return;
+            if (dgd.Items.Count==0 || dgd.SelectedItem==null) return;
             int myKeyValue=int.Parse( dgd.SelectedItem.Cells[0].Text);
             DataDictionaryDB mydb=new DataDictionaryDB();
             mydb.WriteLog(Session["nUserID"].ToString(),txtTableName.Text,myKeyValue.ToString(),"删除前的值");
@@ -249,7 +251,8 @@
                 Response.Write(sScript);
                 
             }
-            else myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
+            else if (iReturn!=-1) myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
+            else myUCButtonList.ibtListSaveAndCancel();
             
 
         }

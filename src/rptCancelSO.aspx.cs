@@ -75,15 +75,15 @@ namespace Web2004
 					{
 						strTable=strTable+
 							"				<TR>"+
-							"					<TD width=\"80\">"+dtDDSource.Rows[i]["sKHJC"].ToString().Trim()+"</TD>"+
+							"					<TD width=\"80\">"+Server.HtmlEncode(dtDDSource.Rows[i]["sKHJC"].ToString().Trim())+"</TD>"+
 							"					<TD width=\"60\">"+DateTime.Parse(dtDDSource.Rows[i]["dtDDRQ"].ToString().Trim()).ToString("d")+"</TD>"+
-							"					<TD width=\"100\">"+dtDDSource.Rows[i]["sNBDDBH"].ToString().Trim()+"</TD>"+
-							"					<TD width=\"100\">"+dtDDSource.Rows[i]["sKHDDBH"].ToString().Trim()+"</TD>"+
-							"					<TD width=\"160\">"+dtDDSource.Rows[i]["Part"].ToString()+"</TD>"+
+							"					<TD width=\"100\">"+Server.HtmlEncode(dtDDSource.Rows[i]["sNBDDBH"].ToString().Trim())+"</TD>"+
+							"					<TD width=\"100\">"+Server.HtmlEncode(dtDDSource.Rows[i]["sKHDDBH"].ToString().Trim())+"</TD>"+
+							"					<TD width=\"160\">"+Server.HtmlEncode(dtDDSource.Rows[i]["Part"].ToString())+"</TD>"+
 							"					<TD width=\"60\">"+DateTime.Parse(dtDDSource.Rows[i]["dtJHRQ"].ToString().Trim()).ToString("d")+"</TD>"+
 							"					<TD width=\"60\">"+dtDDSource.Rows[i]["nDGSL"].ToString().Trim()+"</TD>"+
 							"					<TD width=\"60\">"+dtDDSource.Rows[i]["nSHSL"].ToString().Trim()+"</TD>"+
-							"					<TD>"+dtDDSource.Rows[i]["sDDBZ"].ToString().Trim()+"</TD>"+
+							"					<TD>"+Server.HtmlEncode(dtDDSource.Rows[i]["sDDBZ"].ToString().Trim())+"</TD>"+
 							"				</TR>";
 					}
 				}

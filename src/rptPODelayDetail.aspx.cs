@@ -40,6 +40,7 @@
 				string nSession=Session["nLeaderID"].ToString();
 				nCountSize=33;
 				if (Request.Params["nLineNumber"] !=null)  nCountSize=int.Parse(Request.Params["nLineNumber"].ToString());
+				if (nCountSize < 1)  nCountSize=33;
 				string strSQL=" SELECT nYCLSLID TRANFLMID,  RTRIM(sGYSJC)+'('+RTRIM(sGYSBH)+')' AS VENDOR , sCGDH PO_NO,dtSLRQ TRAN_DATE,sYCLBH PART_NO ,dtJHRQ requestdate,sYLJC PARTNAME,nCGSL PURCHASEQTY,nSLSL TRAN_QTY,sCGDW STOCK_UNIT, sSKBZ CURRENCY ,dlCGDJ  PURCHASEPRICE , (dlCGDJ*nSLSL) AS AMOUNT ,sCGY BUYER,sHCBH  WH_TO  from v_stCGDSL01  WHERE   dtSLRQ >= '"+strDateFm+"'";
 				strSQL=strSQL+" and dtSLRQ  <= '"+strDateTo+"' and dtSLRQ > dtJHRQ  and nFGSID ="+nSession.ToString();
 				

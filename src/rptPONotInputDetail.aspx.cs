@@ -44,6 +44,10 @@ namespace Web2004
                 {
                     num2 = int.Parse(Request.Params["nLineNumber"].ToString());
                 }
+                if (num2 < 1)
+                {
+                    num2 = 0x21;
+                }
                 int num3 = (num - 1) * num2;
                 string strSql = ("SELECT nCGDID PurchaseDetailID,sCGDH PurchaseCode,RTRIM(sGYSJC)+'('+RTRIM(sGYSBH)" +
                     "+')' AS VENDOR ,dtJHRQ RequestDate ,sYCLBH MaterialCode  ,  sYLJC MaterialName,nCG" +

@@ -53,6 +53,8 @@ namespace Web2004
                 int myLineNumber = 0 ;
                 if(Request.Params["nLineNumber"]!=null)
                     myLineNumber = int.Parse(Request.Params["nLineNumber"].ToString());
+                if(myLineNumber<1)
+                    myLineNumber = dgdDetail.PageSize;
                 int nItemStart = (myPageNo-1)*myLineNumber;
 
                 string  ssql ="select sCPBH , sCPJC , sKCDW , nKCSL,sHCBH from v_stCPKC where ( sHCBH ='"+ sHCBH.Replace("'","''")+

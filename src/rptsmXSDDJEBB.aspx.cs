@@ -27,7 +27,7 @@ namespace Web2004
 			{
 				System.String sDateFM = Request.Params["sDateFM"].ToString();
 				System.String sDateTO = Request.Params["sDateTO"].ToString();
-				lblDate.Text = "订单日期：  " + sDateFM + " 至 " + sDateTO;
+				lblDate.Text = "订单日期：  " + HttpUtility.HtmlEncode(sDateFM) + " 至 " + HttpUtility.HtmlEncode(sDateTO);
 
 				int nLeaderID = int.Parse(Session["nLeaderID"].ToString());
 		

@@ -178,6 +178,8 @@ namespace Web2004
 				dgd.SelectedIndex = nRowIndex ;
 				nID  =int.Parse ((dgd.SelectedItem.Cells[0].Text)); 
 			}
+			else
+				dgd.SelectedIndex=-1;
 			rGetDetail (nID );
 			SetEnabled(false);
 
@@ -216,7 +218,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (dgd.Items.Count ==0) return ;
+			if (dgd.Items.Count ==0 || dgd.SelectedItem ==null) return ;
 			int nID =  int.Parse ((dgd.SelectedItem.Cells[0].Text)); 
 			new DataAccess.DB.DataDictionaryDB().WriteLog (Session["nUserID"].ToString () , txtTableName.Text  , nID.ToString () , "删除前的值") ;
 			 new WebTools(txtTableName .Text ,  this).InvokeDBDelete(nID) ;

@@ -124,6 +124,8 @@ namespace Web2004
 				dgd.SelectedIndex =nRowIndex;
 				nID=int.Parse(dgd.SelectedItem.Cells[0].Text);
 			}
+			else
+				dgd.SelectedIndex=-1;
 			this.rGetDetail(nID);
 			this.SetEnabled(false);
 			
@@ -160,7 +162,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if(dgd.Items.Count==0)
+			if(dgd.Items.Count==0 || dgd.SelectedItem==null)
 				return;
 			int nID=int.Parse (dgd.SelectedItem.Cells[0].Text);
 			//更新日志
@@ -214,7 +216,7 @@ namespace Web2004
 				Response.Write(stOut);
 
 			}
-			else
+			else if (result != -1)
 			this.myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
 
 			

@@ -114,6 +114,8 @@ namespace Web2004 {
                 dgd.SelectedIndex = nRowIndex  ; 
                 nid =  int.Parse(((TableRow)dgd.SelectedItem).Cells[0].Text)  ; 
             }
+            else
+                dgd.SelectedIndex=-1;
             rGetDetail(nid) ; 
             SetEnabled(false) ; 
         }
@@ -137,7 +139,7 @@ namespace Web2004 {
         }
 
         private void ibtDelete_Click(object sender, System.EventArgs e) {
-            if( dgd.Items.Count == 0  )
+            if( dgd.Items.Count == 0 || dgd.SelectedItem == null  )
                 return;
             int id =  int.Parse(((TableRow)dgd.SelectedItem).Cells[0].Text)  ; 
             new DataDictionaryDB().WriteLog(Session["nUserID"].ToString(), txtTableName.Text , id.ToString(),"删除前的值") ; 
@@ -183,7 +185,8 @@ namespace Web2004 {
                 return ; 
             }
 
-            myDataGridBind( int.Parse(txtPageIndex.Text) , int.Parse(txtItemIndex.Text))  ;
+            if (nResult != -1)
+                myDataGridBind( int.Parse(txtPageIndex.Text) , int.Parse(txtItemIndex.Text))  ;
         }
 
         private void ibtCancel_Click(object sender, System.EventArgs e) {

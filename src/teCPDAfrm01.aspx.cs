@@ -114,6 +114,8 @@ namespace Web2004
 				dgd.SelectedIndex=nRowIndex;	
 				itemID=int.Parse(dgd.SelectedItem.Cells[0].Text);
 			}
+			else
+				dgd.SelectedIndex=-1;
 			rGetDetail(itemID);
 			SetEnabled(false);
 		}
@@ -137,7 +139,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (dgd.Items.Count==0)
+			if (dgd.Items.Count==0 || dgd.SelectedItem==null)
 				return;
 			int itemID=int.Parse(dgd.SelectedItem.Cells[0].Text);
 			new DataAccess.DB.DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),txtTableName.Text,itemID.ToString(),"删除前的值");
@@ -246,7 +248,7 @@ namespace Web2004
 				string strAlertInfoEnd = "<script language= javascript>alert(\'编号或名称重复!\');</script>";
 				Response.Write(strAlertInfoEnd);
 			}
-			else
+			else if (iRet!=-1)
 				myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
 
 		}

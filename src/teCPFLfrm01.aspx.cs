@@ -104,6 +104,8 @@ namespace Web2004
 				dgd.SelectedIndex=nRowIndex;	
 				itemID=int.Parse(dgd.SelectedItem.Cells[0].Text);
 			}
+			else
+				dgd.SelectedIndex=-1;
 			rGetDetail(itemID);
 			SetEnabled(false);
 			
@@ -131,7 +133,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (dgd.Items.Count==0)
+			if (dgd.Items.Count==0 || dgd.SelectedItem==null)
 				return;
 			int itemID=int.Parse(dgd.SelectedItem.Cells[0].Text);
 			new DataAccess.DB.DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),txtTableName.Text,itemID.ToString(),"删除前的值");
@@ -188,7 +190,8 @@ namespace Web2004
 				if (iRet ==-1) 
 					myUCButtonList.ibtListSaveAndCancel();
 			}
-			myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
+			if (iRet!=-1)
+				myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
 		}
 
 		private void ibtCancel_Click(object sender, System.EventArgs e)

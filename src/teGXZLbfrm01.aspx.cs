@@ -103,6 +103,8 @@ namespace Web2004
                 this.dgd.SelectedIndex = nRowIndex;
                 nID = int.Parse(((TableRow)this.dgd.SelectedItem).Cells[0].Text);
             }
+            else
+                this.dgd.SelectedIndex=-1;
             this.rGetDetail(nID);
             this.SetEnabled(false);
         }
@@ -127,7 +129,7 @@ namespace Web2004
         }
         private void ibtDelete_Click(object sender, EventArgs e)
         {
-            if (this.dgd.Items.Count == 0)
+            if (this.dgd.Items.Count == 0 || this.dgd.SelectedItem == null)
             {
                 return;
             }
@@ -187,7 +189,10 @@ namespace Web2004
                     this.myUCButtonList.ibtListSaveAndCancel();
                 }
             }
-            this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
+            if (num1 != -1)
+            {
+                this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
+            }
         }
         private void ibtCancel_Click(object sender, EventArgs e)
         {

@@ -129,6 +129,8 @@ namespace Web2004
 				dgd.SelectedIndex = nRowIndex;
 				nID=int.Parse(dgd.SelectedItem.Cells[0].Text);
 			}	
+			else
+				dgd.SelectedIndex=-1;
 			rGetDetail(nID);
 			
 			SetEnabled(false);			
@@ -159,7 +161,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (dgd.Items.Count == 0)
+			if (dgd.Items.Count == 0 || dgd.SelectedItem == null)
 				return;
 			int nID=int.Parse(dgd.SelectedItem.Cells[0].Text);
 			new DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),txtTableName.Text,nID.ToString(),"删除前的值");	//日志
@@ -209,7 +211,8 @@ namespace Web2004
 				nReturnValue=myWebTools.InvokeDBMethod("InsertRecord");
 				if (nReturnValue==-1) myUCButtonList.ibtListSaveAndCancel();
 			}					
-			myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
+			if (nReturnValue!=-1)
+				myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
 			
 		}
 

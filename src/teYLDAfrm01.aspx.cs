@@ -148,6 +148,8 @@ namespace Web2004
 				dgd.SelectedIndex = nRowIndex;
 				nID=int.Parse(dgd.SelectedItem.Cells[0].Text);
 			}	
+			else
+				dgd.SelectedIndex=-1;
 			rGetDetail(nID);
 			
 			SetEnabled(false);	
@@ -195,7 +197,7 @@ namespace Web2004
 
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if (dgd.Items.Count == 0)
+			if (dgd.Items.Count == 0 || dgd.SelectedItem == null)
 				return;
 			int nID=int.Parse(dgd.SelectedItem.Cells[0].Text);
 			new DataDictionaryDB().WriteLog(Session["nUserID"].ToString(),txtTableName.Text,nID.ToString(),"删除前的值");	//日志
@@ -338,7 +340,7 @@ namespace Web2004
 				string sReturnPage="<script language= javascript>alert('"+"编号或名称重复!"+"');</script>";
 				Response.Write(sReturnPage);
 			}
-			else
+			else if (nReturnValue!=-1)
 				myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text));
 			
 		}

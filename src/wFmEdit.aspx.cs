@@ -106,6 +106,8 @@ namespace Web2004
 				dgd.SelectedIndex=nRowIndex;
 				nSelectID=Int32.Parse(dgd.SelectedItem.Cells[0].Text);
 			}
+			else
+				dgd.SelectedIndex=-1;
 			rGetDetail(nSelectID);
 			SetEnabled(false);
 		}
@@ -138,7 +140,7 @@ namespace Web2004
 		//------------------------------
 		private void ibtDelete_Click(object sender, System.EventArgs e)
 		{
-			if(dgd.Items.Count==0)
+			if(dgd.Items.Count==0 || dgd.SelectedItem==null)
 				return;
 			int nID=System.Int32.Parse(dgd.SelectedItem.Cells[0].Text);
 			(new DataAccess.DB.DataDictionaryDB()).WriteLog(Session["nUserID"].ToString(),txtTableName.Text,nID.ToString(),"删除前的值");
@@ -177,7 +179,8 @@ namespace Web2004
 				if(k==-1)
 					myUCButtonList.ibtListSaveAndCancel();
 			}			
-			myDataGridBind(Int32.Parse(txtPageIndex.Text),Int32.Parse(txtItemIndex.Text));
+			if(k!=-1)
+				myDataGridBind(Int32.Parse(txtPageIndex.Text),Int32.Parse(txtItemIndex.Text));
 		}
 		//------------------------------
 		// 取消

@@ -100,6 +100,8 @@ namespace Web2004
                 ResultGrid.SelectedIndex = nRowIndex;
                 nObjectID = Int32.Parse(ResultGrid.SelectedItem.Cells[0].Text);
             }
+            else
+                ResultGrid.SelectedIndex=-1;
             rGetDetail(nObjectID);
             SetEnabled(false);
         }
@@ -125,7 +127,7 @@ namespace Web2004
 
         private void ibtDelete_Click(object sender, System.EventArgs e)
         {
-            if (ResultGrid.Items.Count == 0)
+            if (ResultGrid.Items.Count == 0 || ResultGrid.SelectedItem == null)
                 return;
             int nID = Int32.Parse(ResultGrid.SelectedItem.Cells[0].Text);   
             // 记录删除前的记录
@@ -157,7 +159,8 @@ namespace Web2004
                 nRes = myWebTools.InvokeDBMethod("InsertRecord");     
                 if (nRes == -1) myUCButtonList.ibtListSaveAndCancel();                  
             }
-            myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
+            if (nRes != -1)
+                myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
         }
 
         private void ibtCancel_Click(object sender, System.EventArgs e)

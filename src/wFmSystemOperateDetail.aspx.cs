@@ -117,6 +117,8 @@ namespace Web2004
                 ResultGrid.SelectedIndex = nRowIndex;
                 nObjectID = Int32.Parse(ResultGrid.SelectedItem.Cells[0].Text);
             }
+            else
+                ResultGrid.SelectedIndex=-1;
             rGetDetail(nObjectID);
             SetEnabled(false);
         }
@@ -142,7 +144,7 @@ namespace Web2004
 
         private void ibtDelete_Click(object sender, System.EventArgs e)
         {
-            if (ResultGrid.Items.Count == 0)
+            if (ResultGrid.Items.Count == 0 || ResultGrid.SelectedItem == null)
                 return;
             int nID = Int32.Parse(ResultGrid.SelectedItem.Cells[0].Text);
             WebTools myWebTools = new WebTools(txtTableName.Text , this);
@@ -170,7 +172,8 @@ namespace Web2004
                 nRes = myWebTools.InvokeDBMethod("InsertRecord");                
             }
             if (nRes == -1) myUCButtonList.ibtListSaveAndCancel();
-            myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
+            if (nRes != -1)
+                myDataGridBind(Int32.Parse(txtPageIndex.Text), Int32.Parse(txtItemIndex.Text));
         }
 
         private void ibtCancel_Click(object sender, System.EventArgs e)

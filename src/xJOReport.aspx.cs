@@ -109,9 +109,9 @@ namespace Web2004
             string s_CustomerCode = txtCustomer.Text;
             string s_ProductCode = txtProduct.Text;
             string s_MaterialCode = txtMaterial.Text;
-            string  sUrl = "?sCustomerCode=" + HttpUtility.UrlEncode(s_CustomerCode) + "&sProductCode=" + HttpUtility.UrlEncode(s_ProductCode);
+            string  sUrl = "?sCustomerCode=" + HttpUtility.UrlEncode(s_CustomerCode).Replace("'", "%27") + "&sProductCode=" + HttpUtility.UrlEncode(s_ProductCode).Replace("'", "%27");
             string ss = "";
-            sUrl = sUrl + "&sMaterialCode=" + HttpUtility.UrlEncode(s_MaterialCode) + "&sSaleOrderCode=" + HttpUtility.UrlEncode(txtSaleOrderCode.Text) + "&nFGSID=" + HttpUtility.UrlEncode(nSYDW.SelectedItem.Value);
+            sUrl = sUrl + "&sMaterialCode=" + HttpUtility.UrlEncode(s_MaterialCode).Replace("'", "%27") + "&sSaleOrderCode=" + HttpUtility.UrlEncode(txtSaleOrderCode.Text).Replace("'", "%27") + "&nFGSID=" + HttpUtility.UrlEncode(nSYDW.SelectedItem.Value);
             ss = "<script language='JavaScript'>";
             ss = ss + "\twindow.open ('../mrp/rptMaterialInfoForSaleOrderA.aspx" + sUrl + "', 'report') </script>";
 	        Response.Write(ss); 
@@ -161,7 +161,7 @@ namespace Web2004
 		private void Button6_Click(object sender, System.EventArgs e)
 		{
 			string sUrl, ss1;
-			sUrl = "?sJobCodeFM=" + HttpUtility.UrlEncode(txtJobCodeFM.Text) + "&sJobCodeTO=" + HttpUtility.UrlEncode(txtJobCodeTO.Text) + "&sWidth=" + HttpUtility.UrlEncode(txtWidth.Text) + "&sHeight=" + HttpUtility.UrlEncode(txtHeight.Text);
+			sUrl = "?sJobCodeFM=" + HttpUtility.UrlEncode(txtJobCodeFM.Text).Replace("'", "%27") + "&sJobCodeTO=" + HttpUtility.UrlEncode(txtJobCodeTO.Text).Replace("'", "%27") + "&sWidth=" + HttpUtility.UrlEncode(txtWidth.Text).Replace("'", "%27") + "&sHeight=" + HttpUtility.UrlEncode(txtHeight.Text).Replace("'", "%27");
 			ss1 = "<script language='JavaScript'>";
 			ss1 = ss1 + "\twindow.open ('../Report/rptMadeOrderCard.aspx" + sUrl + "', 'report') </script>";
 			Response.Write(ss1); 

@@ -98,7 +98,7 @@ namespace Web2004.Statements
 
 	        ResultGrid.DataSource=dtbl;
 
-            if (ResultGrid.PageCount > nPageIndex)
+            if ((dtbl.Rows.Count+ResultGrid.PageSize-1)/ResultGrid.PageSize > nPageIndex)
                 ResultGrid.CurrentPageIndex = nPageIndex;
             else
                 ResultGrid.CurrentPageIndex = 0;

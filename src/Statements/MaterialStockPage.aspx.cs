@@ -169,7 +169,7 @@ namespace Web2004.Statements
 			this.dgd.DataSource=dt;
 		
 
-			if (this.dgd.PageCount > nPageIndex)
+			if ((dt.Rows.Count+this.dgd.PageSize-1)/this.dgd.PageSize > nPageIndex)
 				this.dgd.CurrentPageIndex = nPageIndex;
 			else
 				this.dgd.CurrentPageIndex = 0;

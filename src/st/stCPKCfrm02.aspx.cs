@@ -106,7 +106,7 @@ namespace Web2004.st
 			dgd.DataSource=dt;
 			
 
-			if(dgd.PageCount>nPageIndex)
+			if((dt.Rows.Count+dgd.PageSize-1)/dgd.PageSize>nPageIndex)
 				dgd.CurrentPageIndex=nPageIndex;
 			else
 				dgd.CurrentPageIndex=0;
