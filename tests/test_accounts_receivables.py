@@ -97,6 +97,8 @@ def test_delivery_note_receivable_is_audited_compared_with_its_invoice_exported_
     page = press(s, page, "btnSearch", rblStatus="1", CustomerCodeTextBox="KHA01")
     assert [(r[2], r[5], r[10], r[14]) for r in grid(page, "ResultGrid")] == [
         ("SHA1001", "信号线束B", "250.0000", "已审核"), ("SHA1002", "电源线束A", "360.0000", "已审核")]
+    since = press(s, page, "btnSearch", ReceiptDateTextBox="12/10/2025", ReceiptDateEndTextBox="")
+    assert [r[2] for r in grid(since, "ResultGrid")] == ["SHA1002"]
     assert "请输入有效的收货日期段!" in press(s, page, "btnDY").text
     report = s.get(urljoin(url, opened(press(s, page, "btnDY", ReceiptDateTextBox=DECEMBER["from"], ReceiptDateEndTextBox=DECEMBER["to"]))))
     sheet = text(report.content.decode("gb18030"))
@@ -267,6 +269,8 @@ def test_customer_statement_lists_the_open_receivables_with_their_ageing():
     assert "BALANCE DUE 660.00" in page and "PAGE: 1/1" in page and "1-30 DAYS 660.00 31-60 DAYS 0.00" in page
     first = text(statement_report(s, "btnYSDZD", txtKHBH="KHA01", txtTo=DECEMBER["to"], txtLines="1").text)
     assert "PAGE: 1/2" in first and "TO BE CONTINUED" in first and "FPA1004" not in first
+    mid = text(statement_report(s, "btnYSDZD", txtKHBH="KHA01", txtTo="12/15/2025").text)
+    assert "BALANCE DUE 360.00" in mid and "1-30 DAYS 360.00 31-60 DAYS 0.00" in mid
     later = text(statement_report(s, "btnYSDZD", txtKHBH="KHA01", txtTo="02/15/2026").text)
     assert "1-30 DAYS 0.00 31-60 DAYS 0.00 61-90 DAYS 660.00 91-120 DAYS 0.00" in later
 

@@ -53,6 +53,7 @@ def test_switching_role():
 def test_changing_the_password_stores_it():
     s, _ = sign_on("admin")
     url = BASE + "/WebForm/ChangePassword.aspx"
+    assert "txtOldPass" in s.get(url).text
 
     def change(old, new, again):
         page = s.get(url, headers={"Referer": BASE + "/"})

@@ -27,9 +27,15 @@ def test_masters_are_listed_added_changed_and_deleted():
         assert value + "2" in page.text, page_name
         if required:
             page = click(s, pick(s, page, "dgd", code), "ibtUpdate")
-            assert required[1] in click(s, page, "ibtSave", **{required[0]: ""}).text, page_name
+            failed = click(s, page, "ibtSave", **{required[0]: ""})
+            assert required[1] in failed.text and fields(failed)[second] == value + "2", page_name
         page = click(s, pick(s, s.get(url), "dgd", code), "ibtDelete")
         assert code not in links(page), page_name
+    # The last row of the list deleted, a second 删除 has no row to act on.
+    url = BASE + "/WebForm/teWLLBfrm01.aspx"
+    page = click(s, click(s, s.get(url), "ibtInsert"), "ibtSave", sWLLBBH="ZZ", sWLLBMC="杂项")
+    page = click(s, click(s, pick(s, page, "dgd", "ZZ"), "ibtDelete"), "ibtDelete")
+    assert links(page)[-1] == "RH"
 
 
 def test_raw_materials_search_and_export():

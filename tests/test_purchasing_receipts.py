@@ -204,5 +204,6 @@ def test_purchasing_reports_and_exports():
         sheet = image(button)
         assert sheet.headers["Content-Disposition"].startswith("attachment; filename=" + name + "2"), button
         assert shown in sheet.content.decode("utf-16"), button
+    assert "POP20006" in image("ImageButton8", txtPoNO="POP20005").content.decode("utf-16")
     revised = text(opened(s, image("ImageButton13", txtVendorCode="GYP201", TextBox14="01/01/2026", TextBox13="12/31/2026")))
     assert "华达电子有限公司" in revised and "数量 500→400" in revised

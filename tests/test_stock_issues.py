@@ -187,6 +187,8 @@ def test_summary_posting_spreads_the_quantity_and_moves_the_surplus_to_the_line_
             issue_from_work_order(s, "GZS1-0001", "YL0003", 20, number, process="GC02")
             page = press(s, s.get(BASE + "/WebForm/stTLDLLfrm04.aspx"), "btnSearch", txtCCPH=number)
             assert [(r[0], r[6], r[11]) for r in grid(page, "dgd")] == [("YL0003", "50.0000", "YC01")]
+            blank = press(s, page, "btnDelete", **tick(page, "dgd", "YL0003", txtBCGZ=""))
+            assert alerts(blank) == ["请输入有效的数量!"] and len(grid(blank, "dgd")) == 1 and stock(s, "YL0003", "YC01") == store
             page = press(s, page, "btnDelete", **tick(page, "dgd", "YL0003", txtBCGZ="60"))
             assert alerts(page) == [] and grid(page, "dgd") == []
             assert stock(s, "YL0003", "YC01") == store - 60 and stock(s, "YL0003", "XB01") == line_store + 10
