@@ -65,28 +65,28 @@ namespace Web2004 {
 
 
 
-            int num1 = int.Parse(this.Session["nLeaderID"].ToString());
+            int nLeaderID = int.Parse(this.Session["nLeaderID"].ToString());
             new MainProc().DeptBind(this.DeptDropDown, -1,
-                "  and ( nFGSID=" + num1.ToString() + " or 0=" + num1.ToString() + ") and DeptType=1 ");
+                "  and ( nFGSID=" + nLeaderID.ToString() + " or 0=" + nLeaderID.ToString() + ") and DeptType=1 ");
         }
 
         private void mybind() {
-            prWFGZDDetail detail1 =
+            prWFGZDDetail workOrderDetail =
                 new prWFGZDDB().GetprWFGZDInfoBysWFGZDBH(this.WorkOrderNoTextBox.Text);
 
-            string text1 = "";
+            string sGXBH = "";
             if (this.ProcessDropDown.Items.Count > 0) {
-                text1 = this.ProcessDropDown.SelectedItem.Value.Trim();
+                sGXBH = this.ProcessDropDown.SelectedItem.Value.Trim();
             }
-            this.myddlBind(detail1.nWFGZDID);
+            this.myddlBind(workOrderDetail.nWFGZDID);
             try {
-                this.ProcessDropDown.Items.FindByValue(text1).Selected = true;
+                this.ProcessDropDown.Items.FindByValue(sGXBH).Selected = true;
             }
             catch {
             }
-            this.WorkOrderIdBox.Text = detail1.nWFGZDID.ToString();
-            this.txtSCBM.Text = detail1.sWFSCDW;
-            if (detail1.nWFGZDZT == 1) {
+            this.WorkOrderIdBox.Text = workOrderDetail.nWFGZDID.ToString();
+            this.txtSCBM.Text = workOrderDetail.sWFSCDW;
+            if (workOrderDetail.nWFGZDZT == 1) {
                 this.MaterialLotGrid.Columns[10].HeaderText =
                     this.txtSCBM.Text + "库存(已扣除预约数)";
                 this.MaterialLotGrid.Columns[11].HeaderText =
@@ -108,31 +108,30 @@ namespace Web2004 {
                 this.btnOK.Attributes["OnClick"] = "javascript:return confirm('确认？');";
             }
             if (!this.Page.IsPostBack) {
-                string text1;
-                text1 = " and ( nFGSID =" + this.Session["nLeaderID"].ToString() + " or " + this.Session["nLeaderID"].ToString() + " = 0 ) ";
-                new MainProc().myBindDropDownList(this.StoreDropDown, "v_stHCDA", "sHCMC", "sHCBH", " where nHCLB=1 " + text1);
+                string sWhere = " and ( nFGSID =" + this.Session["nLeaderID"].ToString() + " or " + this.Session["nLeaderID"].ToString() + " = 0 ) ";
+                new MainProc().myBindDropDownList(this.StoreDropDown, "v_stHCDA", "sHCMC", "sHCBH", " where nHCLB=1 " + sWhere);
             }
         }
 
         public void myDataGridBind(int nPageIndex, int nRowIndex, int nWFGZDID) {
-            string str2;
-            DataTable table1;
-            CheckBox box1;
-            TextBox box2;
-            int num2;
+            string sSQL;
+            DataTable dtMaterialLot;
+            CheckBox chkSelect;
+            TextBox txtQty;
+            int nRow;
             this.WorkOrderIdBox.Text = nWFGZDID.ToString();
             if (nWFGZDID == 0) {
                 return;
             }
-            string text1 = "";
+            string sGXBH = "";
             if (this.ProcessDropDown.Items.Count > 0) {
-                text1 = this.ProcessDropDown.SelectedItem.Value.Trim();
+                sGXBH = this.ProcessDropDown.SelectedItem.Value.Trim();
             }
-            str2 = " exec sp_prWFTLD_LLXX " + nWFGZDID.ToString() + ",'" + SqlText(this.ReservationNoTextBox.Text) + "','" +
-                        SqlText(this.LinkNoTextBox.Text) + "','" + SqlText(text1)+ "'";
-            table1 =
-                new PublicAccess().PublicSearchDataTable(str2);
-            this.MaterialLotGrid.DataSource = table1;
+            sSQL = " exec sp_prWFTLD_LLXX " + nWFGZDID.ToString() + ",'" + SqlText(this.ReservationNoTextBox.Text) + "','" +
+                        SqlText(this.LinkNoTextBox.Text) + "','" + SqlText(sGXBH)+ "'";
+            dtMaterialLot =
+                new PublicAccess().PublicSearchDataTable(sSQL);
+            this.MaterialLotGrid.DataSource = dtMaterialLot;
             if (this.MaterialLotGrid.PageCount > nPageIndex) {
                 this.MaterialLotGrid.CurrentPageIndex = nPageIndex;
             }
@@ -146,30 +145,30 @@ namespace Web2004 {
                 this.MaterialLotGrid.CurrentPageIndex = 0;
                 this.MaterialLotGrid.DataBind();
             }
-            box1 = null;
-            box2 = null;
-            for (num2 = 0; num2 < this.MaterialLotGrid.Items.Count; num2++) {
-                box1 =
-                    ((CheckBox)this.MaterialLotGrid.Items[num2].Cells[1].FindControl("chkSelect"));
-                if (box1 != null) {
-                    if (decimal.Parse(this.MaterialLotGrid.Items[num2].Cells[6].Text)
-                        >= decimal.Parse(this.MaterialLotGrid.Items[num2].Cells[5].Text))
+            chkSelect = null;
+            txtQty = null;
+            for (nRow = 0; nRow < this.MaterialLotGrid.Items.Count; nRow++) {
+                chkSelect =
+                    ((CheckBox)this.MaterialLotGrid.Items[nRow].Cells[1].FindControl("chkSelect"));
+                if (chkSelect != null) {
+                    if (decimal.Parse(this.MaterialLotGrid.Items[nRow].Cells[6].Text)
+                        >= decimal.Parse(this.MaterialLotGrid.Items[nRow].Cells[5].Text))
                     {
-                        box1.Enabled = false;
-                        this.MaterialLotGrid.Items[num2].BackColor =
+                        chkSelect.Enabled = false;
+                        this.MaterialLotGrid.Items[nRow].BackColor =
                             Color.Teal;
                     }
                     else {
-                        box2 =
-                            ((TextBox)this.MaterialLotGrid.Items[num2].Cells[7].FindControl("txtQty"));
-                        if (box2 != null) {
-                            box2.Text = (decimal.Parse(this.MaterialLotGrid.Items[num2].Cells[5].Text) - decimal.Parse(this.MaterialLotGrid.Items[num2].Cells[6].Text)).ToString();
+                        txtQty =
+                            ((TextBox)this.MaterialLotGrid.Items[nRow].Cells[7].FindControl("txtQty"));
+                        if (txtQty != null) {
+                            txtQty.Text = (decimal.Parse(this.MaterialLotGrid.Items[nRow].Cells[5].Text) - decimal.Parse(this.MaterialLotGrid.Items[nRow].Cells[6].Text)).ToString();
                         }
                     }
                 }
-                if ((this.MaterialLotGrid.Items[num2].Cells[15].Text.Trim().Length == 0)|| (this.MaterialLotGrid.Items[num2].Cells[15].Text.Trim()=="&nbsp;")) {
-                    box1.Enabled = false;
-                    this.MaterialLotGrid.Items[num2].BackColor = Color.DarkGreen;
+                if ((this.MaterialLotGrid.Items[nRow].Cells[15].Text.Trim().Length == 0)|| (this.MaterialLotGrid.Items[nRow].Cells[15].Text.Trim()=="&nbsp;")) {
+                    chkSelect.Enabled = false;
+                    this.MaterialLotGrid.Items[nRow].BackColor = Color.DarkGreen;
                 }
             }
         }
@@ -209,103 +208,103 @@ namespace Web2004 {
         }
 
         private void btnOK_Click(object sender, EventArgs e) {
-            string text1;
-            string text2;
-            int num2 = 0;
-            text1 = DateTime.Today.ToString("d");
-            text2 = this.Session["sUserName"].ToString();
-            string text5 = this.Session["nUserID"].ToString();
-            CheckBox box1 = null;
-            TextBox box2 = null;
-            RadioButtonList list1 = null;
-            string script1;
-            stYCLLYDetail detail1;
-            string script2;
-            string script3;
-            int num3;
-            string text3;
-            string script5;
+            string sToday;
+            string sUserName;
+            int nTLDID = 0;
+            sToday = DateTime.Today.ToString("d");
+            sUserName = this.Session["sUserName"].ToString();
+            string sUserID = this.Session["nUserID"].ToString();
+            CheckBox chkSelect = null;
+            TextBox txtQty = null;
+            RadioButtonList rbtLLFS = null;
+            string sNoStoreScript;
+            stYCLLYDetail issueDetail;
+            string sBadDateScript;
+            string sNoBatchScript;
+            int nRow;
+            string sNoDeptStoreScript;
+            string sErrorScript;
             if (this.StoreDropDown.Items.Count == 0) {
-                script1 =
+                sNoStoreScript =
                     "<script language= javascript>alert('没有定义主原料仓！');</script>";
-                this.Response.Write(script1);
+                this.Response.Write(sNoStoreScript);
                 return;
             }
-            detail1 = new stYCLLYDetail();
+            issueDetail = new stYCLLYDetail();
             try {
-                detail1.dtCCRQ = DateTime.Parse(this.ShipDateTextBox.Text);
+                issueDetail.dtCCRQ = DateTime.Parse(this.ShipDateTextBox.Text);
             }
             catch {
-                script2 =
+                sBadDateScript =
                     "<script language= javascript>alert('不是有效的日期类型！');</script>";
-                this.Response.Write(script2);
+                this.Response.Write(sBadDateScript);
                 return;
             }
             if (this.ShipBatchTextBox.Text.Trim().Length == 0) {
-                script3 =
+                sNoBatchScript =
                     "<script language= javascript>alert('出仓批号不能为空！');</script>";
-                this.Response.Write(script3);
+                this.Response.Write(sNoBatchScript);
                 return;
             }
-            for (num3 = 0; num3 < this.MaterialLotGrid.Items.Count; num3++) {
+            for (nRow = 0; nRow < this.MaterialLotGrid.Items.Count; nRow++) {
                 try {
                     // 获取组件
-                    box1 = ((CheckBox)this.MaterialLotGrid.Items[num3].Cells[1].FindControl("chkSelect"));
-                    if ((box1 != null) && box1.Checked) {
-                        num2 =
-                            int.Parse(this.MaterialLotGrid.Items[num3].Cells[0].Text);
-                        detail1.dtXTSJ = DateTime.Now;
-                        detail1.nLYLB = 3;
-                        detail1.nTLDID = num2;
-                        detail1.sCCPH = this.ShipBatchTextBox.Text;
-                        detail1.sGZDBH = this.WorkOrderNoTextBox.Text;
-                        detail1.sLLDBH = this.txtLLDBH.Text;
-                        detail1.sLYBM = this.DeptDropDown.SelectedItem.Value;
-                        detail1.sLYRY = this.txtLYRY.Text;
-                        detail1.sYCLBH =
-                            this.MaterialLotGrid.Items[num3].Cells[13].Text.Trim();
-                        detail1.sYHID =
+                    chkSelect = ((CheckBox)this.MaterialLotGrid.Items[nRow].Cells[1].FindControl("chkSelect"));
+                    if ((chkSelect != null) && chkSelect.Checked) {
+                        nTLDID =
+                            int.Parse(this.MaterialLotGrid.Items[nRow].Cells[0].Text);
+                        issueDetail.dtXTSJ = DateTime.Now;
+                        issueDetail.nLYLB = 3;
+                        issueDetail.nTLDID = nTLDID;
+                        issueDetail.sCCPH = this.ShipBatchTextBox.Text;
+                        issueDetail.sGZDBH = this.WorkOrderNoTextBox.Text;
+                        issueDetail.sLLDBH = this.txtLLDBH.Text;
+                        issueDetail.sLYBM = this.DeptDropDown.SelectedItem.Value;
+                        issueDetail.sLYRY = this.txtLYRY.Text;
+                        issueDetail.sYCLBH =
+                            this.MaterialLotGrid.Items[nRow].Cells[13].Text.Trim();
+                        issueDetail.sYHID =
                             this.Session["sUserName"].ToString();
-                        list1 =
-                            ((RadioButtonList)this.MaterialLotGrid.Items[num3].Cells[2].FindControl("rbtLLFS"));
-                        if (list1 != null) {
-                            if (list1.SelectedIndex == 0) {
-                                detail1.sHCBH =
+                        rbtLLFS =
+                            ((RadioButtonList)this.MaterialLotGrid.Items[nRow].Cells[2].FindControl("rbtLLFS"));
+                        if (rbtLLFS != null) {
+                            if (rbtLLFS.SelectedIndex == 0) {
+                                issueDetail.sHCBH =
                                     this.StoreDropDown.SelectedItem.Value.Trim();
                             }
                             else {
-                                detail1.sHCBH = new MainProc().sGetBMCXQC(this.txtSCBM.Text);
-                                if (detail1.sHCBH.Trim().Length == 0)
+                                issueDetail.sHCBH = new MainProc().sGetBMCXQC(this.txtSCBM.Text);
+                                if (issueDetail.sHCBH.Trim().Length == 0)
                                 {
                                     this.myDataGridBind(this.MaterialLotGrid.CurrentPageIndex, this.MaterialLotGrid.SelectedIndex, int.Parse(this.WorkOrderIdBox.Text));
-                                    text3 = "<script language= javascript>alert('没有定义部门的超需求仓！');</script>";
-                                    this.Response.Write(text3);
+                                    sNoDeptStoreScript = "<script language= javascript>alert('没有定义部门的超需求仓！');</script>";
+                                    this.Response.Write(sNoDeptStoreScript);
                                     return;
                                 }
                             }
                         }
-                        box2 =
-                            ((TextBox)this.MaterialLotGrid.Items[num3].Cells[7].FindControl("txtQty"));
-                        if (box2 != null) {
+                        txtQty =
+                            ((TextBox)this.MaterialLotGrid.Items[nRow].Cells[7].FindControl("txtQty"));
+                        if (txtQty != null) {
                             try {
-                                detail1.dlYLSL = float.Parse(box2.Text);
+                                issueDetail.dlYLSL = float.Parse(txtQty.Text);
                             }
-                            catch (Exception exception1) {
+                            catch (Exception ex) {
                                 this.myDataGridBind(this.MaterialLotGrid.CurrentPageIndex, this.MaterialLotGrid.SelectedIndex, int.Parse(this.WorkOrderIdBox.Text));
-                                script5 = "<script language= javascript>alert('操作数据库错误：" +
-                                    exception1.Message.ToString() + "');</script>";
-                                this.Response.Write(script5);
+                                sErrorScript = "<script language= javascript>alert('操作数据库错误：" +
+                                    ex.Message.ToString() + "');</script>";
+                                this.Response.Write(sErrorScript);
                                 return;
                             }
                         }
-                        new stYCLLYDB().InsertRecord(detail1);
+                        new stYCLLYDB().InsertRecord(issueDetail);
                     }
                 }
-                catch (Exception exception2) {
+                catch (Exception ex) {
                     this.myDataGridBind(this.MaterialLotGrid.CurrentPageIndex, this.MaterialLotGrid.SelectedIndex, int.Parse(this.WorkOrderIdBox.Text));
-                    script5 = "<script language= javascript>alert('操作数据库错误：" +
-                        exception2.Message.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", " ").Replace("\n", " ") + "');</script>";
-                    this.Response.Write(script5);
+                    sErrorScript = "<script language= javascript>alert('操作数据库错误：" +
+                        ex.Message.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", " ").Replace("\n", " ") + "');</script>";
+                    this.Response.Write(sErrorScript);
                     return;
                 }
             }
@@ -318,9 +317,9 @@ namespace Web2004 {
         }
 
         private void ckbSelectAll_CheckedChanged(object sender, EventArgs e) {
-            for (int num1 = 0; num1 < this.MaterialLotGrid.Items.Count; num1++) {
-                if (((CheckBox)this.MaterialLotGrid.Items[num1].Cells[0].FindControl("chkSelect")).Enabled) {
-                    ((CheckBox)this.MaterialLotGrid.Items[num1].Cells[0].FindControl("chkSelect")).Checked = this.ckbSelectAll.Checked;
+            for (int nRow = 0; nRow < this.MaterialLotGrid.Items.Count; nRow++) {
+                if (((CheckBox)this.MaterialLotGrid.Items[nRow].Cells[0].FindControl("chkSelect")).Enabled) {
+                    ((CheckBox)this.MaterialLotGrid.Items[nRow].Cells[0].FindControl("chkSelect")).Checked = this.ckbSelectAll.Checked;
                 }
             }
         }
@@ -358,18 +357,18 @@ namespace Web2004 {
         }
 
         private void btnSYDYCL_Click(object sender, EventArgs e) {
-            string text1;
+            string sYCLBH;
             if (this.MaterialLotGrid.SelectedItem == null) {
                 return;
             }
-            text1 = this.MaterialLotGrid.SelectedItem.Cells[13].Text;
-            if (text1.Trim().Length == 0) {
+            sYCLBH = this.MaterialLotGrid.SelectedItem.Cells[13].Text;
+            if (sYCLBH.Trim().Length == 0) {
                 return;
             }
             this.ProcessDropDown.Visible = false;
             this.SubItemsControl.Visible = true;
             this.SubItemsControl.myDataGridBind(0, 0,
-                int.Parse(this.WorkOrderIdBox.Text), text1, this.txtSCBM.Text);
+                int.Parse(this.WorkOrderIdBox.Text), sYCLBH, this.txtSCBM.Text);
         }
 
         private void ddlGC_SelectedIndexChanged(object sender, EventArgs e) {
@@ -377,13 +376,13 @@ namespace Web2004 {
         }
 
         private void myddlBind(int nGZDID) {
-            string text2 = "v_prTLD01";
-            string text1 =
-                " select distinct sGXBH , sGXMC  FROM " + text2 + " where nGZDID = " + nGZDID.ToString();
-            DataTable table1 =
-                new PublicAccess().PublicSearchDataTable(text1);
+            string sView = "v_prTLD01";
+            string sSQL =
+                " select distinct sGXBH , sGXMC  FROM " + sView + " where nGZDID = " + nGZDID.ToString();
+            DataTable dtProcess =
+                new PublicAccess().PublicSearchDataTable(sSQL);
             this.ProcessDropDown.Items.Clear();
-            this.ProcessDropDown.DataSource = table1;
+            this.ProcessDropDown.DataSource = dtProcess;
             this.ProcessDropDown.DataTextField = "sGXMC";
             this.ProcessDropDown.DataValueField = "sGXBH";
             this.ProcessDropDown.DataBind();

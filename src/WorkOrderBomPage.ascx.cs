@@ -67,11 +67,11 @@ namespace Web2004 {
             this.ProductCodeTextBox.Text = sCPBH;
             this.WorkOrderIdTextBox.Text = nWFGZDID.ToString();
             this.txtSCSL.Text = nSCSL.ToString();
-            string text1 = " SELECT nBOMZDID,sKHJC, sSHRQ, sBBH  FROM teBOMZB where nBOMZT =1  and sCPBH = '" +
+            string sSQL = " SELECT nBOMZDID,sKHJC, sSHRQ, sBBH  FROM teBOMZB where nBOMZT =1  and sCPBH = '" +
                 SqlText(sCPBH) + "' order by nBOMZDID";
-            DataTable table1 =
-                new PublicAccess().PublicSearchDataTable(text1);
-            this.BomMainGrid.DataSource = table1;
+            DataTable dtBomMain =
+                new PublicAccess().PublicSearchDataTable(sSQL);
+            this.BomMainGrid.DataSource = dtBomMain;
             if (this.BomMainGrid.PageCount > nPageIndex) {
                 this.BomMainGrid.CurrentPageIndex = nPageIndex;
             }
@@ -85,13 +85,13 @@ namespace Web2004 {
                 this.BomMainGrid.CurrentPageIndex = 0;
                 this.BomMainGrid.DataBind();
             }
-            int num1 = 0;
+            int nBOMZDID = 0;
             if (this.BomMainGrid.Items.Count > 0) {
                 this.txtSubList.Text = "";
-                num1 =
+                nBOMZDID =
                     int.Parse(this.BomMainGrid.Items[0].Cells[0].Text);
             }
-            this.myDataGridBindBOMLJ(0, 0, num1,
+            this.myDataGridBindBOMLJ(0, 0, nBOMZDID,
                 int.Parse(this.txtSCSL.Text), this.txtSubList.Text);
             this.myDataGridBindTLD(0, 0,
                 int.Parse(this.WorkOrderIdTextBox.Text));
@@ -99,11 +99,11 @@ namespace Web2004 {
 
         private void myDataGridBindBOMLJ(int nPageIndex, int nRowIndex, int nBOMZDID,
             int nSCSL, string sSubList) {
-            string text1 =
+            string sSQL =
                 " sp_prWFGZD_BL " + nBOMZDID.ToString() + ",'" + SqlText(sSubList) + "'," + nSCSL.ToString() + ",0";
-            DataTable table1 =
-                new PublicAccess().PublicSearchDataTable(text1);
-            this.BomSubGrid.DataSource = table1;
+            DataTable dtBomSub =
+                new PublicAccess().PublicSearchDataTable(sSQL);
+            this.BomSubGrid.DataSource = dtBomSub;
             if (this.BomSubGrid.PageCount > nPageIndex) {
                 this.BomSubGrid.CurrentPageIndex = nPageIndex;
             }
@@ -126,12 +126,12 @@ namespace Web2004 {
         }
 
         public void myDataGridBindTLD(int nPageIndex, int nRowIndex, int nWFGZDID) {
-            string text1 =
+            string sSQL =
                 " SELECT nWFTLDID, nWFGZDID, sYLBH,sYLJC, dlBLSL, dlYLSL, sDW, sYLSM,sGCMC,dlBZYL  FROM v_prWFTLD where nWFGZDID = " +
                 nWFGZDID.ToString() + " order by sYLBH ";
-            DataTable table1 =
-                new PublicAccess().PublicSearchDataTable(text1);
-            this.MaterialGrid.DataSource = table1;
+            DataTable dtMaterial =
+                new PublicAccess().PublicSearchDataTable(sSQL);
+            this.MaterialGrid.DataSource = dtMaterial;
             if (this.MaterialGrid.PageCount > nPageIndex) {
                 this.MaterialGrid.CurrentPageIndex = nPageIndex;
             }
@@ -155,16 +155,16 @@ namespace Web2004 {
                 this.Button1.Enabled = false;
                 this.Button2.Enabled = false;
             }
-            CheckBox box1 = null;
-            TextBox box2 = null;
-            for (int num1 = 0; num1 < this.MaterialGrid.Items.Count; num1++) {
-                box1 =
-                    ((CheckBox)this.MaterialGrid.Items[num1].Cells[1].FindControl("chkSelect"));
-                if (box1 != null) {
-                    box2 =
-                        ((TextBox)this.MaterialGrid.Items[num1].Cells[5].FindControl("txtQty"));
-                    if (box2 != null) {
-                        box2.Text = this.MaterialGrid.Items[num1].Cells[4].Text;
+            CheckBox chkSelect = null;
+            TextBox txtQty = null;
+            for (int nRow = 0; nRow < this.MaterialGrid.Items.Count; nRow++) {
+                chkSelect =
+                    ((CheckBox)this.MaterialGrid.Items[nRow].Cells[1].FindControl("chkSelect"));
+                if (chkSelect != null) {
+                    txtQty =
+                        ((TextBox)this.MaterialGrid.Items[nRow].Cells[5].FindControl("txtQty"));
+                    if (txtQty != null) {
+                        txtQty.Text = this.MaterialGrid.Items[nRow].Cells[4].Text;
                     }
                 }
             }
@@ -198,63 +198,63 @@ namespace Web2004 {
 
         private void btnClose_Click(object sender, EventArgs e) {
             this.Visible = false;
-            int num1 = int.Parse(this.txtnResult.Text);
-            if (num1 == 1) {
+            int nResult = int.Parse(this.txtnResult.Text);
+            if (nResult == 1) {
                 ((WorkOrderHostForm)this.Page).setVisible(true);
             }
         }
 
         private void dgdBOMZD_SelectedIndexChanged(object sender, EventArgs e) {
             this.txtSubList.Text = "";
-            int num1 =
+            int nBOMZDID =
                 int.Parse(this.BomMainGrid.SelectedItem.Cells[0].Text);
-            this.myDataGridBindBOMLJ(0, 0, num1,
+            this.myDataGridBindBOMLJ(0, 0, nBOMZDID,
                 int.Parse(this.txtSCSL.Text), this.txtSubList.Text);
         }
 
         private void dgdBOMLJ_SelectedIndexChanged(object sender, EventArgs e) {
-            string text1 = this.BomSubGrid.SelectedItem.Cells[1].Text;
-            this.txtSubList.Text = this.txtSubList.Text + text1 + ",";
-            int num1 = 0;
+            string sYLBH = this.BomSubGrid.SelectedItem.Cells[1].Text;
+            this.txtSubList.Text = this.txtSubList.Text + sYLBH + ",";
+            int nBOMZDID = 0;
             if (this.BomMainGrid.Items.Count > 0) {
-                num1 =
+                nBOMZDID =
                     int.Parse(this.BomMainGrid.Items[0].Cells[0].Text);
             }
             try {
-                num1 =
+                nBOMZDID =
                     int.Parse(this.BomMainGrid.SelectedItem.Cells[0].Text);
             }
             catch {
             }
-            this.myDataGridBindBOMLJ(0, 0, num1,
+            this.myDataGridBindBOMLJ(0, 0, nBOMZDID,
                 int.Parse(this.txtSCSL.Text), this.txtSubList.Text);
         }
 
         private void btnOK_Click(object sender, EventArgs e) {
-            int num1 = 0;
+            int nBOMZDID = 0;
             if (this.BomMainGrid.SelectedItem != null) {
-                num1 =
+                nBOMZDID =
                     int.Parse(this.BomMainGrid.SelectedItem.Cells[0].Text);
             }
             else {
                 if (this.BomMainGrid.Items.Count > 0) {
-                    num1 =
+                    nBOMZDID =
                         int.Parse(this.BomMainGrid.Items[0].Cells[0].Text);
                 }
                 else {
                     return;
                 }
             }
-            string text1 = " sp_prWFGZD_BL " + num1.ToString() + ",'" + SqlText(this.txtSubList.Text) + "'," + int.Parse(this.txtSCSL.Text).ToString() + ", " + int.Parse(this.WorkOrderIdTextBox.Text).ToString();
-            new PublicAccess().SQLExecute(text1);
+            string sSQL = " sp_prWFGZD_BL " + nBOMZDID.ToString() + ",'" + SqlText(this.txtSubList.Text) + "'," + int.Parse(this.txtSCSL.Text).ToString() + ", " + int.Parse(this.WorkOrderIdTextBox.Text).ToString();
+            new PublicAccess().SQLExecute(sSQL);
             this.myDataGridBindTLD(0, 0,
                 int.Parse(this.WorkOrderIdTextBox.Text));
         }
 
         private void btnDelete_Click(object sender, EventArgs e) {
-            string text1 =
+            string sSQL =
                 " sp_prWFGZD_BL_QC " + int.Parse(this.WorkOrderIdTextBox.Text).ToString();
-            new PublicAccess().SQLExecute(text1);
+            new PublicAccess().SQLExecute(sSQL);
             this.myDataGridBindTLD(0, 0,
                 int.Parse(this.WorkOrderIdTextBox.Text));
         }
@@ -268,49 +268,49 @@ namespace Web2004 {
         }
 
         private void dgdBOMLJ_PageIndexChanged(object source, DataGridPageChangedEventArgs e) {
-            int num1 = 0;
+            int nBOMZDID = 0;
             if (this.BomMainGrid.Items.Count > 0) {
-                num1 =
+                nBOMZDID =
                     int.Parse(this.BomMainGrid.Items[0].Cells[0].Text);
             }
             if (this.BomMainGrid.SelectedItem != null) {
-                num1 = int.Parse(this.BomMainGrid.SelectedItem.Cells[0].Text);
+                nBOMZDID = int.Parse(this.BomMainGrid.SelectedItem.Cells[0].Text);
             }
-            this.myDataGridBindBOMLJ(e.NewPageIndex, 0, num1,
+            this.myDataGridBindBOMLJ(e.NewPageIndex, 0, nBOMZDID,
                 int.Parse(this.txtSCSL.Text), this.txtSubList.Text);
         }
 
         private void Button1_Click(object sender, EventArgs e) {
-            CheckBox box1;
-            int num2 = 0;
-            string text1 = "";
-            for (int num1 = 0; num1 < this.MaterialGrid.Items.Count; num1++) {
-                box1 = ((CheckBox)this.MaterialGrid.Items[num1].Cells[1].FindControl("chkSelect"));
-                if ((box1 != null) && box1.Checked) {
-                    num2 = int.Parse(this.MaterialGrid.Items[num1].Cells[0].Text);
-                    text1 = " delete from prWFTLD where nWFTLDID=" + num2.ToString();
-                    new PublicAccess().SQLExecute(text1);
+            CheckBox chkSelect;
+            int nWFTLDID = 0;
+            string sSQL = "";
+            for (int nRow = 0; nRow < this.MaterialGrid.Items.Count; nRow++) {
+                chkSelect = ((CheckBox)this.MaterialGrid.Items[nRow].Cells[1].FindControl("chkSelect"));
+                if ((chkSelect != null) && chkSelect.Checked) {
+                    nWFTLDID = int.Parse(this.MaterialGrid.Items[nRow].Cells[0].Text);
+                    sSQL = " delete from prWFTLD where nWFTLDID=" + nWFTLDID.ToString();
+                    new PublicAccess().SQLExecute(sSQL);
                 }
             }
             this.myDataGridBindTLD(0, 0,int.Parse(this.WorkOrderIdTextBox.Text));
         }
 
         private void Button2_Click(object sender, EventArgs e) {
-            CheckBox box1 = null;
-            TextBox box2 = null;
-            int num2 = 0;
-            string str2 = "";
+            CheckBox chkSelect = null;
+            TextBox txtQty = null;
+            int nWFTLDID = 0;
+            string sSQL = "";
             double dlQty;
-            for (int num1 = 0; num1 < this.MaterialGrid.Items.Count; num1++) {
-                box1 = ((CheckBox)this.MaterialGrid.Items[num1].Cells[1].FindControl("chkSelect"));
-                if ((box1 != null) && box1.Checked) {
-                    box2 =
-                        ((TextBox)this.MaterialGrid.Items[num1].Cells[5].FindControl("txtQty"));
-                    num2 =
-                        int.Parse(this.MaterialGrid.Items[num1].Cells[0].Text);
-                    if (double.TryParse(box2.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dlQty)) {
-                        str2 = " update prWFTLD set dlBLSL=" + dlQty.ToString(CultureInfo.InvariantCulture) + " where nWFTLDID=" + num2.ToString();
-                        new PublicAccess().SQLExecute(str2);
+            for (int nRow = 0; nRow < this.MaterialGrid.Items.Count; nRow++) {
+                chkSelect = ((CheckBox)this.MaterialGrid.Items[nRow].Cells[1].FindControl("chkSelect"));
+                if ((chkSelect != null) && chkSelect.Checked) {
+                    txtQty =
+                        ((TextBox)this.MaterialGrid.Items[nRow].Cells[5].FindControl("txtQty"));
+                    nWFTLDID =
+                        int.Parse(this.MaterialGrid.Items[nRow].Cells[0].Text);
+                    if (double.TryParse(txtQty.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out dlQty)) {
+                        sSQL = " update prWFTLD set dlBLSL=" + dlQty.ToString(CultureInfo.InvariantCulture) + " where nWFTLDID=" + nWFTLDID.ToString();
+                        new PublicAccess().SQLExecute(sSQL);
                     }
                 }
             }
