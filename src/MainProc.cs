@@ -63,25 +63,25 @@ namespace Web2004
         public void OpenNewForm(Page page, string Code, string Url, int Width, int Height)
         {// 打开一个新窗口
             // 保持窗口居中
-            string STUFF = "<script>window.open('" + Url + "','" + Code + "', 'width=" + Width.ToString() + ",height=" +
+            string sScript = "<script>window.open('" + Url + "','" + Code + "', 'width=" + Width.ToString() + ",height=" +
                             Height.ToString() + ",left='+(Math.ceil((window.screen.width- " + Width.ToString() + ")/2)-2)+',top='+(Math.ceil((window.screen.height-" + Height.ToString() + ")/2)-50)+',fullscreen=0, toolbar=0, location=0, directories=0, status=0, menubar=0, scrollbars=0, resizable=0')</script>";
-            page.RegisterStartupScript(Code, STUFF);
+            page.RegisterStartupScript(Code, sScript);
         }
 
         // 打开一个新窗口(是否带滚动条)
         public void OpenNewForm(Page page, string Code, string Url, bool scrollbars,int Width, int Height)
         {// 打开一个新窗口
             // 保持窗口居中
-            string STUFF = "<script>window.open('" + Url + "','" + Code + "', 'width=" + Width.ToString() + ",height=" +
+            string sScript = "<script>window.open('" + Url + "','" + Code + "', 'width=" + Width.ToString() + ",height=" +
                             Height.ToString() + ",left='+(Math.ceil((window.screen.width- " + Width.ToString() + ")/2)-2)+',top='+(Math.ceil((window.screen.height-" + Height.ToString() + ")/2)-50)+',fullscreen=0, toolbar=0, location=0, directories=0, status=0, menubar=0, scrollbars="
                             ;
             if (scrollbars)
-                STUFF += "scrollbars=1,";
+                sScript += "scrollbars=1,";
             else
-                STUFF += "scrollbars=0,";
-            STUFF += " resizable=0')</script>";
+                sScript += "scrollbars=0,";
+            sScript += " resizable=0')</script>";
 
-            page.RegisterStartupScript(Code, STUFF);
+            page.RegisterStartupScript(Code, sScript);
         }
 
         // 打开一个新窗口
@@ -95,8 +95,8 @@ namespace Web2004
         // 打开一个最大尺寸的新窗口
         public void OpenNewMaxForm(Page page, string Code, string Url)
         {// 打开一个最大尺寸的新窗口
-            string STUFF = "<script>window.open('" + Url + "','" + Code + "', 'width='+(Math.ceil(window.screen.width-10))+',height='+(Math.ceil(window.screen.height- 56))+',left=0,top=0,fullscreen=0, toolbar=0, location=0, directories=0, status=0, menubar=0, scrollbars=1, resizable=0')</script>";
-            page.RegisterStartupScript(Code, STUFF);
+            string sScript = "<script>window.open('" + Url + "','" + Code + "', 'width='+(Math.ceil(window.screen.width-10))+',height='+(Math.ceil(window.screen.height- 56))+',left=0,top=0,fullscreen=0, toolbar=0, location=0, directories=0, status=0, menubar=0, scrollbars=1, resizable=0')</script>";
+            page.RegisterStartupScript(Code, sScript);
         }
 
         // 打开一个全屏窗口
@@ -323,14 +323,14 @@ namespace Web2004
 
             System.Xml.XmlNode oXmlNode = oXmlDoc.SelectSingleNode((matchString));
 
-            System.Xml.XmlNode N = oXmlDoc.CreateNode(System.Xml.XmlNodeType.Element, "add", "");
-            System.Xml.XmlAttribute nX = oXmlDoc.CreateAttribute("key");
-            nX.Value = strKey;
-            System.Xml.XmlAttribute N1 = oXmlDoc.CreateAttribute("value");
-            N1.Value = strValue;
-            N.Attributes.Append(nX);
-            N.Attributes.Append(N1);
-            oXmlNode.AppendChild(N);
+            System.Xml.XmlNode oNewNode = oXmlDoc.CreateNode(System.Xml.XmlNodeType.Element, "add", "");
+            System.Xml.XmlAttribute oKeyAttr = oXmlDoc.CreateAttribute("key");
+            oKeyAttr.Value = strKey;
+            System.Xml.XmlAttribute oValueAttr = oXmlDoc.CreateAttribute("value");
+            oValueAttr.Value = strValue;
+            oNewNode.Attributes.Append(oKeyAttr);
+            oNewNode.Attributes.Append(oValueAttr);
+            oXmlNode.AppendChild(oNewNode);
             oXmlDoc.Save(System.Web.HttpContext.Current.Server.MapPath(ConfigFileName));
         }
 
@@ -393,73 +393,73 @@ namespace Web2004
         // 将字符转换为布尔
         public bool GetBoolByString(string strBool)
         {
-            bool flag = false;
+            bool bResult = false;
             switch (strBool.ToLower())
             {
                 case ("0"):
                 case ("n"):
                 case ("false"):
                 case (""):
-                    flag = false;
+                    bResult = false;
                     break;
                 case ("1"):
                 case ("y"):
                 case ("true"):
-                    flag = true;
+                    bResult = true;
                     break;
                 default:
-                    flag = false;
+                    bResult = false;
                     break;
             }
-            return flag;
+            return bResult;
         }
 
 
         // 将字符布尔转换为整型
         public int GetintBoolByString(string strBool)
         {
-            int flag = -1;
+            int nResult = -1;
             switch (strBool.ToLower())
             {
                 case ("0"):
                 case ("n"):
                 case ("false"):
-                    flag = 0;
+                    nResult = 0;
                     break;
                 case ("1"):
                 case ("y"):
                 case ("true"):
-                    flag = 1;
+                    nResult = 1;
                     break;
                 case (""):
                 default:
-                    flag = -1;
+                    nResult = -1;
                     break;
             }
-            return flag;
+            return nResult;
         }
 
 
         // 根据状态，获取编辑模式
         public int GetEditModeByStatus(string Status)
         {
-            int flag = -1;
+            int nEditMode = -1;
             switch (Status)
             {
                 case ("Select"):
-                    flag = 0;
+                    nEditMode = 0;
                     break;
                 case ("Edit"):
-                    flag = 1;
+                    nEditMode = 1;
                     break;
                 case ("Add"):
-                    flag = 2;
+                    nEditMode = 2;
                     break;
                 default:
-                    flag = -1;
+                    nEditMode = -1;
                     break;
             }
-            return flag;
+            return nEditMode;
         }
 
 

@@ -71,14 +71,14 @@ namespace Web2004
 
                 #region 页面控件值初始化
                 //如果存在日期控件txtdtYFRQ,则赋值当前日期
-                Control control1 = MyFindControl(this, "txtdtYFRQ");
-                if (control1 != null)
-                    switch (control1.GetType().ToString())
+                Control myDateControl = MyFindControl(this, "txtdtYFRQ");
+                if (myDateControl != null)
+                    switch (myDateControl.GetType().ToString())
                     {
                         case "System.Web.UI.WebControls.TextBox":
                             try
                             {
-                                ((TextBox)control1).Text = System.DateTime.Today.ToString("d");			
+                                ((TextBox)myDateControl).Text = System.DateTime.Today.ToString("d");			
                             }
                             catch
                             {
@@ -270,14 +270,14 @@ namespace Web2004
 			else 
 			{
 				//赋给新建人员
-				Control control1=MyFindControl(this,"sYHID");
-				if(control1!=null)
-					switch (control1.GetType().ToString())
+				Control myUserIDControl=MyFindControl(this,"sYHID");
+				if(myUserIDControl!=null)
+					switch (myUserIDControl.GetType().ToString())
 					{
 						case "System.Web.UI.WebControls.TextBox":
 							try
 							{
-								((TextBox)control1).Text = Session["nUserID"].ToString();			
+								((TextBox)myUserIDControl).Text = Session["nUserID"].ToString();			
 							}
 							catch
 							{

@@ -92,8 +92,8 @@ namespace Web2004
 		{
 			if( txtKHBH.Text.Trim().Length == 0 )
 			{
-				string text1 = "<script language= javascript>alert('请输入客户编号!');</script>";
-				Response.Write(text1);
+				string sAlert = "<script language= javascript>alert('请输入客户编号!');</script>";
+				Response.Write(sAlert);
 			}
 			else
 			{
@@ -105,8 +105,8 @@ namespace Web2004
 				}
 				catch
 				{
-					string text2 = "<script language= javascript>alert('Invalid PageNO：" + JsString(txtPageNo.Text) + "');</script>";
-					Response.Write(text2);
+					string sAlert = "<script language= javascript>alert('Invalid PageNO：" + JsString(txtPageNo.Text) + "');</script>";
+					Response.Write(sAlert);
 					return;
 				}
 				try
@@ -115,8 +115,8 @@ namespace Web2004
 				}
 				catch
 				{
-					string text3 = "<script language= javascript>alert('Invalid Lines：" + JsString(txtLines.Text) + "');</script>";
-					Response.Write(text3);
+					string sAlert = "<script language= javascript>alert('Invalid Lines：" + JsString(txtLines.Text) + "');</script>";
+					Response.Write(sAlert);
 					return;
 				}
 				try
@@ -127,18 +127,17 @@ namespace Web2004
 				}
 				catch
 				{
-					string text4 = "<script language= javascript>alert('请输入有效的截止日期!');</script>";
-					Response.Write(text4);
+					string sAlert = "<script language= javascript>alert('请输入有效的截止日期!');</script>";
+					Response.Write(sAlert);
 					return;
 				}
 
-				string text5 = "";
-				text5 =  "<script language='JavaScript'>";
+				string sScript = "<script language='JavaScript'>";
 				// Each value is escaped with JsString because it is placed inside the quoted URL
 				// argument of window.open.
-				text5 = text5 + "	window.open ('rptReceivableNew.aspx?sCustomerCode=" + JsString(txtKHBH.Text) + "&nPageNo=" + JsString(txtPageNo.Text) + "&nLines=" + JsString(txtLines.Text) + "&sEndDate=" + JsString(txtTo.Text) + "&nDot=" + JsString(txtDOT.Text) + "', 'report','') ";
-				text5 = text5 + "</script>";
-				Response.Write(text5);
+				sScript = sScript + "	window.open ('rptReceivableNew.aspx?sCustomerCode=" + JsString(txtKHBH.Text) + "&nPageNo=" + JsString(txtPageNo.Text) + "&nLines=" + JsString(txtLines.Text) + "&sEndDate=" + JsString(txtTo.Text) + "&nDot=" + JsString(txtDOT.Text) + "', 'report','') ";
+				sScript = sScript + "</script>";
+				Response.Write(sScript);
 			}
 		}
 
@@ -150,24 +149,24 @@ namespace Web2004
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
 			string sResult = "";
-			string text3 = this.Textbox5.Text;
-			string text1 = this.Textbox2.Text;
-			string text2 = this.TextBox1.Text;
+			string sKHBH = this.Textbox5.Text;
+			string sStartDate = this.Textbox2.Text;
+			string sEndDate = this.TextBox1.Text;
 			try
 			{
 				// Textbox2 is the start date and TextBox1 is the end date. If either one fails to
 				// parse, the report is not opened.
-				string text4 = DateTime.Parse(this.Textbox2.Text).ToString("d");
-				string text5 = DateTime.Parse(this.TextBox1.Text).ToString("d");
+				DateTime.Parse(this.Textbox2.Text).ToString("d");
+				DateTime.Parse(this.TextBox1.Text).ToString("d");
 			}
 			catch
 			{
-				string text6 = "<script language= javascript>alert('请输入有效的收货日期段!');</script>";
-				Response.Write(text6);
+				string sAlert = "<script language= javascript>alert('请输入有效的收货日期段!');</script>";
+				Response.Write(sAlert);
 				return;
 			}
 			sResult = "<script language='JavaScript'>";
-			sResult = sResult + "	window.open ('rptYSZKCYB.aspx?sKHBH=" + JsString(text3) + "&dtStartDate=" + JsString(text1) + "&dtEndDate=" + JsString(text2) + "&nZT=0', 'report','') ";
+			sResult = sResult + "	window.open ('rptYSZKCYB.aspx?sKHBH=" + JsString(sKHBH) + "&dtStartDate=" + JsString(sStartDate) + "&dtEndDate=" + JsString(sEndDate) + "&nZT=0', 'report','') ";
 			sResult = sResult + "</script>";
 			Response.Write( sResult);
 		}
@@ -175,24 +174,24 @@ namespace Web2004
 		private void Button3_Click(object sender, System.EventArgs e)
 		{
 			string sResult = "";
-			string text3 = this.Textbox6.Text;
-			string text1 = this.Textbox4.Text;
-			string text2 = this.TextBox3.Text;
+			string sKHBH = this.Textbox6.Text;
+			string sStartDate = this.Textbox4.Text;
+			string sEndDate = this.TextBox3.Text;
 			try
 			{
 				// Here TextBox3 is the end date and Textbox4 is the start date, the reverse of the
 				// field order in Button1_Click.
-				string text4 = DateTime.Parse(this.TextBox3.Text).ToString("d");
-				string text5 = DateTime.Parse(this.Textbox4.Text).ToString("d");
+				DateTime.Parse(this.TextBox3.Text).ToString("d");
+				DateTime.Parse(this.Textbox4.Text).ToString("d");
 			}
 			catch
 			{
-				string text6 = "<script language= javascript>alert('请输入有效的收货日期段!');</script>";
-				Response.Write(text6);
+				string sAlert = "<script language= javascript>alert('请输入有效的收货日期段!');</script>";
+				Response.Write(sAlert);
 				return;
 			}
 			sResult = "<script language='JavaScript'>";
-			sResult = sResult + "	window.open ('rptYSZK_ZENVILOR01.aspx?sKHBH=" + JsString(text3) + "&dtStartDate=" + JsString(text1) + "&dtEndDate=" + JsString(text2) + "&nZT=0', 'report','') ";
+			sResult = sResult + "	window.open ('rptYSZK_ZENVILOR01.aspx?sKHBH=" + JsString(sKHBH) + "&dtStartDate=" + JsString(sStartDate) + "&dtEndDate=" + JsString(sEndDate) + "&nZT=0', 'report','') ";
 			sResult = sResult + "</script>";
 			Response.Write( sResult);
 		}
@@ -205,19 +204,18 @@ namespace Web2004
 		{
 			try
 			{
-				string text4 = DateTime.Parse(this.Textbox8.Text).ToString("d");
+				DateTime.Parse(this.Textbox8.Text).ToString("d");
 			}
 			catch
 			{
-				string text3 = "<script language= javascript>alert('请输入有效的截止日期!');</script>";
-				Response.Write(text3);
+				string sAlert = "<script language= javascript>alert('请输入有效的截止日期!');</script>";
+				Response.Write(sAlert);
 				return;
 			}
-			string text1 = "";
-			text1 = "<script language='JavaScript'>";
-			text1 = text1 + "	window.open ('rptReceivable_1.aspx?sEndDate=" + JsString(this.Textbox8.Text) + "', 'report','') ";
-			text1 = text1 + "</script>";
-			Response.Write( text1);
+			string sScript = "<script language='JavaScript'>";
+			sScript = sScript + "	window.open ('rptReceivable_1.aspx?sEndDate=" + JsString(this.Textbox8.Text) + "', 'report','') ";
+			sScript = sScript + "</script>";
+			Response.Write( sScript);
 		}
 
 		private static string JsString(string value)

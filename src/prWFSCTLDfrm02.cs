@@ -225,33 +225,30 @@ namespace Web2004 {
 		private void btnPrintTLD_Click(object sender, System.EventArgs e) {
 			if (txtMasterCode.Text.Trim().Length==0) return;
 			try {
-				int intLines = int.Parse(txtPageNo.Text);
+				int.Parse(txtPageNo.Text);
 			} catch {
-				string str1;
-				str1 = "<script language= javascript>alert('Invalid PageNO："+ScriptText(txtPageNo.Text)+"');</script>";
-				Response.Write(str1);
+				string sAlert = "<script language= javascript>alert('Invalid PageNO："+ScriptText(txtPageNo.Text)+"');</script>";
+				Response.Write(sAlert);
 				return;
 			}         
             
 			try {
-				int intLines = int.Parse(txtLines.Text);
+				int.Parse(txtLines.Text);
 			} catch {
-				string str2;
-				str2 = "<script language= javascript>alert('Invalid Lines："+ScriptText(txtLines.Text)+"');</script>";
-				Response.Write(str2);
+				string sAlert = "<script language= javascript>alert('Invalid Lines："+ScriptText(txtLines.Text)+"');</script>";
+				Response.Write(sAlert);
 				return;
 			}         
             
             
             
-			string str;
-			str = "<script language='JavaScript'>";
-			str +="\twindow.open ('rptBLD.aspx?sBLDBH="+ ScriptText(HttpUtility.UrlEncode(txtMasterCode.Text)) + 
+			string sScript = "<script language='JavaScript'>";
+			sScript +="\twindow.open ('rptBLD.aspx?sBLDBH="+ ScriptText(HttpUtility.UrlEncode(txtMasterCode.Text)) + 
 				"&nPageNo="+ ScriptText(txtPageNo.Text)+ 
 				"&nLineNumber="+ ScriptText(txtLines.Text) + "', 'report','') </script>";
                 
             
-			Response.Write(str);
+			Response.Write(sScript);
 		
               
 		}

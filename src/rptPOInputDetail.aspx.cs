@@ -26,45 +26,42 @@ namespace Web2004
         {
             if (Request.Params["sDateFM"] != null)
             {
-                string str = Session["nLeaderID"].ToString();
-                int num = int.Parse(Request.Params["nPageNo"].ToString());
-                int num2 = 32;
-                string str2 = Request.Params["sDateFM"].ToString().Replace("'", "''");
-                string str3 = Request.Params["sDateTO"].ToString().Replace("'", "''");
-                string strCondition = "";
-                strCondition = Request.Params["sVendorCode"].ToString().Replace("'", "''");
-                string str5 = "";
-                str5 = Request.Params["sBuyerCode"].ToString().Replace("'", "''");
-                string str6 = "";
-                str6 = Request.Params["sMaterialCode"].ToString().Replace("'", "''");
+                string sLeaderID = Session["nLeaderID"].ToString();
+                int nPageNo = int.Parse(Request.Params["nPageNo"].ToString());
+                int nLineNumber = 32;
+                string sDateFM = Request.Params["sDateFM"].ToString().Replace("'", "''");
+                string sDateTO = Request.Params["sDateTO"].ToString().Replace("'", "''");
+                string sVendorCode = Request.Params["sVendorCode"].ToString().Replace("'", "''");
+                string sBuyerCode = Request.Params["sBuyerCode"].ToString().Replace("'", "''");
+                string sMaterialCode = Request.Params["sMaterialCode"].ToString().Replace("'", "''");
                 this.lblDateFmTo.Text = "交货日期:" + HttpUtility.HtmlEncode(Request.Params["sDateFM"].ToString()) + "至" + HttpUtility.HtmlEncode(Request.Params["sDateTO"].ToString());
-                num2 = 0x21;
+                nLineNumber = 33;
                 if (Request.Params["nLineNumber"] != null)
                 {
-                    num2 = int.Parse(Request.Params["nLineNumber"].ToString());
+                    nLineNumber = int.Parse(Request.Params["nLineNumber"].ToString());
                 }
-                int num3 = (num - 1) * num2;
+                int nStartRow = (nPageNo - 1) * nLineNumber;
                 string strSql = ("SELECT  nYCLSLID TRANFLMID,  RTRIM(sGYSJC)+'('+RTRIM(sGYSBH)+')' " +
                     "AS VENDOR , sCGDH PO_NO,dtSLRQ TRAN_DATE, sYCLBH PART_NO ,sYLJC PARTNAME,nCGSL PU" +
                     "RCHASEQTY,nSLSL TRAN_QTY,sCGDW STOCK_UNIT,sSKBZ  CURRENCY ,  dlCGDJ PURCHASEPRICE" +
                     " , (dlCGDJ*nSLSL) AS AMOUNT ,sCGY BUYER,sHCBH  WH_TO  from v_stCGDSL01  Where dtSLR" +
-                    "Q >= '") + str2 + "'" + " and dtSLRQ  <= '" + str3 + "' and nFGSID =" + str.ToString();
-                if (strCondition.Trim().Length > 0)
+                    "Q >= '") + sDateFM + "'" + " and dtSLRQ  <= '" + sDateTO + "' and nFGSID =" + sLeaderID;
+                if (sVendorCode.Trim().Length > 0)
                 {
-                    strSql = (strSql + " and sGYSBH='") + strCondition + "'";
+                    strSql = (strSql + " and sGYSBH='") + sVendorCode + "'";
                 }
-                if (str5.Trim().Length > 0)
+                if (sBuyerCode.Trim().Length > 0)
                 {
-                    strSql = (strSql + " and sCGDH in (select sCGDH from puCGD01 where sCGY='") + str5 + "')";
+                    strSql = (strSql + " and sCGDH in (select sCGDH from puCGD01 where sCGY='") + sBuyerCode + "')";
                 }
-                if (str6.Trim().Length > 0)
+                if (sMaterialCode.Trim().Length > 0)
                 {
-                    strSql = strSql + " and ( sYCLBH like '" + str6 + "%' or sYLJC like '" + str6 + "%' )";
+                    strSql = strSql + " and ( sYCLBH like '" + sMaterialCode + "%' or sYLJC like '" + sMaterialCode + "%' )";
                 }
                 strSql = strSql + " order by nYCLSLID ";
                 this.dgdDetail.DataSource = new PublicAccess().PublicSearchDataTable(strSql);
-                this.dgdDetail.PageSize = num2;
-                this.dgdDetail.CurrentPageIndex = num - 1;
+                this.dgdDetail.PageSize = nLineNumber;
+                this.dgdDetail.CurrentPageIndex = nPageNo - 1;
                 try
                 {
                     this.dgdDetail.DataBind();
@@ -72,27 +69,27 @@ namespace Web2004
                 catch
                 {
                 }
-                strSql = "SELECT  count(nYCLSLID) from v_stCGDSL01  Where dtSLRQ >= '" + str2 + "'" + " and dtSLRQ  <= '" + str3 + "' and nFGSID =" + str.ToString();
-                if (strCondition.Trim().Length > 0)
+                strSql = "SELECT  count(nYCLSLID) from v_stCGDSL01  Where dtSLRQ >= '" + sDateFM + "'" + " and dtSLRQ  <= '" + sDateTO + "' and nFGSID =" + sLeaderID;
+                if (sVendorCode.Trim().Length > 0)
                 {
-                    strSql = (strSql + " and sGYSBH='") + strCondition + "'";
+                    strSql = (strSql + " and sGYSBH='") + sVendorCode + "'";
                 }
-                if (str5.Trim().Length > 0)
+                if (sBuyerCode.Trim().Length > 0)
                 {
-                    strSql = (strSql + " and sCGDH in (select sCGDH from puCGD01 where sCGY='") + str5 + "')";
+                    strSql = (strSql + " and sCGDH in (select sCGDH from puCGD01 where sCGY='") + sBuyerCode + "')";
                 }
-                if (str6.Trim().Length > 0)
+                if (sMaterialCode.Trim().Length > 0)
                 {
-                    strSql = strSql + " and ( sYCLBH like '" + str6 + "%' or sYLJC like '" + str6 + "%' )";
+                    strSql = strSql + " and ( sYCLBH like '" + sMaterialCode + "%' or sYLJC like '" + sMaterialCode + "%' )";
                 }
-                DataTable table = new PublicAccess().PublicSearchDataTable(strSql);
-                int num5 = int.Parse(table.Rows[0][0].ToString());
-                int num6 = num5 / num2;
-                if ((num5 % num2) > 0)
+                DataTable dtCount = new PublicAccess().PublicSearchDataTable(strSql);
+                int nTotalCount = int.Parse(dtCount.Rows[0][0].ToString());
+                int nTotalPage = nTotalCount / nLineNumber;
+                if ((nTotalCount % nLineNumber) > 0)
                 {
-                    num6++;
+                    nTotalPage++;
                 }
-                this.lblPages.Text = "页码： " + num.ToString() + "/" + num6.ToString();
+                this.lblPages.Text = "页码： " + nPageNo.ToString() + "/" + nTotalPage.ToString();
             }
         }
 

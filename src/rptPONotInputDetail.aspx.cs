@@ -26,55 +26,51 @@ namespace Web2004
         {
             if (Request.Params["sDateFM"] != null)
             {
-                int num = int.Parse(Request.Params["nPageNo"].ToString());
-                int num2 = 0;
-                string str = Request.Params["sDateFM"].ToString().Replace("'", "''");
-                string str2 = Request.Params["sDateTO"].ToString().Replace("'", "''");
+                int nPageNo = int.Parse(Request.Params["nPageNo"].ToString());
+                int nLineNumber = 0;
+                string sDateFM = Request.Params["sDateFM"].ToString().Replace("'", "''");
+                string sDateTO = Request.Params["sDateTO"].ToString().Replace("'", "''");
                 this.lblDateFmTo.Text = "日期:" + HttpUtility.HtmlEncode(Request.Params["sDateFM"].ToString()) + "至" + HttpUtility.HtmlEncode(Request.Params["sDateTO"].ToString());
-                string strCondition = "";
-                strCondition = Request.Params["sVendorCode"].ToString().Replace("'", "''");
-                string str4 = "";
-                str4 = Request.Params["sBuyerCode"].ToString().Replace("'", "''");
-                string str5 = "";
-                str5 = Request.Params["sMaterialCode"].ToString().Replace("'", "''");
-                string str6 = "";
-                str6 = Request.Params["sPoNO"].ToString().Replace("'", "''");
-                num2 = 0x21;
+                string sVendorCode = Request.Params["sVendorCode"].ToString().Replace("'", "''");
+                string sBuyerCode = Request.Params["sBuyerCode"].ToString().Replace("'", "''");
+                string sMaterialCode = Request.Params["sMaterialCode"].ToString().Replace("'", "''");
+                string sPoNO = Request.Params["sPoNO"].ToString().Replace("'", "''");
+                nLineNumber = 33;
                 if (Request.Params["nLineNumber"] != null)
                 {
-                    num2 = int.Parse(Request.Params["nLineNumber"].ToString());
+                    nLineNumber = int.Parse(Request.Params["nLineNumber"].ToString());
                 }
-                if (num2 < 1)
+                if (nLineNumber < 1)
                 {
-                    num2 = 0x21;
+                    nLineNumber = 33;
                 }
-                int num3 = (num - 1) * num2;
+                int nStartRow = (nPageNo - 1) * nLineNumber;
                 string strSql = ("SELECT nCGDID PurchaseDetailID,sCGDH PurchaseCode,RTRIM(sGYSJC)+'('+RTRIM(sGYSBH)" +
                     "+')' AS VENDOR ,dtJHRQ RequestDate ,sYCLBH MaterialCode  ,  sYLJC MaterialName,nCG" +
                     "SL PurchaseQty,(nCGSL- nSHSL) AS NOTRECEIVEQTY ,sCGDW STOREUNIT ,sSKBZ CURRENCY ,d" +
                     "lCGDJ PURCHASEPRICE,   (nCGSL- nSHSL)*dlCGDJ AS AMOUNT ,sCGY BUYER,sCGDBZ Remark " +
-                    " FROM v_puCGD01   WHERE (  nCGDZT =1 or nCGDZT = 18 )  AND nCGSL > nSHSL    ") + " and dtJHRQ >= '" + str + "'";
-                strSql = strSql + " and dtJHRQ <= '" + str2 + "'";
-                if (strCondition.Trim().Length > 0)
+                    " FROM v_puCGD01   WHERE (  nCGDZT =1 or nCGDZT = 18 )  AND nCGSL > nSHSL    ") + " and dtJHRQ >= '" + sDateFM + "'";
+                strSql = strSql + " and dtJHRQ <= '" + sDateTO + "'";
+                if (sVendorCode.Trim().Length > 0)
                 {
-                    strSql = strSql + " and sGYSBH='" + strCondition + "'";
+                    strSql = strSql + " and sGYSBH='" + sVendorCode + "'";
                 }
-                if (str4.Trim().Length > 0)
+                if (sBuyerCode.Trim().Length > 0)
                 {
-                    strSql = strSql + " and sCGY='" + str4 + "'";
+                    strSql = strSql + " and sCGY='" + sBuyerCode + "'";
                 }
-                if (str6.Trim().Length > 0)
+                if (sPoNO.Trim().Length > 0)
                 {
-                    strSql = strSql + " and sCGDH='" + str6 + "'";
+                    strSql = strSql + " and sCGDH='" + sPoNO + "'";
                 }
-                if (str5.Trim().Length > 0)
+                if (sMaterialCode.Trim().Length > 0)
                 {
-                    strSql = strSql + " and ( sYCLBH like '" + str5 + "%' or  sYLJC like '" + str5 + "%' ) ";
+                    strSql = strSql + " and ( sYCLBH like '" + sMaterialCode + "%' or  sYLJC like '" + sMaterialCode + "%' ) ";
                 }
                 strSql = strSql + " order by nCGDID ";
                 this.dgdDetail.DataSource = new PublicAccess().PublicSearchDataTable(strSql);
-                this.dgdDetail.PageSize = num2;
-                this.dgdDetail.CurrentPageIndex = num - 1;
+                this.dgdDetail.PageSize = nLineNumber;
+                this.dgdDetail.CurrentPageIndex = nPageNo - 1;
                 try
                 {
                     this.dgdDetail.DataBind();
@@ -83,32 +79,32 @@ namespace Web2004
                 {
                 }
                 strSql = " select count(nCGDID) from v_puCGD01 where  (  nCGDZT =1 or nCGDZT = 18 )  AND nCGSL > nSHSL   ";
-                strSql = strSql + " and dtJHRQ >= '" + str + "'";
-                strSql = strSql + " and dtJHRQ <= '" + str2 + "'";
-                if (strCondition.Trim().Length > 0)
+                strSql = strSql + " and dtJHRQ >= '" + sDateFM + "'";
+                strSql = strSql + " and dtJHRQ <= '" + sDateTO + "'";
+                if (sVendorCode.Trim().Length > 0)
                 {
-                    strSql = strSql + " and sGYSBH='" + strCondition + "'";
+                    strSql = strSql + " and sGYSBH='" + sVendorCode + "'";
                 }
-                if (str4.Trim().Length > 0)
+                if (sBuyerCode.Trim().Length > 0)
                 {
-                    strSql = strSql + " and sCGY='" + str4 + "'";
+                    strSql = strSql + " and sCGY='" + sBuyerCode + "'";
                 }
-                if (str6.Trim().Length > 0)
+                if (sPoNO.Trim().Length > 0)
                 {
-                    strSql = strSql + " and sCGDH='" + str6 + "'";
+                    strSql = strSql + " and sCGDH='" + sPoNO + "'";
                 }
-                if (str5.Trim().Length > 0)
+                if (sMaterialCode.Trim().Length > 0)
                 {
-                    strSql = strSql + " and ( sYCLBH like '" + str5 + "%' or  sYLJC like '" + str5 + "%' ) ";
+                    strSql = strSql + " and ( sYCLBH like '" + sMaterialCode + "%' or  sYLJC like '" + sMaterialCode + "%' ) ";
                 }
-                DataTable table = new PublicAccess().PublicSearchDataTable(strSql);
-                int num5 = int.Parse(table.Rows[0][0].ToString());
-                int num6 = num5 / num2;
-                if ((num5 % num2) > 0)
+                DataTable dtCount = new PublicAccess().PublicSearchDataTable(strSql);
+                int nTotalCount = int.Parse(dtCount.Rows[0][0].ToString());
+                int nTotalPage = nTotalCount / nLineNumber;
+                if ((nTotalCount % nLineNumber) > 0)
                 {
-                    num6++;
+                    nTotalPage++;
                 }
-                this.lblPages.Text = "页码： " + num.ToString() + "/" + num6.ToString();
+                this.lblPages.Text = "页码： " + nPageNo.ToString() + "/" + nTotalPage.ToString();
             }
         }
 
