@@ -481,8 +481,8 @@ namespace Web2004
                     else
                     {
                         //获取文件后缀名
-                        int num2 = sFileName.LastIndexOf("."); 
-                        string sFileType = num2 >= 0 ? sFileName.Substring(num2) : ""; 
+                        int nDotIndex = sFileName.LastIndexOf("."); 
+                        string sFileType = nDotIndex >= 0 ? sFileName.Substring(nDotIndex) : ""; 
                         if (Array.IndexOf(new string[] { ".jpg", ".jpeg", ".gif", ".png", ".bmp", ".tif", ".tiff", ".svg" }, sFileType.ToLowerInvariant()) < 0)
                         {
                             new MainProc().ShowMessage(this, "上传文件类型无效！");

@@ -85,9 +85,8 @@ namespace Web2004
 		private void myDataGridBind(int nPageIndex,int nRowIndex)
 		{
 			//初始化DataGrid
-			string sy="";
-			sy = " where ( nSYDW =" + Session["nLeaderID"].ToString() + " or "+ Session["nLeaderID"].ToString() + " = 0 ) ";
-			string sSql = new DataAccess.DB.DataDictionaryDB().GetSelectSQL(txtTableName.Text,sy);
+			string sWhere = " where ( nSYDW =" + Session["nLeaderID"].ToString() + " or "+ Session["nLeaderID"].ToString() + " = 0 ) ";
+			string sSql = new DataAccess.DB.DataDictionaryDB().GetSelectSQL(txtTableName.Text,sWhere);
 			DataTable dtData =(new DataAccess.DB.PublicAccess()).PublicSearchDataTable(sSql);
 			this.ResultGrid.DataSource = dtData;
 			if(this.ResultGrid.PageCount>nPageIndex)
@@ -144,13 +143,13 @@ namespace Web2004
 		private void ibtSave_Click(object sender, System.EventArgs e)
 		{
 
-			int flag=0;
+			int nReturn=0;
 			if(this.txtStatus.Text!="Insert")   // 修改
 			{
 				//继续准备其他数据属性
 				WebTools myWebTools = new WebTools(this.txtTableName.Text ,this); //并不加载
-				flag=myWebTools.InvokeDBMethod("UpdateRecord");
-				if(flag==-1)myUCButtonList.ibtListSaveAndCancel();
+				nReturn=myWebTools.InvokeDBMethod("UpdateRecord");
+				if(nReturn==-1)myUCButtonList.ibtListSaveAndCancel();
 			}
 			else
 			{
@@ -166,10 +165,10 @@ namespace Web2004
 				}
 
 				WebTools myWebTools = new WebTools(this.txtTableName.Text ,this); //并不加载
-				flag=myWebTools.InvokeDBMethod("InsertRecord"); // 带出Key
-				if(flag==-1)myUCButtonList.ibtListSaveAndCancel();
+				nReturn=myWebTools.InvokeDBMethod("InsertRecord"); // 带出Key
+				if(nReturn==-1)myUCButtonList.ibtListSaveAndCancel();
 			}
-			if(flag!=-1)
+			if(nReturn!=-1)
 				myDataGridBind(int.Parse(this.txtPageIndex.Text),int.Parse(this.txtItemIndex.Text));
 		}
 

@@ -113,12 +113,12 @@ namespace Web2004
 		/// <remarks>调用方法：myDataGridBind(int.Parse(txtPageIndex.Text),int.Parse(txtItemIndex.Text),0);</remarks>
 		private void myDataGridBind (int nPageIndex,int nRowIndex,int nOrderby)
 		{
-			string str2 = "SELECT nWFTHDID, sWFTHDBH, dtTHRQ, sTHRY, sTHBZ, sCPBH, sCPJC, sCPDW,       dlTHSL, sYHID, dtXTSJ, nWFTHDZT,  sWFGZDBH, ZWSM  FROM dbo.v_prWFTHD where  sWFTHDBH like '%"+txtBLBH.Text.Replace("'", "''")+"%' ";
+			string sSQL = "SELECT nWFTHDID, sWFTHDBH, dtTHRQ, sTHRY, sTHBZ, sCPBH, sCPJC, sCPDW,       dlTHSL, sYHID, dtXTSJ, nWFTHDZT,  sWFGZDBH, ZWSM  FROM dbo.v_prWFTHD where  sWFTHDBH like '%"+txtBLBH.Text.Replace("'", "''")+"%' ";
                
-            if(nOrderby==0) str2 = str2 + "order by nWFTHDID " ;
-			else str2 = str2 + " order by nWFTHDID desc " ;
+            if(nOrderby==0) sSQL = sSQL + "order by nWFTHDID " ;
+			else sSQL = sSQL + " order by nWFTHDID desc " ;
 
-			DataTable dt = new PublicAccess().PublicSearchDataTable(str2);
+			DataTable dt = new PublicAccess().PublicSearchDataTable(sSQL);
 
 			ItemGrid.DataSource=dt;
 
@@ -237,10 +237,10 @@ namespace Web2004
 		/// <param name="e">触发事件</param>
 		private void ibtSave_Click(object sender, System.EventArgs e)
 		{
-			int nLen=0;
+			int nReturn=0;
 				
 			this.txtBLBH.Text = this.sWFTHDBH.Text ;
-			if (nLen == -1)
+			if (nReturn == -1)
 			{
 				myUCButtonList.ibtListSaveAndCancel();
 			}
@@ -248,8 +248,8 @@ namespace Web2004
 			{
 				if (txtStatus.Text != "Insert")
 				{
-					nLen =new WebTools(txtTableName.Text,this).InvokeDBMethod ("UpdateRecord");
-					if (nLen==-1)
+					nReturn =new WebTools(txtTableName.Text,this).InvokeDBMethod ("UpdateRecord");
+					if (nReturn==-1)
 						myUCButtonList.ibtListSaveAndCancel();
 					else 
 						myDataGridBind(int.Parse (txtPageIndex.Text),int.Parse (txtItemIndex.Text),0);
@@ -263,9 +263,9 @@ namespace Web2004
 
 					this.sYHID.Text = Session["nUserID"].ToString();
 
-					nLen=new WebTools (txtTableName.Text, this).InvokeDBMethod ("InsertRecord");
+					nReturn=new WebTools (txtTableName.Text, this).InvokeDBMethod ("InsertRecord");
 
-					if (nLen==-1)
+					if (nReturn==-1)
 					{
 						myUCButtonList.ibtListSaveAndCancel();
                         //总表有数据产生, 明细才不放数据

@@ -102,7 +102,6 @@ namespace Web2004
 			sWhere = " and sGZDH in (select sGZDBH from prGZD01 where ( nSYDW =" + Session["nLeaderID"].ToString() + " or "  + Session["nLeaderID"].ToString() + " = 0 )) ";
 
 
-			sSql = "" ;
 			sSql = "SELECT  sum(nBZSL)"
 				+ " FROM  v_prSCBZ where 1=1 " + sWhere ;
 		
@@ -322,7 +321,7 @@ namespace Web2004
 		#region ibtSave_Click
 		private void ibtSave_Click(object sender, System.EventArgs e)
 		{
-			string sSql=" ";//检查工作单是否存在
+			string sSql;//检查工作单是否存在
 			sSql=" "
 				+" select  sGZDBH  from prGZD01 where " 
 				+" ( nGZDZT=1 )  and "
@@ -355,12 +354,12 @@ namespace Web2004
 				myprSCBZDetail.sYHID = Session["sUserName"].ToString();
 				myprSCBZDetail.dtXTSJ = DateTime.Now; 
 
-				int flag=0;
+				int nReturn=0;
 
 				if(int.Parse(txtID.Text)==0)
 				{
-					flag = new prSCBZDB().InsertRecord(myprSCBZDetail) ;
-					if(flag==-10005||flag==-10004)
+					nReturn = new prSCBZDB().InsertRecord(myprSCBZDetail) ;
+					if(nReturn==-10005||nReturn==-10004)
 					{
 						new MainProc().ShowMessage(this,"包装数量超过工单量！");
 						myUCButtonList.ibtListSaveAndCancel() ;

@@ -157,17 +157,17 @@ namespace Web2004
 				dgd.CurrentPageIndex=0;
 				dgd.DataBind();
 			}
-			int i = 0;
-			// When the remembered row is beyond the rows on this page, i stays 0 and the detail
+			int nID = 0;
+			// When the remembered row is beyond the rows on this page, nID stays 0 and the detail
 			// panel is loaded with ID 0, the same ID the insert path uses.
 			if (dgd.Items.Count>nRowIndex)
 			{
 				dgd.SelectedIndex = nRowIndex;
-				i = int.Parse(dgd.SelectedItem.Cells[0].Text);
+				nID = int.Parse(dgd.SelectedItem.Cells[0].Text);
 			}
 			else
 				dgd.SelectedIndex=-1;
-			rGetDetail(i);
+			rGetDetail(nID);
 			SetEnabled(false);
 		}
 
@@ -259,12 +259,12 @@ namespace Web2004
 
 			sYHID.Text=Session["nUserID"].ToString();
 			dtXTSJ.Text=System.DateTime.Today.ToString("d");
-			int Rows=0;
+			int nReturn=0;
             // Item 0 counts as "no category chosen".
             if (sDDLB.SelectedIndex == 0)
             {
-                string str = "<script language= javascript>alert('请选择订单类别！');</script>";
-                Response.Write(str);
+                string sScript = "<script language= javascript>alert('请选择订单类别！');</script>";
+                Response.Write(sScript);
                 myUCButtonList.ibtListSaveAndCancel();
             }
 			else if (sKHDDBH.Text.Trim().Length==0)
@@ -305,10 +305,10 @@ namespace Web2004
 				// status.
 				if (txtStatus.Text!="Insert") 
 				{
-					Rows=new WebTools(txtTableName.Text,this).InvokeDBMethod("UpdateRecord");
+					nReturn=new WebTools(txtTableName.Text,this).InvokeDBMethod("UpdateRecord");
 					// -1 means the save failed; the buttons go back to the save/cancel state and
 					// the form keeps what was typed.
-					if (Rows==-1)
+					if (nReturn==-1)
 						myUCButtonList.ibtListSaveAndCancel();
 					else
 					{
@@ -323,8 +323,8 @@ namespace Web2004
 					if (sNBDDBH.Text.Trim().Length==0)
 						ckbDetailFlag.Checked=true;
 					sYHID.Text=Session["nUserID"].ToString();
-					int nid=new WebTools(txtTableName.Text,this).InvokeDBMethod("InsertRecord");
-					if (nid==-1)
+					int nNewID=new WebTools(txtTableName.Text,this).InvokeDBMethod("InsertRecord");
+					if (nNewID==-1)
 					{
 						myUCButtonList.ibtListSaveAndCancel();
 						if (sNBDDBH.Text.Trim().Length==0)
@@ -334,7 +334,7 @@ namespace Web2004
 					{
 						// After a successful insert, the search box is set to the new order's
 						// number, so the grid shows that order with its first row selected.
-						DataAccess.Stru.smXSDDDetail myStru=new DataAccess.DB.SalesOrderDataAccess().GetsmXSDDInfo(nid);
+						DataAccess.Stru.smXSDDDetail myStru=new DataAccess.DB.SalesOrderDataAccess().GetsmXSDDInfo(nNewID);
 						txtDDBH.Text=myStru.sNBDDBH;
 						myDataGridBind(int.Parse(txtPageIndex.Text),0,1);
 					}

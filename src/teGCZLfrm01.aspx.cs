@@ -37,9 +37,9 @@ namespace Web2004
             this.lblCaption.Text = dataStructInfo.sObjectCaptionCn + "--列表";
             this.lblDetailCaption.Text = dataStructInfo.sObjectCaptionCn + "--明细";
 
-            WebTools webtools11 = new WebTools(this.txtTableName.Text, this);
-            webtools11.InitPanel(this.tbDetail);
-            webtools11.InitSearchTable(this.tbSearch);
+            WebTools myWebTools = new WebTools(this.txtTableName.Text, this);
+            myWebTools.InitPanel(this.tbDetail);
+            myWebTools.InitSearchTable(this.tbSearch);
             if (!this.Page.IsPostBack)
             {
                 LanguageChange change = new LanguageChange();
@@ -72,13 +72,13 @@ namespace Web2004
         }
         private void myDataGridBind(int nPageIndex, int nRowIndex)
         {
-            WebTools webtools1 = new WebTools(this.txtTableName.Text, this);
-            string sSearchString = webtools1.sGetSearchSQL(this.tbSearch);
+            WebTools myWebTools = new WebTools(this.txtTableName.Text, this);
+            string sSearchString = myWebTools.sGetSearchSQL(this.tbSearch);
             sSearchString = sSearchString + " order by sGCBH ";
-            string str2 = "select * from teGCZL " + sSearchString;
-            DataTable table1 = new PublicAccess().PublicSearchDataTable(str2);
-            this.lblDetailCaption.Text = "记录合计：" + table1.Rows.Count.ToString() ;
-            this.dgd.DataSource = table1;
+            string sSQL = "select * from teGCZL " + sSearchString;
+            DataTable myDataTable = new PublicAccess().PublicSearchDataTable(sSQL);
+            this.lblDetailCaption.Text = "记录合计：" + myDataTable.Rows.Count.ToString() ;
+            this.dgd.DataSource = myDataTable;
             if (this.dgd.PageCount > nPageIndex)
             {
                 this.dgd.CurrentPageIndex = nPageIndex;
@@ -113,8 +113,8 @@ namespace Web2004
         }
         private void rGetDetail(int nID)
         {
-            WebTools webtools1 = new WebTools(this.txtTableName.Text, this);
-            webtools1.InvokeDBGetDetail(nID);
+            WebTools myWebTools = new WebTools(this.txtTableName.Text, this);
+            myWebTools.InvokeDBGetDetail(nID);
         }
 
         
@@ -136,8 +136,8 @@ namespace Web2004
             DataDictionaryDB ddb = new DataDictionaryDB();
             ddb.WriteLog(Session["nUserID"].ToString(), this.txtTableName.Text, nID.ToString(), "删除前的值");
 
-            WebTools webtools11 = new WebTools(this.txtTableName.Text, this);
-            webtools11.InvokeDBDelete(nID);
+            WebTools myWebTools = new WebTools(this.txtTableName.Text, this);
+            myWebTools.InvokeDBDelete(nID);
             this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
             
         }
@@ -148,8 +148,8 @@ namespace Web2004
         }
         private void ibtSave_Click(object sender, EventArgs e)
         {
-            int num1 = 0;
-            if (num1 == -1)
+            int nReturn = 0;
+            if (nReturn == -1)
             {
                 this.myUCButtonList.ibtListSaveAndCancel();
             }
@@ -175,8 +175,8 @@ namespace Web2004
                     if (((TextBox)cControl).Text.Trim().Length == 0)
                     {
                         this.myUCButtonList.ibtListSaveAndCancel();
-                        string str2 = "<script language= javascript>alert('成品编号不可为空!');</script>";
-                        Response.Write(str2);
+                        string sScript = "<script language= javascript>alert('成品编号不可为空!');</script>";
+                        Response.Write(sScript);
                         return ;
                     }
                   
@@ -190,8 +190,8 @@ namespace Web2004
                     if (((TextBox)cControl).Text.Trim().Length == 0)
                     {
                         this.myUCButtonList.ibtListSaveAndCancel();
-                        string str2 = "<script language= javascript>alert('成品简称不可为空!');</script>";
-                        Response.Write(str2);
+                        string sScript = "<script language= javascript>alert('成品简称不可为空!');</script>";
+                        Response.Write(sScript);
                         return;
                     }
                 }
@@ -204,8 +204,8 @@ namespace Web2004
                     if (((TextBox)cControl).Text.Trim().Length == 0)
                     {
                         this.myUCButtonList.ibtListSaveAndCancel();
-                        string str2 = "<script language= javascript>alert('成品名称不可为空!');</script>";
-                        Response.Write(str2);
+                        string sScript = "<script language= javascript>alert('成品名称不可为空!');</script>";
+                        Response.Write(sScript);
                         return;
                     }
                 }
@@ -213,29 +213,29 @@ namespace Web2004
 
             if (this.txtStatus.Text != "Insert")
             {
-                WebTools webtools11 = new WebTools(this.txtTableName.Text, this);
-                num1 = webtools11.InvokeDBMethod("UpdateRecord");
-                if (num1 == -1)
+                WebTools myWebTools = new WebTools(this.txtTableName.Text, this);
+                nReturn = myWebTools.InvokeDBMethod("UpdateRecord");
+                if (nReturn == -1)
                 {
                     this.myUCButtonList.ibtListSaveAndCancel();
                 }
             }
             else
             {
-                WebTools webtools2 = new WebTools(this.txtTableName.Text, this);
-                num1 = webtools2.InvokeDBMethod("InsertRecord");
-                if (num1 == -1)
+                WebTools myWebTools = new WebTools(this.txtTableName.Text, this);
+                nReturn = myWebTools.InvokeDBMethod("InsertRecord");
+                if (nReturn == -1)
                 {
                     this.myUCButtonList.ibtListSaveAndCancel();
                 }
             }
-            if (num1 == -10005 || num1 == -10004)
+            if (nReturn == -10005 || nReturn == -10004)
             {
                 this.myUCButtonList.ibtListSaveAndCancel();
-                string str2 = "<script language= javascript>alert('编号或名称重复!');</script>";
-                Response.Write(str2);
+                string sScript = "<script language= javascript>alert('编号或名称重复!');</script>";
+                Response.Write(sScript);
             }
-            else if (num1 != -1)
+            else if (nReturn != -1)
             {
                 this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
             }

@@ -36,10 +36,10 @@ namespace Web2004
             this.lblCaption.Text = dataStructInfo.sObjectCaptionCn+"--列表" ;
             this.lblDetailCaption.Text = dataStructInfo.sObjectCaptionCn+"--明细" ;
 
-            WebTools webtools11 = new WebTools(this.txtTableName.Text, this);
-            webtools11.InitDataGrid(this.dgd);
-            webtools11.InitPanel(this.tbDetail);
-            webtools11.InitSearchTable(this.tbSearch);
+            WebTools myWebTools = new WebTools(this.txtTableName.Text, this);
+            myWebTools.InitDataGrid(this.dgd);
+            myWebTools.InitPanel(this.tbDetail);
+            myWebTools.InitSearchTable(this.tbSearch);
             if (!this.Page.IsPostBack)
             {
                 LanguageChange change = new LanguageChange();
@@ -74,12 +74,12 @@ namespace Web2004
         {
             this.txtPageIndex.Text=nPageIndex.ToString();
             this.txtItemIndex.Text=nRowIndex.ToString();
-            WebTools webtools1 = new WebTools(this.txtTableName.Text, this);
-            string sSearchString = webtools1.sGetSearchSQL(this.tbSearch);
+            WebTools myWebTools = new WebTools(this.txtTableName.Text, this);
+            string sSearchString = myWebTools.sGetSearchSQL(this.tbSearch);
             sSearchString = sSearchString + " order by sGXBH ";
-            string str2 = new DataDictionaryDB().GetSelectSQL(this.txtTableName.Text, sSearchString);
-            DataTable table1 = new PublicAccess().PublicSearchDataTable(str2);
-            this.dgd.DataSource = table1;
+            string sSQL = new DataDictionaryDB().GetSelectSQL(this.txtTableName.Text, sSearchString);
+            DataTable myDataTable = new PublicAccess().PublicSearchDataTable(sSQL);
+            this.dgd.DataSource = myDataTable;
             if (dgd.PageCount > nPageIndex)
             {
                 this.dgd.CurrentPageIndex = nPageIndex;
@@ -114,8 +114,8 @@ namespace Web2004
         }
         private void rGetDetail(int nID)
         {
-            WebTools webtools1 = new WebTools(this.txtTableName.Text, this);
-            webtools1.InvokeDBGetDetail(nID);
+            WebTools myWebTools = new WebTools(this.txtTableName.Text, this);
+            myWebTools.InvokeDBGetDetail(nID);
         }
 
         
@@ -137,8 +137,8 @@ namespace Web2004
             DataDictionaryDB ddb = new DataDictionaryDB();
             ddb.WriteLog(Session["nUserID"].ToString(), this.txtTableName.Text, nID.ToString(), "删除前的值");
 
-            WebTools webtools11 = new WebTools(this.txtTableName.Text, this);
-            webtools11.InvokeDBDelete(nID);
+            WebTools myWebTools = new WebTools(this.txtTableName.Text, this);
+            myWebTools.InvokeDBDelete(nID);
             this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
            
         }
@@ -150,17 +150,17 @@ namespace Web2004
         }
         private void ibtSave_Click(object sender, EventArgs e)
         {
-            int num1 = 0;
-            if (num1 == -1)
+            int nReturn = 0;
+            if (nReturn == -1)
             {
                 this.myUCButtonList.ibtListSaveAndCancel();
             }
 
             if (this.txtStatus.Text != "Insert")
             {
-                WebTools webtools11 = new WebTools(this.txtTableName.Text, this);
-                num1 = webtools11.InvokeDBMethod("UpdateRecord");
-                if (num1 == -1)
+                WebTools myWebTools = new WebTools(this.txtTableName.Text, this);
+                nReturn = myWebTools.InvokeDBMethod("UpdateRecord");
+                if (nReturn == -1)
                 {
                     this.myUCButtonList.ibtListSaveAndCancel();
                 }
@@ -182,14 +182,14 @@ namespace Web2004
                     }
                 }
                
-                WebTools webtools2 = new WebTools(this.txtTableName.Text, this);
-                num1 = webtools2.InvokeDBMethod("InsertRecord");
-                if (num1 == -1)
+                WebTools myWebTools = new WebTools(this.txtTableName.Text, this);
+                nReturn = myWebTools.InvokeDBMethod("InsertRecord");
+                if (nReturn == -1)
                 {
                     this.myUCButtonList.ibtListSaveAndCancel();
                 }
             }
-            if (num1 != -1)
+            if (nReturn != -1)
             {
                 this.myDataGridBind(int.Parse(this.txtPageIndex.Text), int.Parse(this.txtItemIndex.Text));
             }
