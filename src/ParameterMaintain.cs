@@ -187,8 +187,11 @@ namespace Web2004
 				txtssParameterValue.Enabled=false;
 				txtOrderBy.Enabled=false;
 			}
-			catch
-			{}
+			catch(Exception ex)
+			{
+				Response.Write("<script language= javascript>alert('操作数据库错误："+ex.Message+"');</script>");
+				return;
+			}
 			dgdListBind(ddlField.SelectedItem.Value);
 			myUCButtonList.ibtListRefresh();
 		}

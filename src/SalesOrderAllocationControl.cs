@@ -383,8 +383,11 @@ namespace Web2004
 							access.SQLExecute(strSql);
 						}
 				}
-				catch
+				catch(Exception e1)
 				{
+					string s1="<script language= 'javascript'>alert('操作数据库错误：" + e1.Message.ToString() +"');</script>";
+					Response.Write(s1);
+					break;
 				}
 			}
 

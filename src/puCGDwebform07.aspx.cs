@@ -142,10 +142,10 @@ namespace Web2004
 			System.DateTime dtJHRQ = System.DateTime.Today;
 
 
-			string sWhere= "SELECT max( dtWLXQRQ) as dtWLXQRQ  FROM    "+ sView+" ";
+			string sWhere= "SELECT max( dtWLXQRQ) as dtWLXQRQ  FROM    "+ sView+" where dtWLXQRQ <= '"+dtDate.ToString("d")+"' ";
 			PublicAccess myPublicAccess=new PublicAccess();
 			DataTable myDataTable=myPublicAccess.PublicSearchDataTable(sWhere);	
-			if (myDataTable.Rows.Count>0)
+			if (myDataTable.Rows[0][0] != DBNull.Value)
 			{
 				dtDate=System.DateTime.Parse(myDataTable.Rows[0][0] .ToString());
 				dtXQQSRQ=System.DateTime.Parse(myDataTable.Rows[0][0] .ToString());

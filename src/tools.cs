@@ -600,7 +600,7 @@ namespace Web2004
                     sSQLType = " decimal(18," + dt[i].nObjectDotLength + ")";
 
                 if(i == 0)
-                    sResult = sResult + "\t\t  " + sObjectName + " " + sSQLType + " not null  --" + sCaptionCn + "\n";
+                    sResult = sResult + "\t\t  " + sObjectName + " " + sSQLType + " identity(1,1) not null  --" + sCaptionCn + "\n";
                 else
                     sResult = sResult + "\t\t, " + sObjectName + " " + sSQLType + "  not null --" + sCaptionCn + "\n";
 

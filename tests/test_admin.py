@@ -2,7 +2,7 @@
 the code tables kept through WebTools, the operation log and database upkeep."""
 import re
 
-from webforms import BASE, sign_on, postback, fields, row_link, pick, links
+from webforms import BASE, sign_on, postback, fields, row_link, pick, links, alerts
 
 BUTTONS = {b: "myUCButtonList$" + b for b in ("ibtInsert", "ibtUpdate", "ibtDelete", "ibtSave", "ibtCancel")}
 
@@ -113,6 +113,8 @@ def test_runtime_parameters_are_added_changed_and_deleted():
     page = click(s, pick(s, page, "dgdList", "仓管"), "ibtUpdate")
     page = click(s, page, "ibtSave", txtsParameterCaption="仓库主管")
     assert "<td>仓库主管</td>" in page.text
+    refused = click(s, click(s, pick(s, page, "dgdList", "仓库主管"), "ibtUpdate"), "ibtSave", txtsParameterCaption="仓" * 101)
+    assert alerts(refused)[0].startswith("操作数据库错误")
     page = click(s, pick(s, page, "dgdList", "仓库主管"), "ibtDelete")
     assert "<td>仓库主管</td>" not in page.text
 

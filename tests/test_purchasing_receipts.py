@@ -71,6 +71,8 @@ def test_orders_are_made_from_the_weekly_material_demand():
     assert "<td>%s</td><td>" % order in made.text and "YL0005</a></td><td>1</td><td>胶壳4P</td><td>300</td>" in made.text
     smt = postback(s, page, **dict(fields(page), nFGSID="2"), btnSearch="查找")
     assert "<td>YL0004</td>" in smt.text and "<td>YL0005</td>" not in smt.text
+    earlier = postback(s, page, **dict(fields(page), txtMRPDate="12/15/2025"), btnSearch="查找")
+    assert "12月1日" in earlier.text and "<td>YLP201</td>" in earlier.text and "<td>YL0005</td>" not in earlier.text
 
 
 def test_orders_are_approved_printed_and_their_approval_cancelled():

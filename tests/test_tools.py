@@ -88,7 +88,8 @@ def test_code_generator_writes_classes_and_scripts_and_runs_sql():
     code = lambda r: re.search(r"<textarea[^>]*>(.*?)</textarea>", r.text, re.S).group(1)
     form = dict(fields(page), dropTables="acJSFS")
     assert "public class acJSFSDetail" in code(postback(s, page, **form, btnDetailFile="x"))
-    assert "sJSFSMC" in code(postback(s, page, **form, btnCreateTable="x"))
+    table = code(postback(s, page, **form, btnCreateTable="x"))
+    assert "sJSFSMC" in table and "nJSFSID int  identity(1,1) not null" in table
     assert "sp_acJSFS_Insert" in code(postback(s, page, **form, btnStoreProc_Ins="x"))
     assert "结算方式" in code(postback(s, page, **dict(form, txtTableName="acJSFS"), Button1="x"))
     assert "dict_manage" in code(postback(s, page, **form, btnGetSysOpData="x"))
